@@ -1,0 +1,39 @@
+using System;
+
+using Plugin.Connectivity;
+using System.Threading.Tasks;
+
+
+namespace Mobility.Services.Network
+{
+    public class CheckNetwork : ICheckNetwork
+    {
+        public async Task<bool> NetConnectedAsync()
+        {
+            // A network connection alone is not enough; the host must also answer on port 80
+            // within 5000 ms.
+            if (CrossConnectivity.Current.IsConnected)
+            {
+                try
+                {
+                    bool remoteReachable = await CrossConnectivity.Current.IsRemoteReachable("https://google.com", 80, 5000);
+                    if (remoteReachable == true)
+                    {
+                        return true;
+                    }
+                        
+                    else
+                    {
+                        return false;
+                    }
+                }
+                catch (Exception)
+                {
+                    // Any failure of the reachability check counts as offline.
+                    return false;
+                }
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Mobility.Style
+{
+    [XamlFilePath("Style/BELLENOStyle.xaml")]
+    public partial class BELLENOStyle : ResourceDictionary
+    {
+        /// <summary>
+        /// Shared instance lets code-behind reach these resources without building a second
+        /// dictionary.
+        /// </summary>
+        public static BELLENOStyle Instance { get; } = new BELLENOStyle();
+
+        public BELLENOStyle()
+        {
+            // Loads the XAML resources; keys are unavailable until this runs.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using Akavache;
+using System.Runtime.CompilerServices;
+using Acr.UserDialogs;
+using Xamarin.Essentials;
+using System.Collections.ObjectModel;
+using System.Reactive.Linq;
+using Mobility.Models.FAQ;
+using Microsoft.AppCenter.Crashes;
+
+namespace Mobility.ViewModels
+{
+    public class FAQPageViewModel : Base.ViewModelBase
+    {
+        private ObservableCollection<FAQItem> _fAQList { get; set; }
+        
+        public FAQPageViewModel()
+        {
+            // Starts a refreshing load as soon as the view model is built. The call is not
+            // awaited, so the constructor returns before any data arrives.
+            LoadFAQ(true);
+        }
+        public ObservableCollection<FAQItem> FAQList
+        {
+            get { return _fAQList; }
+            set
+            {
+                if (value != _fAQList)
+                {
+                    // An empty collection is ignored, so an empty result never replaces a list
+                    // that is already shown.
+                    if (value.Count > 0)
+                    {
+                        _fAQList = value;
+                        OnPropertyChanged(nameof(FAQList));
+                    }
+
+                }
+            }
+        }
+
+        public string Text
+        {
+            get { return _Text; }
+
+            set
+            {
+                _Text = value;
+                OnPropertyChanged(nameof(Text));
+            }
+        }
+        private string _Text { get; set; } = "jdf";
+        public async void LoadFAQ(bool isRefresh)
+        {
+            var cache = App.cache;
+            IBlobCache blobCache = cache;
+            // IsBusy is bound to the UI, so it is changed on the main thread.
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                IsBusy = true;
+            });
+            var keys = App.cache.GetAllKeys();
+            var keyenm = await keys.ToList();
+            IEnumerable<string> obeyKey = keyenm.FirstOrDefault();
+            try
+            {
+                // The cache is read when no refresh is asked for, or when the device is offline.
+                if (!isRefresh || !(await CheckNetwork.NetConnectedAsync()))
+                {
+                    UserDialogs.Instance.ShowLoading("Loading Data");
+
+
+                    IBlobCache blob = cache;
+                    // The completion callback clears IsBusy. A null cached value only triggers the
+                    // alert.
+                    blob.GetObject<ObservableCollection<FAQItem>>("FAQData").Subscribe((data) => {
+                        if (data == null)
+                        {
+                            App.Current.MainPage.DisplayAlert("Check your internet connection or Try again.", "No data found", "Ok");
+                        }
+                    }, () => { Device.BeginInvokeOnMainThread(() => { IsBusy = false; }); });
+                    // Runs as soon as the subscription is set up, without waiting for the cache
+                    // read.
+                    UserDialogs.Instance.HideLoading();
+
+
+                }
+                else
+                {
+                    UserDialogs.Instance.ShowLoading("Loading Data");
+                    FAQModel _FAQList = await ApiService.GetFAQs();
+                    if (_FAQList != null)
+                    {
+                        if (_FAQList.FAQList != null)
+                        {
+                            FAQList = _FAQList.FAQList;
+                            // Writes under the same "FAQData" key that the offline path reads. The
+                            // write only happens when the service returned a list.
+                            blobCache.InsertObject("FAQData", FAQList);
+                        }
+                    }
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        IsBusy = false;
+                    });
+                    UserDialogs.Instance.HideLoading();
+                    _FAQList = null;
+                }
+                keys = null;
+                keyenm = null;
+                obeyKey = null;
+            }
+            catch (Exception ex)
+            {
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    IsBusy = false;
+                });
+                UserDialogs.Instance.HideLoading();
+                 // Adds booking context to the crash report so the error can be traced to an
+                 // account.
+                 Dictionary<string, string> data = new Dictionary<string, string>
+                {
+                    { "Account Code", SettingsService.Accountcode},
+                    { "Booking number", SettingsService.BkgNo.ToString()},
+                    { "Last name", SettingsService.LoginLastName}
+                };
+                Crashes.TrackError(ex, data);
+            }
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using Acr.UserDialogs;
+using Akavache;
+using Microsoft.AppCenter.Crashes;
+using Mobility.Core;
+using Mobility.Models.DashBoard;
+using Mobility.Services;
+using Mobility.Services.Common;
+using Mobility.ViewModels.Base;
+using Refit;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace Mobility.ViewModels
+{
+    public class TourGuideViewModel : ViewModelBase
+    {
+
+        private ObservableCollection<TourLeaderDetails> _tourLeaderItem;
+
+        public Command CallTourLeaderCommand { get; set; }
+
+        public Command MailTourLeaderCommand { get; set; }
+
+        public ObservableCollection<TourLeaderDetails> TourLeaderItem
+        {
+            get { return _tourLeaderItem; }
+            set
+            {
+                if (value != _tourLeaderItem)
+                {
+                    _tourLeaderItem = value;
+                    OnPropertyChanged("TourLeaderItem");
+                }
+            }
+        }
+
+        public TourGuideViewModel()
+        {
+            CallTourLeaderCommand = new Command(CallToTourLeader);
+            MailTourLeaderCommand = new Command(MailToTourLeader);
+        }
+
+        void MailToTourLeader(object obj)
+        {
+            // The command parameter must be a string address; any other type makes the cast throw.
+            DependencyService.Get<IContactService>(DependencyFetchTarget.GlobalInstance).sendMail((String)obj);
+        }
+
+        void CallToTourLeader(object obj)
+        {
+            // The command parameter must be a string number; any other type makes the cast throw.
+            DependencyService.Get<IContactService>(DependencyFetchTarget.GlobalInstance).dialCall((String)obj);
+        }
+
+        /// <summary>
+        /// async void, so callers cannot await it; every error is caught and reported here.
+        /// </summary>
+        public async override void InitializeAsync(object navigationData)
+        {
+            // IsBusy is set but never cleared here, and the loading dialog is not hidden here.
+            if (IsBusy)
+                return;
+            IsBusy = true;
+
+            UserDialogs.Instance.ShowLoading("Loading tour expert");
+            try
+            {
+                // Offline, the list comes only from the cache under "TourGuide" plus the itinerary
+                // number, and is set when the observable emits.
+                if (!await CheckNetwork.NetConnectedAsync())
+                {
+                    App.cache.GetObject<ObservableCollection<TourLeaderDetails>>("TourGuide" + SettingsService.ItineraryNo).Subscribe(response =>
+                    {
+                        if (response == null)
+                            return;
+
+                        TourLeaderItem = response;
+                    });
+                }
+                else
+                {
+                    var TourGuide = await GetTourGuideAsync();
+                    if (TourGuide != null && TourGuide.Result)
+                    {
+                        // Only a non-empty list is cached and shown, so an empty reply keeps the
+                        // older cached guides.
+                        if (TourGuide.listObject != null && TourGuide.listObject.Count > 0)
+                        {
+                            var cache = App.cache.InsertObject("TourGuide" + SettingsService.ItineraryNo, TourGuide.listObject);
+                            TourLeaderItem = TourGuide.listObject;
+                        }
+                    }
+                }
+
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex, new Dictionary<string, string> {
+                { "Account Code", SettingsService.Accountcode },
+                { "Booking number", SettingsService.BkgNo.ToString()},
+                {"Last name", SettingsService.LoginLastName}
+                });
+            }
+        }
+
+        public async Task<TourLeader> GetTourGuideAsync()
+        {
+            return await ApiService.GetTourLeaderAsync(SettingsService.ItineraryNo);
+        }
+
+    }
+}

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using FFImageLoading.Forms;
+using Mobility.Custom;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Mobility.Views;
+
+public partial class AddPassengerView : ContentPage
+{
+    private sealed partial class bp
+    {
+        /// <summary>
+        /// Builds one frequent flyer card per list item; the item itself is the BindingContext, so
+        /// bindings resolve Accountcode and Airlinemembershipno on it.
+        /// </summary>
+        internal object LoadDataTemplate()
+        {
+            var frame = new Frame
+            {
+                Padding = new Thickness(10D),
+                BorderColor = Color.LightGray,
+                CornerRadius = 5f,
+                HasShadow = false
+            };
+
+            var fieldsGrid = new Grid();
+            fieldsGrid.Children.Add(CreateField("Frequent flyer", "Accountcode", 0));
+            fieldsGrid.Children.Add(CreateField("Membership number", "Airlinemembershipno", 1));
+            frame.Content = fieldsGrid;
+
+            var removeTap = new TapGestureRecognizer();
+            // The item's own context has no remove command, so this binds through the element
+            // named "fflist" to reach its BindingContext; if no such name is found, the source is
+            // null and tapping does nothing.
+            removeTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.RemoveFrequentFlyerCommand", source: FindReference("fflist")));
+            // Passing the whole item lets the command know which entry to remove.
+            removeTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+
+            // Shifting 10 right and 10 up matches the frame padding, so the icon sits on the
+            // card's corner rather than inside it.
+            var closeImage = new CachedImage
+            {
+                HeightRequest = 25D,
+                HorizontalOptions = LayoutOptions.End,
+                Source = "close",
+                TranslationX = 10D,
+                TranslationY = -10D,
+                VerticalOptions = LayoutOptions.Start,
+                WidthRequest = 25D
+            };
+            closeImage.GestureRecognizers.Add(removeTap);
+
+            var container = new Grid();
+            // Order matters: the image added after the frame is drawn above it and receives the
+            // tap.
+            container.Children.Add(frame);
+            container.Children.Add(closeImage);
+
+            return new ContentView { Content = container };
+        }
+
+        private View CreateField(string caption, string path, int row)
+        {
+            var field = new StackLayout();
+            Grid.SetRow(field, row);
+
+            field.Children.Add(new Label
+            {
+                Text = caption,
+                VerticalTextAlignment = TextAlignment.Center
+            });
+
+            var entry = new CustomEntrywithborder
+            {
+                FocusColors = (Color)FindResource("Primary"),
+                ReturnType = ReturnType.Next
+            };
+            Grid.SetColumn(entry, 1);
+            entry.SetBinding(Entry.TextProperty, new Binding(path));
+            entry.SetValue(CustomEntrywithborder.UnFocusColorsProperty, Color.LightGray);
+            field.Children.Add(entry);
+
+            return field;
+        }
+
+        /// <summary>
+        /// Searches parentValues in order, then application resources, mirroring StaticResource
+        /// lookup; a missing key throws rather than returning null.
+        /// </summary>
+        private object FindResource(string key)
+        {
+            foreach (var parent in parentValues)
+            {
+                if (parent is VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
+                    return value;
+            }
+
+            var appResources = Application.Current?.Resources;
+            if (appResources != null && appResources.TryGetValue(key, out var appValue))
+                return appValue;
+
+            throw new KeyNotFoundException($"StaticResource not found for key {key}");
+        }
+
+        /// <summary>
+        /// Returns the first element with this name from any parent name scope, or null if none has
+        /// it.
+        /// </summary>
+        private object FindReference(string name)
+        {
+            foreach (var parent in parentValues)
+            {
+                if (parent is BindableObject bindable && NameScope.GetNameScope(bindable) is INameScope scope)
+                {
+                    var found = scope.FindByName(name);
+                    if (found != null)
+                        return found;
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Mobility.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ItineraryDayWIseView : ContentPage
+    {
+        /// <summary>
+        /// The getter builds a new DataTemplate on every read, so each access yields a separate
+        /// template instance.
+        /// </summary>
+        DataTemplate LoadDataTemplate => new DataTemplate(() =>
+        {
+            var fontIcon = new Label()
+            {
+                Style = (Style)Application.Current.Resources["ItinFontIcon"]
+            };
+            fontIcon.SetBinding(Label.TextProperty, "ItinFontIcon");
+
+            var verticalLine = new BoxView()
+            {
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                Style = (Style)Application.Current.Resources["VerticalLine"],
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            // IsLast drives visibility directly, so the connecting line shows when IsLast is true
+            // and is hidden otherwise.
+            verticalLine.SetBinding(VisualElement.IsVisibleProperty, "IsLast");
+
+            var stackLayout = new StackLayout()
+            {
+                BackgroundColor = (Color)Application.Current.Resources["WhiteColor"],
+                Style = (Style)Application.Current.Resources["VertTimeLineStck"],
+                Children =
+                {
+                     fontIcon,
+                     verticalLine
+                }
+            };
+            // Column 0 sizes to the icon and line, column 1 takes the remaining width for the
+            // details.
+            var grid = new Grid
+            {
+                ColumnDefinitions = 
+                {
+                    new ColumnDefinition { Width = GridLength.Auto },
+                    new ColumnDefinition { Width = GridLength.Star }
+                },
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            Grid.SetColumn(stackLayout, 0);
+            grid.Children.Add(stackLayout);
+
+            var stackLayout1 = new StackLayout()
+            {
+                Style = (Style)Application.Current.Resources["ItinDetailStck"]
+            };
+            Grid.SetColumn(stackLayout1, 1);
+            stackLayout1.VerticalOptions = LayoutOptions.FillAndExpand;
+
+            var labell = new Label()
+            {
+                Style = (Style)Application.Current.Resources["CpntTitle"],
+                Triggers =
+                    {
+                        new DataTrigger(typeof(Label))
+                        {
+                            // The binding's source is the page element daywiseitinerary, not the
+                            // row item, so this reads the ClientCode of that element's
+                            // BindingContext; the trigger fires only when it equals "PELLADEX"
+                            // exactly.
+                            Binding = new Binding("BindingContext.ClientCode", source: daywiseitinerary),
+                            Value = "PELLADEX",
+                            Setters = { new Setter
+                            {
+                                Property = Label.TextColorProperty,
+                                Value = Application.Current.Resources["Primary"]
+                            },
+                            new Setter
+                            {
+                                Property = Label.FontFamilyProperty,
+                                Value = Application.Current.Resources["TitleRegular"]
+                            }
+
+                            }
+                        }
+                    }
+            };
+            labell.SetBinding(Label.TextProperty, "cpntTitle");
+            stackLayout1.Children.Add(labell);
+
+            var ctrName = new LabelHtml.Forms.Plugin.Abstractions.HtmlLabel()
+            {
+                Style = (Style)Application.Current.Resources["CpntDesc"]
+            };
+            // The HtmlLabel is bound through Label.TextProperty, so cpntDesc is rendered as HTML
+            // markup rather than plain text.
+            ctrName.SetBinding(Label.TextProperty, "cpntDesc");
+            ctrName.VerticalOptions = LayoutOptions.FillAndExpand;
+            stackLayout1.Children.Add(ctrName);
+
+            var suppliernotes = new Label()
+            {
+                Style = (Style)Application.Current.Resources["CpntDesc"],
+                IsVisible = false,
+                Triggers =
+                    {
+                        new DataTrigger(typeof(Label))
+                        {
+                            // Same page-level ClientCode check as the title trigger: the notes
+                            // start hidden and appear only for "PELLADEX".
+                            Binding = new Binding("BindingContext.ClientCode", source: daywiseitinerary),
+                            Value = "PELLADEX",
+                            Setters = { new Setter
+                            {
+                                Property = VisualElement.IsVisibleProperty,
+                                Value = true
+                            }
+                            }
+                        }
+                    }
+            };
+            suppliernotes.SetBinding(Label.TextProperty, "suppl_Notes");
+            stackLayout1.Children.Add(suppliernotes);
+
+            var label1 = new Label()
+            {
+                Style = (Style)Application.Current.Resources["CpntDesc"]
+            };
+            // The converter is looked up by key in application resources; the cast throws at
+            // template creation if the key is missing or the resource is not an IValueConverter.
+            label1.SetBinding(Label.TextProperty, new Binding("classOfTravel_Desc", converter: (IValueConverter)Application.Current.Resources["XXXXValueToEmptyConverter"]));
+            // Visibility comes from its own flag, independent of whether the converted text is
+            // empty.
+            label1.SetBinding(VisualElement.IsVisibleProperty, "classOfTravelDescVisible");
+            stackLayout1.Children.Add(label1);
+
+            var label2 = new Label()
+            {
+                Style = (Style)Application.Current.Resources["CpntDesc"],
+                Text = "Under your own arrangements.",
+                TextColor = (Color)Application.Current.Resources["Primary"]
+            };
+            // The fixed text shows only while OwnArrangementInd is true.
+            label2.SetBinding(VisualElement.IsVisibleProperty, "OwnArrangementInd");
+            stackLayout1.Children.Add(label2);
+
+            // The details stack is added last, after its column was set.
+            grid.Children.Add(stackLayout1);
+        
+            return grid;
+        });
+
+        public ItineraryDayWIseView()
+        {
+            InitializeComponent();
+        }
+    }
+}

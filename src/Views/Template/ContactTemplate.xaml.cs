@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Mobility.Views.Template
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ContactTemplate : ContentView
+    {
+        public ContactTemplate()
+        {
+        }
+    }
+}

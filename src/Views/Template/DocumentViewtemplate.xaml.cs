@@ -1,0 +1,24 @@
+using Mobility.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Mobility.ViewModels.Document;
+
+namespace Mobility.Views.Template
+{
+    [XamlFilePath("Views/Template/DocumentViewtemplate.xaml")]
+    public partial class DocumentViewtemplate : ContentView
+    {
+        /// <summary>
+        /// Card for one document; the label binds to documentTitle on whatever BindingContext the
+        /// list assigns.
+        /// </summary>
+        public DocumentViewtemplate()
+        {
+            // Must run before touching any x:Name element; it loads the layout and StaticResource
+            // colors.
+            InitializeComponent();
+        }
+
+       
+    }
+}

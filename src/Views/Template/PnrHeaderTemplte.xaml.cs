@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Mobility.Views.Template {
+    public partial class PnrHeaderTemplte : ContentView {
+        public PnrHeaderTemplte() {
+        }
+    }
+
+    public partial class Price_priceTemplate : ContentView {
+        public Price_priceTemplate() {
+        }
+    }
+}

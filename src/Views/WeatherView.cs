@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using Xamarin.Forms;
+using Xamarin.Forms.PancakeView;
+using Xamarin.Forms.Xaml;
+
+namespace Mobility.Views
+{
+    public partial class WeatherView : ContentPage
+    {
+        private sealed partial class WeatherCategoryTemplate
+        {
+            /// <summary>
+            /// Builds one category row: name on row 0, value on row 1, icon on the right.
+            /// </summary>
+            internal object LoadDataTemplate()
+            {
+                var grid = new Grid
+                {
+                    Margin = new Thickness(0),
+                    Padding = new Thickness(0),
+                    ColumnDefinitions =
+                    {
+                        new ColumnDefinition { Width = GridLength.Star },
+                        new ColumnDefinition { Width = GridLength.Auto }
+                    },
+                    RowDefinitions =
+                    {
+                        new RowDefinition { Height = GridLength.Auto },
+                        new RowDefinition { Height = GridLength.Auto }
+                    },
+                    VerticalOptions = LayoutOptions.Center
+                };
+
+                var icon = new FontImageSource { Size = 25 };
+                // The font family is a dynamic resource, so it follows later theme changes, while
+                // the colour below is read once when the row is built.
+                icon.SetDynamicResource(FontImageSource.FontFamilyProperty, "FontAwesomeSolid");
+                // The converter resolves at build time, so a missing "codetofontimage" key throws
+                // here before any binding runs.
+                icon.SetBinding(FontImageSource.GlyphProperty, new Binding("WeatherTypeIcon", converter: (IValueConverter)FindResource("codetofontimage")));
+                icon.Color = (Color)FindResource("Primary");
+
+                var image = new Image
+                {
+                    Aspect = Aspect.AspectFit,
+                    HeightRequest = 40,
+                    WidthRequest = 40,
+                    HorizontalOptions = LayoutOptions.CenterAndExpand,
+                    VerticalOptions = LayoutOptions.CenterAndExpand,
+                    Source = icon
+                };
+                // The icon spans both rows in the Auto-width column, so the name and value share
+                // the star column to its left.
+                Grid.SetRowSpan(image, 2);
+                Grid.SetColumn(image, 1);
+                grid.Children.Add(image);
+
+                var nameLabel = new Label
+                {
+                    FontFamily = (string)FindResource("TitleRegular"),
+                    HorizontalOptions = LayoutOptions.StartAndExpand,
+                    HorizontalTextAlignment = TextAlignment.Start,
+                    TextColor = new Color(0.26274511218070984, 0.27450981736183167, 0.30980393290519714, 1d),
+                    VerticalOptions = LayoutOptions.CenterAndExpand
+                };
+                nameLabel.SetBinding(Label.TextProperty, "WeatherTypeName");
+                // Only iOS and Android sizes are set, so other platforms fall back to the default
+                // of double, which is 0.
+                nameLabel.FontSize = new OnPlatform<double>
+                {
+                    Platforms =
+                    {
+                        new On { Platform = new List<string> { "iOS" }, Value = 18d },
+                        new On { Platform = new List<string> { "Android" }, Value = 14d }
+                    }
+                };
+                Grid.SetRow(nameLabel, 0);
+                Grid.SetColumn(nameLabel, 0);
+                grid.Children.Add(nameLabel);
+
+                var valueLabel = new Label
+                {
+                    FontFamily = (string)FindResource("TextRegular"),
+                    HorizontalOptions = LayoutOptions.StartAndExpand,
+                    HorizontalTextAlignment = TextAlignment.Start,
+                    TextColor = (Color)FindResource("TextColor"),
+                    VerticalOptions = LayoutOptions.CenterAndExpand
+                };
+                valueLabel.SetBinding(Label.TextProperty, "WeatherTypeValue");
+                valueLabel.FontSize = new OnPlatform<double>
+                {
+                    Platforms =
+                    {
+                        new On { Platform = new List<string> { "iOS" }, Value = 25d },
+                        new On { Platform = new List<string> { "Android" }, Value = 20d }
+                    }
+                };
+                Grid.SetRow(valueLabel, 1);
+                Grid.SetColumn(valueLabel, 0);
+                grid.Children.Add(valueLabel);
+
+                return grid;
+            }
+
+            /// <summary>
+            /// Resolves a resource key by checking each element in parentValues first, so a value
+            /// defined nearer the page overrides the application-wide one. Falls back to
+            /// Application.Current.Resources, whose indexer throws KeyNotFoundException when the
+            /// key is absent everywhere.
+            /// </summary>
+            private object FindResource(string key)
+            {
+                if (parentValues != null)
+                {
+                    foreach (var parent in parentValues)
+                    {
+                        // Non-visual entries and elements without a resource dictionary are
+                        // skipped rather than failing the lookup.
+                        if (parent is VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
+                            return value;
+                    }
+                }
+                return Application.Current.Resources[key];
+            }
+        }
+    }
+}
