@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Style
 {
-    [XamlFilePath("Style/BELLENOStyle.xaml")]
     public partial class BELLENOStyle : ResourceDictionary
     {
         /// <summary>

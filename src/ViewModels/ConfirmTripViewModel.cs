@@ -10,7 +10,6 @@ using Acr.UserDialogs;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Akavache;
-using Mobility.Domain;
 using Mobility.Extensions;
 using Mobility.Models.DashBoard;
 using Mobility.Models.ItineraryPrice;

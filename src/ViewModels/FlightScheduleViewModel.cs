@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using Akavache;
-using Mobility.Configurations;
 using Mobility.Extensions;
 using Mobility.Models;
 using Mobility.Models.Flight;
@@ -14,7 +13,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static Mobility.Helpers.Constants;
 
 
 namespace Mobility.ViewModels

@@ -3,7 +3,6 @@ using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Mobility.Extensions;
 using Mobility.Models.ItineraryPrice;
-using Mobility.Services.Interface;
 using Mobility.ViewModels.Base;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using Microsoft.AppCenter.Crashes;
 using Mobility.Extensions;
 using Mobility.Models.DashBoard;
 using Mobility.Models.ItineraryPrice;
-using Mobility.Services.Interface;
 using Mobility.ViewModels.Base;
 using Mobility.Views;
 using System;

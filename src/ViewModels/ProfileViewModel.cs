@@ -10,7 +10,6 @@ using Akavache;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Mobility.Models.User;
-using Mobility.RestApiClient;
 using Rg.Plugins.Popup.Events;
 using Xamarin.Forms;
 using Mobility.ViewModels.Base;

@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using Akavache;
 using Microsoft.AppCenter.Crashes;
-using Mobility.Core;
 using Mobility.Models.DashBoard;
 using Mobility.Services;
 using Mobility.Services.Common;

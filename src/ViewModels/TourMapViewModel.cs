@@ -1,8 +1,6 @@
 using Acr.UserDialogs;
 using Microsoft.AppCenter.Crashes;
-using Mobility.Helpers;
 using Mobility.Models;
-using Mobility.Models.ItineraryModel;
 using Mobility.Services.CallApiService;
 using Mobility.ViewModels.Base;
 using Plugin.Connectivity;

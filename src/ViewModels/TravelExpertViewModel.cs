@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 using Akavache;
 using Mobility.Models.DashBoard;
 using System.Collections.Generic;
-using Mobility.Services.Data;
 using Mobility.Extensions;
 using Xamarin.Essentials;
 using Newtonsoft.Json;

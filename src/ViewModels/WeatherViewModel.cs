@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Mobility.Models.AccuWeather;
 using Xamarin.Forms;
-using Mobility.Models.Hotels;
 using Akavache;
 using Mobility.Models.Weather;
 using Mobility.ViewModels.Base;

@@ -1,7 +1,6 @@
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Mobility.Views.AccomodationView.ViewModels.RootViewModel.AccomodationsViewModel;
 
 namespace Mobility.Views
 {

@@ -5,13 +5,11 @@ using System.Drawing;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Color = Xamarin.Forms.Color;
-using Mobility.Resources.Languages;
 using Mobility.Models.Document;
 using Plugin.Connectivity;
 using Xamarin.Essentials;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Extensions;
-using Mobility.Constant;
 
 namespace Mobility.Views
 {

@@ -1,4 +1,3 @@
-using Mobility.Helpers;
 using Mobility.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

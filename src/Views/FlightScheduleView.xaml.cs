@@ -4,7 +4,6 @@ using Mobility.Services;
 using Mobility.Services.Navigation;
 using Mobility.Settings;
 using Mobility.ViewModels;
-using Mobility.ViewModels.FlightApiModels;
 using Microsoft.AppCenter.Crashes;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;

@@ -1,14 +1,10 @@
     using FFImageLoading.Forms;
     using FFImageLoading.Transformations;
-    using Mobility.DataObjects.Dtos;
-    using Mobility.Fonts;
-    using Mobility.Helpers;
     using Mobility.ViewModels;
     using Rg.Plugins.Popup.Extensions;
     using Mobility.Controls;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    using PanCardView;
 
     namespace Mobility.Views
     {

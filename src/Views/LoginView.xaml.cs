@@ -2,7 +2,6 @@ namespace Mobility.Views
 {
     using Mobility.Extensions;
     using Mobility.Services;
-    using Mobility.Services.Settings;
     using Mobility.ViewModels;
     using Mobility.ViewModels.Base;
     using Mobility.Views;
@@ -13,6 +12,11 @@ namespace Mobility.Views
     public partial class LoginView : ContentPage
     {
         #region Methods
+
+        public LoginView()
+        {
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Runs on each appearance, so the switch is rebound to the view model's IsQuoteLogin every

@@ -3,68 +3,20 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Mobility.Custom;
-using Mobility.Models.User;
-using Mobility.Models.Roster;
-using Mobility.Services;
-using Mobility.Utils;
 using Mobility.ViewModels;
+using Mobility.ViewModels.Base;
 
 namespace Mobility.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfileView : ContentPage
     {
-        /// <summary>
-        /// Each appearance subscribes to "DoToolbarPageAppear" again, and OnDisappearing removes
-        /// it, so one handler is active while the page is shown.
-        /// </summary>
-        protected override void OnAppearing()
-        { 
-            base.OnAppearing();
-            var AppTitle = Utility.GetValue("SYSTEM_APPTITLE", App.UserGlobalSettings);
-            // An empty or missing SYSTEM_APPTITLE setting falls back to "Mobility", which puts the
-            // analytics page name in the form "Mobility-<title>".
-            if (AppTitle is null || AppTitle == "")
-                AppTitle = "Mobility";
-            MessagingCenter.Subscribe<string>(App.Current, "DoToolbarPageAppear", args =>
-            {
-                Shell.SetBackButtonBehavior(this, new BackButtonBehavior { Command = UserProfileVM?.BackCommand, IsVisible = true });
-                AnalyticsServices.TrackPage($"Mobility-{AppTitle}", "UserProfile");
-            });
-            if(UserProfileVM?.UserData != null)
-            {
-                // The title list is filled only when the view model has none, so coming back to
-                // the page does not add the entries twice.
-                if (UserProfileVM.TitleData == null)
-                {
-                    UserProfileVM.TitleData = new ObservableCollection<string>();
-                    UserProfileVM.TitleData.Add("ALL");
-                    UserProfileVM.TitleData.Add("MR");
-                    UserProfileVM.TitleData.Add("MISS");
-                    UserProfileVM.TitleData.Add("MRS");
-                    UserProfileVM.TitleData.Add("DR");
-                }
-                // An empty stored title is shown as "ALL" in the picker, which does not appear to
-                // be written back into the user data.
-                if(UserProfileVM.UserData.Title == "")
-                {
-                    title.SelectedItem = "ALL";
-                }
-                else
-                title.SelectedItem = UserProfileVM.UserData.Title;
-            }
-        }
-        protected override void OnDisappearing()
-        {
-            MessagingCenter.Unsubscribe<string?>(App.Current, "DoToolbarPageAppear");
-            base.OnDisappearing();
-        }
-
         readonly bool IsDarkTheme;
         public ProfileView()
         {
             try
             {
+                ViewModelLocator.SetAutoWireViewModel(this, true);
                 InitializeComponent();
                 // Any theme other than Light, including Unspecified, counts as dark.
                 IsDarkTheme = (bool)(!(Application.Current.RequestedTheme == OSAppTheme.Light));

@@ -1,23 +1,12 @@
-using Mobility.InfoPages;
+using Mobility.Custom;
 using Xamarin.Forms;
-using CurrencyControl;
-using Xamarin.Essentials;
-using static Mobility.EnumManager;
-using Plugin.FirebasePushNotification;
-using FFImageLoading.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
     public partial class ProfileView : ContentPage
     {
-        /// <summary>
-        /// Code-behind for the profile page; its layout and fields are declared in the paired XAML.
-        /// </summary>
-        public ProfileView()
-        {
-            // Must run first; named XAML elements stay null until this loads them.
-            InitializeComponent();
-        }
+        // The named fields of the page, built in InitializeComponent.
+        private BorderlessPicker title;
+        private BorderlessEntry fname, mname, lname, knownas, email, phone, addressline1, addressline2, city, countyorstate, postcode;
     }
 }

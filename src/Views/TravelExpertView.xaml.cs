@@ -1,15 +1,10 @@
-using Mobility.Data;
-using Mobility.MobilityEventArgs;
 using Mobility.ViewModels;
-using Mobility.Services.Client;
 using Mobility.Services.Common;
 using Refit;
 using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Mobility.Helpers;
-using Mobility.Services.PopupServices;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Mobility.Models;

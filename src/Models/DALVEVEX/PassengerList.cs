@@ -1,4 +1,3 @@
-using Mobility.Helpers;
 using Newtonsoft.Json;
 using System;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using System;
-using Mobility.Helpers;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 

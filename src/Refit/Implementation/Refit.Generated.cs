@@ -29,7 +29,7 @@ namespace Refit.Implementation {
     [global::MobilityRefitInternalGenerated.Preserve]
     [global::System.Reflection.Obfuscation(Exclude=true)]
     [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-    static partial class Generated {
+    static partial class GeneratedMobility {
         [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         [global::MobilityRefitInternalGenerated.Preserve]
@@ -860,3 +860,12 @@ namespace Refit.Implementation {
     }
 }
 #pragma warning restore
+
+namespace MobilityRefitInternalGenerated
+{
+    // Refit's generator normally emits this marker; the hand-written client above uses it.
+    [global::System.AttributeUsage(global::System.AttributeTargets.All)]
+    sealed class PreserveAttribute : global::System.Attribute
+    {
+    }
+}

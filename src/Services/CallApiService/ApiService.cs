@@ -253,7 +253,7 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<Flight> GetitineraryFlight(string ItineraryNo)
+        public async Task<Models.Flight.Flight> GetitineraryFlight(string ItineraryNo)
         {
             try
             {

@@ -38,7 +38,7 @@ namespace Mobility.Services.CallApiService
         Task<TripResponseModel> GetTrip(string accountCode);
         Task<Accommodation> GetAccomadation(string ItineraryNo);
         Task<Facility> GetHotelFacilityAsync(string hotelcode);
-        Task<Flight> GetitineraryFlight(string ItineraryNo);
+        Task<Models.Flight.Flight> GetitineraryFlight(string ItineraryNo);
         Task<flightpassanger> Getflightpassanger(string ItineraryNo, string AccountNo);
         Task<ObservableCollection<DocumentDetail>> Getdocument(string accItineraryNoNo);
         /// <summary>

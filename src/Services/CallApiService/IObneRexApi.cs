@@ -78,7 +78,7 @@ namespace Mobility.Services.CallApiService
 
         [Get("/api/Flight/GetFlights?itineraryno={itineraryno}")]
         [Headers("Authorization: Bearer")]
-        Task<Flight> GetFlightList([AliasAs("itineraryno")] string Itineraryno);
+        Task<Models.Flight.Flight> GetFlightList([AliasAs("itineraryno")] string Itineraryno);
 
 
         [Get("/api/Flight/GetFlightPassengers?itineraryno={itineraryno}")]

@@ -136,7 +136,7 @@ namespace Mobility.Services.Navigation
 
 				// Not awaited: navigation returns before the view model finishes loading, and its
 				// exceptions are not caught here.
-				_ = (page.BindingContext as Mobility.ViewModels.Base.ViewModelBase).InitializeAsync(parameter);
+				(page.BindingContext as Mobility.ViewModels.Base.ViewModelBase).InitializeAsync(parameter);
 			}
 			catch (Exception ex)
 			{

@@ -10,13 +10,13 @@ namespace Mobility.Services.Network
     {
         public async Task<bool> NetConnectedAsync()
         {
-            // A network connection alone is not enough; the host must also answer on port 80
+            // A network connection alone is not enough; the configured host must also answer
             // within 5000 ms.
             if (CrossConnectivity.Current.IsConnected)
             {
                 try
                 {
-                    bool remoteReachable = await CrossConnectivity.Current.IsRemoteReachable("https://google.com", 80, 5000);
+                    bool remoteReachable = await CrossConnectivity.Current.IsRemoteReachable(TravellerAppConfig.Instance.ReachabilityHost, 80, 5000);
                     if (remoteReachable == true)
                     {
                         return true;

@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using Microsoft.AppCenter.Crashes;
-using Mobility.Helpers;
 using Mobility.Models.TravelJournal;
 using Mobility.ViewModels.Base;
 using Newtonsoft.Json;

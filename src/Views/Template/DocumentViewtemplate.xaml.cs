@@ -1,7 +1,6 @@
 using Mobility.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Mobility.ViewModels.Document;
 
 namespace Mobility.Views.Template
 {

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Mobility.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class WelcomeView : ContentPage
+    {
+        public WelcomeView()
+        {
+            InitializeComponent();
+        }
+    }
+}

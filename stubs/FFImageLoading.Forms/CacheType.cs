@@ -1,0 +1,11 @@
+// Stands in for FFImageLoading.Cache.CacheType: which caches an image may be kept in.
+namespace FFImageLoading.Cache
+{
+    public enum CacheType
+    {
+        All,
+        Memory,
+        Disk,
+        None
+    }
+}
