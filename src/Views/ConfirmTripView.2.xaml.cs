@@ -7,14 +7,13 @@ using Xamarin.Forms.Xaml;
 namespace Mobility.Views {
 	[XamlFilePath("Views/ConfirmTripView.xaml")]
 	public partial class ConfirmTripView : ContentPage {
-		private sealed partial class an {
 			/// <summary>
 			/// Builds one trip card for the items list. Bindings without an explicit source resolve
 			/// against the card's own trip item; bindings with itemsListView as source reach the
 			/// page's view model through the list's BindingContext.
 			/// </summary>
 			internal object LoadDataTemplate() {
-				var itemsListView = FindItemsListView();
+				var itemsListView = ItemsListView;
 
 				var tripFrame = new Xamarin.Forms.PancakeView.PancakeView();
 				tripFrame.SetDynamicResource(VisualElement.StyleProperty, "TripFrame");
@@ -194,16 +193,6 @@ namespace Mobility.Views {
 				return tripFrame;
 			}
 
-			/// <summary>
-			/// Returns null when no ConfirmTripView is among parentValues or the page has no
-			/// element named "ItemsListView"; every binding that uses this as its source then has
-			/// no path to resolve.
-			/// </summary>
-			private object FindItemsListView() {
-				var page = parentValues.OfType<ConfirmTripView>().FirstOrDefault();
-				return page?.FindByName<object>("ItemsListView");
-			}
-
 			private static Label CreateCountdownLabel(int row, int column, string styleKey) {
 				var label = new Label();
 				Grid.SetRow(label, row);
@@ -225,6 +214,5 @@ namespace Mobility.Views {
 				trigger.Setters.Add(new Setter { Property = property, Value = value });
 				return trigger;
 			}
-		}
 	}
 }

@@ -1,4 +1,5 @@
 using Mobility.ViewModels;
+using Mobility.ViewModels.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -8,9 +9,15 @@ namespace Mobility.Views
     public partial class ConfirmTripView : ContentPage
     {
         /// <summary>
-        /// Built in code; the item template binds each trip's buttons to MenuSelectCommand.
+        /// Built in code; each trip is shown through the card template of LoadDataTemplate.
         /// </summary>
         private StackLayout ItemsListView;
+
+        public ConfirmTripView()
+        {
+            ViewModelLocator.SetAutoWireViewModel(this, true);
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Two-way IsBusy binding lets the view model end the refresh spinner.
@@ -56,21 +63,18 @@ namespace Mobility.Views
             };
             noTourLabel.SetBinding(IsVisibleProperty, nameof(ConfirmTripViewModel.IsTourNotAvailable));
 
-            ItemsListView = new StackLayout();
-            BindableLayout.SetItemTemplate(ItemsListView, new DataTemplate(() =>
+            // The CONF / PAST / QUOTE tabs: MenuSelectCommand takes the tab number as text.
+            var menuButtons = new StackLayout { Orientation = StackOrientation.Horizontal };
+            string[] tabs = { "Upcoming", "Past", "Quotes" };
+            for (int i = 0; i < 3; i++)
             {
-                var menuButtons = new StackLayout { Orientation = StackOrientation.Horizontal };
-                for (int i = 0; i < 3; i++)
-                {
-                    var button = new Button();
-                    button.SetBinding(Button.CommandProperty, new Binding(
-                        nameof(ConfirmTripViewModel.MenuSelectCommand),
-                        source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(ConfirmTripViewModel))));
-                    button.SetBinding(Button.CommandParameterProperty, ".");
-                    menuButtons.Children.Add(button);
-                }
-                return menuButtons;
-            }));
+                var button = new Button { Text = tabs[i], CommandParameter = (i + 1).ToString() };
+                button.SetBinding(Button.CommandProperty, nameof(ConfirmTripViewModel.MenuSelectCommand));
+                menuButtons.Children.Add(button);
+            }
+
+            ItemsListView = new StackLayout();
+            BindableLayout.SetItemTemplate(ItemsListView, new DataTemplate(LoadDataTemplate));
             ItemsListView.SetBinding(BindableLayout.ItemsSourceProperty, nameof(ConfirmTripViewModel.ConfrimtripsItems));
 
             refreshView.Content = new ScrollView
@@ -78,7 +82,7 @@ namespace Mobility.Views
                 Content = new StackLayout
                 {
                     Padding = new Thickness(10),
-                    Children = { loyaltyCard, noTourLabel, ItemsListView }
+                    Children = { loyaltyCard, menuButtons, noTourLabel, ItemsListView }
                 }
             };
 

@@ -58,7 +58,7 @@ namespace PhoneStandIn
         private ScreenModel model;
         private readonly List<Func<string>> handlers = new List<Func<string>>();
         private int layer, rowDepth = -1;
-        private bool rowStart;
+        private bool rowStart, indented;
         private string lastText;
 
         /// <summary>True when the last Read built new list rows (templates ran), which counts as app activity.</summary>
@@ -105,6 +105,7 @@ namespace PhoneStandIn
             model = new ScreenModel();
             handlers.Clear();
             layer = 0;
+            indented = false;
             rowDepth = -1;
             rowStart = false;
             lastText = null;
@@ -142,6 +143,7 @@ namespace PhoneStandIn
                 var top = popupPages[popupPages.Count - 1];
                 model.Lines.Add("--- popup" + (string.IsNullOrWhiteSpace(top.Title) ? "" : ": " + Clean(top.Title)) + " ---");
                 handlers.Clear();
+                indented = false;
                 RenderPage(top, 1);
             }
             string busy = loading();
@@ -187,6 +189,7 @@ namespace PhoneStandIn
                     {
                         layer++;
                         handlers.Clear();
+                        indented = false;
                         model.Lines.Add("--- menu ---");
                         RenderPage(flyout.Flyout, depth + 1);
                     }
@@ -309,12 +312,21 @@ namespace PhoneStandIn
             var children = ((IElementController)layout).LogicalChildren.OfType<VisualElement>().Where(c => c.IsVisible).ToList();
             if (layout is Grid) children = children.Select((c, i) => (c, i)).OrderBy(x => Grid.GetRow(x.c)).ThenBy(x => Grid.GetColumn(x.c)).ThenBy(x => x.i).Select(x => x.c).ToList();
             bool bindable = BindableLayout.GetItemsSource(layout) != null;
-            int childDepth = children.Count > 1 ? depth + 1 : depth;
-            if (depth == 0 && !(layout.Parent is Layout)) childDepth = depth;
-            foreach (var child in children)
+            // The outermost layout with several children (of the page, or of a row) does not indent them.
+            bool outermost = children.Count > 1 && !indented;
+            int childDepth = children.Count > 1 && indented ? depth + 1 : depth;
+            if (outermost) indented = true;
+            try
             {
-                if (bindable) VisitRow(child, childDepth, null);
-                else Visit(child, childDepth);
+                foreach (var child in children)
+                {
+                    if (bindable) VisitRow(child, childDepth, null);
+                    else Visit(child, childDepth);
+                }
+            }
+            finally
+            {
+                if (outermost) indented = false;
             }
         }
 
@@ -501,8 +513,10 @@ namespace PhoneStandIn
         {
             bool savedStart = rowStart;
             int savedDepth = rowDepth;
+            bool savedIndented = indented;
             rowStart = true;
             rowDepth = depth;
+            indented = false;
             if (tap != null) handlers.Add(tap);
             try
             {
@@ -514,6 +528,7 @@ namespace PhoneStandIn
                 if (tap != null) handlers.RemoveAt(handlers.Count - 1);
                 rowStart = savedStart && rowStart;
                 rowDepth = savedDepth;
+                indented = savedIndented;
             }
         }
 
