@@ -34,13 +34,14 @@ namespace Mobility
             ScreenWidth = Device.Info.ScaledScreenSize.Width;
             new Xamarin.CommunityToolkit.Initializer.XCTInitCaller().CallInit();
             Resources.MergedDictionaries.Add(new DefaultTheme());
-            Resources.MergedDictionaries.Add(new Style.GeneralDevicesStyle());
-            // The brand dictionary is named after the configured client code, e.g. BELLENOStyle.
+            // The brand dictionary is named after the configured client code, e.g. BELLENOStyle;
+            // the device styles use its fonts and colours, so it comes first.
             var brand = Type.GetType("Mobility.Style." + TravellerAppConfig.Instance.ImageSufixName + "Style");
             if (brand != null)
             {
                 Resources.MergedDictionaries.Add((ResourceDictionary)Activator.CreateInstance(brand));
             }
+            Resources.MergedDictionaries.Add(new Style.GeneralDevicesStyle());
 
             ViewModelLocator.RegisterSingleton<ISettingsService, SettingsService>();
             ViewModelLocator.RegisterSingleton<INavigationService, NavigationService>();

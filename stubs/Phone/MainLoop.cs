@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 namespace PhoneStandIn
@@ -105,7 +106,7 @@ namespace PhoneStandIn
                     lock (gate) { if (stopping) throw new ObjectDisposedException("phone"); }
                 }
             }
-            if (error != null) throw new InvalidOperationException(error.Message, error);
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             return result;
         }
 

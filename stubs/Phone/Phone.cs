@@ -95,9 +95,15 @@ namespace PhoneStandIn
             DependencyService.Register<IContactService, PhoneContactService>();
             DependencyService.Register<IFileSaveAndOpen, PhoneFileSaveAndOpen>();
             DependencyService.Register<IPhotoLibrary, PhonePhotoLibrary>();
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => ShowAlert(args));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => ShowSheet(args));
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, args) => ShowPrompt(args));
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => OnMain(() => ShowAlert(args)));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => OnMain(() => ShowSheet(args)));
+            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, args) => OnMain(() => ShowPrompt(args)));
+        }
+
+        private void OnMain(Action action)
+        {
+            if (loop.IsMainThread) action();
+            else loop.Post(action);
         }
 
         // ---- commands ----

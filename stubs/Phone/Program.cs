@@ -17,7 +17,17 @@ namespace PhoneStandIn
                 if (args[i] == "--data" && i + 1 < args.Length) data = Path.GetFullPath(args[++i]);
             }
             var stdout = Console.Out;
-            using (var phone = new Phone(() => new Mobility.App(), stdout, data))
+            Phone started;
+            try
+            {
+                started = new Phone(() => new Mobility.App(), stdout, data);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("[phone] the app did not start: " + ex);
+                return 1;
+            }
+            using (var phone = started)
             {
                 stdout.Write(phone.LastScreen);
                 stdout.Flush();

@@ -65,6 +65,7 @@ foreach (var day in AllItins().SelectMany(it => Arr(it["days"])))
         cp["arrTime"] ??= "00:00:00";
     }
 }
+var docSeq = AllItins().SelectMany(x => Arr(x["documents"])).Select(d => I(d["seqNo"])).DefaultIfEmpty(9000).Max();
 Walk(db, s =>
 {
     if (s.StartsWith("~/files/") && !files.ContainsKey(s[8..]))
@@ -117,14 +118,14 @@ string NewAccount() => (Users().Select(u => S(u["accountCode"])).Concat(db["book
     .Select(a => long.TryParse(a, out var n) ? n : 0).DefaultIfEmpty(500000).Max() + 1).ToString(inv);
 
 // The passenger a DALVEVEX save is about. Edit mode sends its account code; add mode sends none, so the four parallel saves of
-// one Save tap are tied together per bearer token (15 s window) and land on a new passenger of the caller's booking.
+// one Save tap are tied together per bearer token (5 s window) and land on a new passenger of the caller's booking.
 JsonObject Target(HttpContext c, string acct, int bkg)
 {
     var key = Bearer(c);
     var known = !string.IsNullOrEmpty(acct) && db["bookings"].AsObject().Any(b => b.Value?["passengers"]?[acct] != null);
     if (!known)
     {
-        if (pending.TryGetValue(key, out var p) && DateTime.UtcNow - p.At < TimeSpan.FromSeconds(15))
+        if (pending.TryGetValue(key, out var p) && DateTime.UtcNow - p.At < TimeSpan.FromSeconds(5))
         {
             (acct, bkg) = (p.Acct, p.Bkg);
         }
@@ -143,7 +144,10 @@ JsonObject Target(HttpContext c, string acct, int bkg)
     {
         return null;
     }
-    pending[key] = (acct, bkg, DateTime.UtcNow);
+    if (!known)
+    {
+        pending[key] = (acct, bkg, DateTime.UtcNow);
+    }
     var pax = bk["passengers"] as JsonObject ?? (JsonObject)(bk["passengers"] = new JsonObject());
     if (pax[acct] is JsonObject existing)
     {
@@ -227,6 +231,12 @@ app.Use(async (c, next) =>
     await next();
     app.Logger.LogInformation("{Method} {Path}{Query} -> {Status}", c.Request.Method, c.Request.Path, c.Request.QueryString, c.Response.StatusCode);
 });
+app.Use((c, next) =>
+{
+    c.Request.Path = new PathString(Regex.Replace(c.Request.Path.Value ?? "", "/{2,}", "/"));   // a base URL ending in "/" still finds its route
+    return next();
+});
+app.UseRouting();
 
 // ---- R1 login (also the silent re-auth, which sends PascalCase) ----
 Post("/api/Authentication/authclient", (c, b) =>
@@ -331,7 +341,7 @@ Post("/api/adddocuments", (c, b) =>
     }
     var original = Path.GetFileName(string.IsNullOrEmpty(file.FileName) ? S(meta["fileName"]) ?? "upload" : file.FileName);
     var ext = Path.GetExtension(original).ToLowerInvariant();
-    var seq = AllItins().SelectMany(x => Arr(x["documents"])).Select(d => I(d["seqNo"])).DefaultIfEmpty(9000).Max() + 1;
+    var seq = ++docSeq;
     var stored = $"{seq}-{Regex.Replace(original, @"[^A-Za-z0-9._-]", "_")}";
     using (var ms = new MemoryStream())
     {
@@ -552,7 +562,7 @@ JsonObject FaFlight(JsonObject f)
         ["date"] = set ? d.ToString("dd/MM/yyyy", inv) : "", ["localtime"] = set ? Epoch(d) : 0,
     };
     JsonObject End(string pre) => new JsonObject { ["code"] = S(fa[pre + "Icao"]), ["city"] = S(f[pre + "CityName"]), ["alternate_ident"] = S(f[pre + "AirportCode"]), ["airport_name"] = S(f[pre + "AirportName"]) };
-    string depTz = S(fa["depTz"]) ?? "UTC", arrTz = S(fa["arrTz"]) ?? "UTC";
+    string depTz = Tz(S(fa["depTz"]), dep), arrTz = Tz(S(fa["arrTz"]), arr);
     return new JsonObject
     {
         ["ident"] = icao + num, ["faFlightID"] = $"{icao}{num}-{Epoch(dep) - 86400}-schedule-0001", ["airline"] = icao, ["airline_iata"] = iata, ["flightnumber"] = num,
@@ -594,10 +604,12 @@ JsonObject Forecast(JsonObject city)
         var date = DateTime.Today.AddDays(i).AddHours(7);
         int icon = I(f["icon"]);
         double min = D(f["min"]), max = D(f["max"]), rain = D(f["rain"]), snow = D(f["snow"]), wind = D(f["wind"]);
+        var daylight = 12 + 4 * Math.Cos(2 * Math.PI * (date.DayOfYear - 172) / 365.0);
+        DateTime rise = date.Date.AddHours(12.5 - daylight / 2), set = date.Date.AddHours(12.5 + daylight / 2);
         return (JsonNode)new JsonObject
         {
             ["Date"] = Iso(date), ["EpochDate"] = Epoch(date),
-            ["Sun"] = new JsonObject { ["Rise"] = Iso(date.Date.AddHours(6.5)), ["EpochRise"] = Epoch(date.Date.AddHours(6.5)), ["Set"] = Iso(date.Date.AddHours(20.75)), ["EpochSet"] = Epoch(date.Date.AddHours(20.75)) },
+            ["Sun"] = new JsonObject { ["Rise"] = Iso(rise), ["EpochRise"] = Epoch(rise), ["Set"] = Iso(set), ["EpochSet"] = Epoch(set) },
             ["Temperature"] = MinMax(min, max), ["RealFeelTemperature"] = MinMax(min - 1, max + 1), ["RealFeelTemperatureShade"] = MinMax(min - 2, max - 1),
             ["HoursOfSun"] = icon <= 5 ? 10.5 : icon <= 11 ? 4.2 : 1.5,
             ["Day"] = Half(icon, S(f["phrase"]), rain, snow, wind),
@@ -671,6 +683,13 @@ static double D(JsonNode n) => double.TryParse(S(n), NumberStyles.Float, Culture
 static string Squash(string s) => (s ?? "").Replace(" ", "").Trim().ToUpperInvariant();
 static string Iso(DateTime d) => d.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
 static long Epoch(DateTime d) => (long)(d - DateTime.UnixEpoch).TotalSeconds;
+// "GMT/BST" picks the summer name between the last Sundays of March and October (all the data's airports are European).
+static string Tz(string pair, DateTime d)
+{
+    var p = (pair ?? "UTC").Split('/');
+    DateTime LastSunday(int month) => new DateTime(d.Year, month, 31).AddDays(-(int)new DateTime(d.Year, month, 31).DayOfWeek);
+    return p.Length > 1 && d >= LastSunday(3) && d < LastSunday(10) ? p[1] : p[0];
+}
 static string Mime(string ext) => ext switch { ".pdf" => "application/pdf", ".png" => "image/png", ".jpg" or ".jpeg" => "image/jpeg", _ => "application/octet-stream" };
 
 // Replaces, in place, every string value for which f answers non-null.
