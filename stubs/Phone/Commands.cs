@@ -13,8 +13,8 @@ namespace PhoneStandIn
     {
         /// <summary>The commands, one per line: tap, type, pick, toggle, enter, answer, back, menu, refresh, screen.</summary>
         public const string Help =
-            "tap <text> | tap <n> | type <field> = <text> | pick <field> = <item or yyyy-MM-dd> | toggle <label> | " +
-            "enter <field> | answer <button> | back | menu | refresh | screen | quit";
+            "tap <text> | tap #<n> | type <field> = <text> | pick <field> = <item or yyyy-MM-dd> | toggle <label> | " +
+            "enter <field> | answer <button> | back | menu | refresh | targets | screen | quit";
 
         /// <summary>Runs on the main thread; returns a message to print, or null.</summary>
         private string Run(string command)
@@ -36,14 +36,16 @@ namespace PhoneStandIn
                 case "back": return Back();
                 case "menu": return Menu();
                 case "refresh": return Refresh(model);
+                case "targets": return string.Join("\n", top.Where(t => t.Act != null).Select((t, i) => "#" + (i + 1) + " " + t.Name));
                 default: return "?? unknown command: " + command + "\n" + Help;
             }
         }
 
         private static string Tap(List<Target> top, string text)
         {
-            var target = Find(top.Where(t => t.Kind == TargetKind.Tap || t.Kind == TargetKind.Answer), text, preferActive: true);
-            if (target == null && int.TryParse(text, out int n))
+            bool byIndex = text.StartsWith("#");
+            var target = byIndex ? null : Find(top.Where(t => t.Kind == TargetKind.Tap || t.Kind == TargetKind.Answer), text, preferActive: true);
+            if (target == null && int.TryParse(byIndex ? text.Substring(1) : text, out int n))
             {
                 var active = top.Where(t => t.Act != null).ToList();
                 if (n >= 1 && n <= active.Count) target = active[n - 1];

@@ -65,7 +65,10 @@ namespace Mobility.Tests
 
         public void StartServer()
         {
-            var dll = Directory.GetFiles(Path.Combine(Root, "stubs", "Server", "bin"), "Server.dll", SearchOption.AllDirectories)
+            // Built beside the tests by their project reference: under stubs/Server/bin, or in the
+            // Server folder of an --artifacts-path build.
+            var artifacts = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "Server"));
+            var dll = Directory.GetFiles(Directory.Exists(artifacts) ? artifacts : Path.Combine(Root, "stubs", "Server", "bin"), "Server.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
             server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {ServerUrl}")
             {
