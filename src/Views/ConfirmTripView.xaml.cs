@@ -20,13 +20,14 @@ namespace Mobility.Views
         }
 
         /// <summary>
-        /// Two-way IsBusy binding lets the view model end the refresh spinner.
+        /// IsBusy ends the refresh spinner; the binding is one-way so that a pull does not set
+        /// IsBusy before RefreshCommand runs, which would make the load return at once.
         /// </summary>
         private void InitializeComponent()
         {
             var refreshView = new RefreshView();
             refreshView.SetBinding(RefreshView.CommandProperty, nameof(ConfirmTripViewModel.RefreshCommand));
-            refreshView.SetBinding(RefreshView.IsRefreshingProperty, nameof(ConfirmTripViewModel.IsBusy), BindingMode.TwoWay);
+            refreshView.SetBinding(RefreshView.IsRefreshingProperty, nameof(ConfirmTripViewModel.IsBusy), BindingMode.OneWay);
 
             var clientNameLabel = new Label { FontAttributes = FontAttributes.Bold, TextColor = Color.White };
             clientNameLabel.SetBinding(Label.TextProperty, "LoyaltyData.Loyalty.ClientName");

@@ -140,8 +140,8 @@ namespace PhoneStandIn
             return null;
         }
 
-        /// <summary>The Android back button: closes an open dialog, else the top popup, else goes to the modal page
-        /// or main page, which hand it on (NavigationPage pops, FlyoutPage closes its menu, pages may override).</summary>
+        /// <summary>The Android back button: closes an open dialog, else the top popup, else an open flyout menu, else
+        /// goes to the modal page or main page, which hand it on (NavigationPage pops, pages may override).</summary>
         private string Back()
         {
             if (dialogs.Count > 0)
@@ -160,6 +160,12 @@ namespace PhoneStandIn
                     var navigation = FindType("Rg.Plugins.Popup.Services.PopupNavigation").GetProperty("Instance").GetValue(null);
                     navigation.GetType().GetMethod("PopAsync", new[] { typeof(bool) }).Invoke(navigation, new object[] { true });
                 }
+                return null;
+            }
+            var drawer = ScreenReader.VisiblePages(app, Enumerable.Empty<Page>()).OfType<FlyoutPage>().LastOrDefault(f => f.IsPresented);
+            if (drawer != null)
+            {
+                ((IElementController)drawer).SetValueFromRenderer(FlyoutPage.IsPresentedProperty, false);
                 return null;
             }
             var root = app?.MainPage;

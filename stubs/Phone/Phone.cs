@@ -89,6 +89,7 @@ namespace PhoneStandIn
             Directory.CreateDirectory(store);
             Device.PlatformServices = new PhonePlatformServices(loop, store);
             Device.Info = new PhoneDeviceInfo();
+            Ticker.SetDefault(new PhoneTicker(loop));
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, PhoneSystemResources>();
             DependencyService.Register<IDeserializer, PhonePropertiesStore>();
@@ -199,7 +200,7 @@ namespace PhoneStandIn
 
         private void Report(Exception ex)
         {
-            Console.WriteLine("[crash] " + ex.GetType().Name + ": " + ex.Message);
+            Console.WriteLine("[unhandled] " + ex.GetType().Name + ": " + ex.Message);
             originalOut.Flush();
             Console.Error.WriteLine("[phone] unhandled on the main thread: " + ex);
         }

@@ -52,6 +52,7 @@ namespace PhoneStandIn
         private sealed class RowCache { public readonly Dictionary<string, List<Row>> Slots = new Dictionary<string, List<Row>>(); }
 
         private readonly ConditionalWeakTable<ItemsView, RowCache> caches = new ConditionalWeakTable<ItemsView, RowCache>();
+        private readonly ConditionalWeakTable<ScrollView, object> scrollHooked = new ConditionalWeakTable<ScrollView, object>();
         private readonly Func<IEnumerable<Page>> popups;
         private readonly Func<IReadOnlyList<Dialog>> dialogs;
         private readonly Func<string> loading;
@@ -298,7 +299,10 @@ namespace PhoneStandIn
                     if (refresh.IsRefreshing) Text("(refreshing...)", refresh, depth);
                     Visit(refresh.Content, depth);
                     return;
-                case ScrollView scroll: Visit(scroll.Content, depth); return;
+                case ScrollView scroll:
+                    HookScrolling(scroll);
+                    Visit(scroll.Content, depth);
+                    return;
                 case Layout layout: VisitLayout(layout, depth); return;
             }
             string typeName = element.GetType().Name;
@@ -328,6 +332,20 @@ namespace PhoneStandIn
             {
                 if (outermost) indented = false;
             }
+        }
+
+        /// <summary>A ScrollView asks its renderer to scroll and waits for it to say it has (ScrollToAsync): the
+        /// phone scrolls at once, on the next main-loop turn.</summary>
+        private void HookScrolling(ScrollView scroll)
+        {
+            if (scrollHooked.TryGetValue(scroll, out _)) return;
+            scrollHooked.Add(scroll, scroll);
+            ((IScrollViewController)scroll).ScrollToRequested += (sender, e) => Device.BeginInvokeOnMainThread(() =>
+            {
+                var controller = (IScrollViewController)scroll;
+                if (e.Mode == ScrollToMode.Position) controller.SetScrolledPosition(e.ScrollX, e.ScrollY);
+                controller.SendScrollFinished();
+            });
         }
 
         /// <summary>A map prints its pins; tapping one opens its info window (the stand-in's SendInfoWindowClick).</summary>

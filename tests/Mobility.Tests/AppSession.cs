@@ -29,7 +29,15 @@ namespace Mobility.Tests
             {
                 StartServer();
             }
-            Phone = new Phone(() => new Mobility.App(), null, DataDirectory);
+            try
+            {
+                Phone = new Phone(() => new Mobility.App(), null, DataDirectory);
+            }
+            catch
+            {
+                StopServer();
+                throw;
+            }
         }
 
         /// <summary>What the phone showed after starting the app.</summary>
