@@ -43,11 +43,11 @@ namespace Mobility.Views
             lname = CreateEntry("Last name", "UserData.LName");
             knownas = CreateEntry("Known as", "UserData.KnownAs");
 
-            var maleButton = new Button { Text = "Male", CommandParameter = "Male" };
+            var maleButton = new Button { Text = "Male", CommandParameter = "1" };
             maleButton.SetBinding(Button.CommandProperty, "SelectGender");
-            var femaleButton = new Button { Text = "Female", CommandParameter = "Female" };
+            var femaleButton = new Button { Text = "Female", CommandParameter = "2" };
             femaleButton.SetBinding(Button.CommandProperty, "SelectGender");
-            var otherButton = new Button { Text = "Other", CommandParameter = "Other" };
+            var otherButton = new Button { Text = "Other", CommandParameter = "3" };
             otherButton.SetBinding(Button.CommandProperty, "SelectGender");
             var genderLayout = new StackLayout
             {
