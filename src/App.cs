@@ -8,6 +8,7 @@ using Mobility.Settings;
 using Mobility.Theme;
 using Mobility.ViewModels;
 using Mobility.ViewModels.Base;
+using Plugin.FirebasePushNotification;
 using System;
 using System.IO;
 using Xamarin.Essentials;
@@ -49,6 +50,9 @@ namespace Mobility
             ViewModelLocator.RegisterSingleton<IApiService, ApiService>();
             // Shared by ItineraryView and the templates that resolve it themselves.
             ViewModelLocator.RegisterSingleton<ItineraryViewModel, ItineraryViewModel>();
+
+            // The push plugin hands the device token over here; login registers it with the backend.
+            CrossFirebasePushNotification.Current.OnTokenRefresh += (source, e) => ViewModelLocator.Resolve<ISettingsService>().FCMToken = e.Token;
 
             cache = new SQLitePersistentBlobCache(Path.Combine(FileSystem.AppDataDirectory, "cache.db"));
             ViewModelLocator.Resolve<INavigationService>().InitializeAsync();

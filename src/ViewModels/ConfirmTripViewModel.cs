@@ -309,6 +309,10 @@ namespace Mobility.ViewModels
                     // under the same key.
                     App.cache.InsertObject("tours", triplist);
 
+                    // The loyalty card shows only for a member of the club.
+                    LoyaltyData = (await ApiService.GetLoyaltyData(SettingsService.Accountcode))?.FennoTra;
+                    LoyaltyDataVisible = LoyaltyData != null;
+
                     TripVisibility = true;
 
                     Device.BeginInvokeOnMainThread(() =>

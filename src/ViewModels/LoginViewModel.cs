@@ -198,6 +198,7 @@ namespace Mobility.ViewModels
                         // The API client is rebuilt with the new token before navigating, so calls
                         // made by the next screen carry it.
                         ApiService.CreateRefit(response.ApiToken);
+                        await ApiService.RegisterFCMTokenAsync(response.EMailId, SettingsService.FCMToken);
                         await NavigationService.NavigateToAsync<WelcomeViewModel>(response);
 
                         // Tracked after navigation, so it only runs if navigation completes

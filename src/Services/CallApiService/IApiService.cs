@@ -72,6 +72,7 @@ namespace Mobility.Services.CallApiService
         Task<UserModel> GetUserDataAsync(string accountCode);
         Task<UserModel> SaveUserDataAsync(string accountCode, UserData user);
         Task<FennoTraResponseModel> GetLoyaltyData(string accountCode);
+        Task<bool> RegisterFCMTokenAsync(string id, string token);
         Task<UpdatesResponseModel> GetUpdates(string accountCode);
         Task<TravelJournalResponseModel> GetTravelJournal(string itineraryNo);
         /// <summary>
