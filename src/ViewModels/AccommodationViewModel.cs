@@ -212,7 +212,7 @@ namespace Mobility.ViewModels
                     hotel.cpntDescription = departGroup.FirstOrDefault(x=>!string.IsNullOrEmpty(x.cpntDescription))?.cpntDescription;
                     hotel.imagePath = departGroup.FirstOrDefault(x => !string.IsNullOrEmpty(x.imagePath))?.imagePath;
                     
-                    var roomGroup = departGroup.GroupBy(x => x.RoomType);
+                    var roomGroup = departGroup.GroupBy(x => x.rmType_Desc);
                     roomGroup.ForEach(x =>
                         {
                             // Each room type becomes "count X description", taking the count from

@@ -122,6 +122,9 @@ namespace Mobility.ViewModels
                 }
                 // The city always follows the chosen address's post town.
                 DALVEVEXPassangerDetail.City = value.Posttown;
+                // PassengerList's address fields raise no change of their own, so the form is told
+                // the passenger changed and shows the chosen address.
+                OnPropertyChanged("DALVEVEXPassangerDetail");
             }
         }
         bool _IsSelectAddressVisible { get; set; }
@@ -221,6 +224,7 @@ namespace Mobility.ViewModels
             // The binding passes the row to remove as the command parameter, so it must be a
             // FrequencyFlyerDetail.
             RemoveFrequentFlyerCommand = new Command<FrequencyFlyerDetail>(OnRemoveFrequentFlyer);
+            FindMyAddressCommand = new Command(OnFindMyAddress);
             // Add mode starts with empty sections and one blank frequent flyer row, so the form
             // has something to bind to before any data exists.
             PassangerDetail = new Details()
@@ -233,6 +237,10 @@ namespace Mobility.ViewModels
                 },
                 AdditionalDetail = new AdditionalDetail()
             };
+            // The address block (country, post code and the lines a chosen address fills) binds
+            // here. The nationality and country lookups compare these two in lower case, so they
+            // start empty rather than null.
+            DALVEVEXPassangerDetail = new PassengerList() { Nationality = string.Empty, Country = string.Empty };
         }
         #endregion
         #region --Override Method--
@@ -466,6 +474,30 @@ namespace Mobility.ViewModels
                 }
 
                 await OnBack();
+        }
+        /// <summary>
+        /// Looks the post code up for the chosen country's code (e.g. "GB") and lists the matching
+        /// addresses to choose from.
+        /// </summary>
+        async void OnFindMyAddress()
+        {
+            try
+            {
+                using (UserDialogs.Instance.Loading())
+                {
+                    AddressList = await ApiService.GetAddressFromPostCode(DALVEVEXPassangerDetail.SelectedCountry.Value, DALVEVEXPassangerDetail.Postcode);
+                    IsSelectAddressVisible = AddressList?.Count > 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                UserDialogs.Instance.HideLoading();
+                Microsoft.AppCenter.Crashes.Crashes.TrackError(ex, new Dictionary<string, string>() {
+                    { "Account Code",  SettingsService.Accountcode},
+                    { "Booking number", SettingsService.BkgNo.ToString()},
+                    { "Last name", SettingsService.LoginLastName}
+                });
+            }
         }
         void OnRemoveFrequentFlyer(FrequencyFlyerDetail obj)
         {

@@ -158,12 +158,13 @@ namespace Mobility.ViewModels
         }
 
         /// <summary>
-        /// Only the booking summary is loaded here; LoadDALVEVEXDetails runs only when called from
-        /// elsewhere.
+        /// Loads the booking summary, and the booking form details whose costs the holiday cost
+        /// summary shows.
         /// </summary>
         public override void InitializeAsync(object navigationData)
         {
             LoadBookingSummary();
+            LoadDALVEVEXDetails();
         }
 
         /// <summary>
@@ -237,7 +238,8 @@ namespace Mobility.ViewModels
 
         async void GoToPassenger(PassengerList obj)
         {
-            await NavigationService.NavigateToAsync<AddPassengerViewModel>(obj);
+            // The passenger page takes the passenger's account code.
+            await NavigationService.NavigateToAsync<AddPassengerViewModel>(obj.ClientCode);
         }
 
         async private void StartBookingForm()

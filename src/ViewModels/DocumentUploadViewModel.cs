@@ -140,7 +140,8 @@ namespace Mobility.ViewModels
             });
             currentDocType = (string)navigationData;
             UploadDocType = "Documents";
-            // "UP" lists photos, and "UD" and "OD" list documents. Any other value loads nothing.
+            // "UP" lists photos, "UD" and "OD" list documents, and "VD" lists the trip's countries
+            // with their entry documents. Any other value loads nothing.
             // UploadDocType defaults to "Documents" and is later replaced by the name the user
             // enters.
             if (currentDocType == ("UP"))
@@ -158,6 +159,10 @@ namespace Mobility.ViewModels
             else if (string.Equals(currentDocType, ("UP")))
             {
                 Task.Factory.StartNew(GetPhotos, TaskCreationOptions.LongRunning);
+            }
+            else if (string.Equals(currentDocType, ("VD")))
+            {
+                GetCountries();
             }
 
         }
@@ -523,6 +528,32 @@ namespace Mobility.ViewModels
             }
         }
 
+        private async void GetCountries()
+        {
+            try
+            {
+                CountryResponseModel response = await GetCountriesAsync();
+                // Only the countries whose entry document the server holds are listed.
+                var countries = new ObservableCollection<CountryDetail>();
+                foreach (var country in response.listObject)
+                {
+                    if (await CheckDocumnetExistAsync(country))
+                        countries.Add(country);
+                }
+                CountriesList = countries;
+                CountryVisibility = countries.Count > 0;
+                NoContentVisibility = countries.Count == 0;
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex, new Dictionary<string, string>{
+                {"Account Code", SettingsService.Accountcode },
+                {"Booking number" ,  SettingsService.BkgNo.ToString() },
+                { "Last name", SettingsService.LoginLastName }
+                });
+            }
+        }
+
         private void ShowDocument(ObservableCollection<DocumentDetail> filelocalpath)
         {
             // Computed here and then computed again below for "OD". For other types it ends up
@@ -767,6 +798,14 @@ namespace Mobility.ViewModels
 
                         if (!filename.Contains(docitem.docType))
                             filename += docitem.docType;
+
+                        // Images are viewed rather than opened: OnFileDownloaded shows them in the
+                        // viewer (Close, Delete) once the background download is done.
+                        if (docitem.ImageDocVisibility)
+                        {
+                            downloader.DownlodDocInBckg(docURL, filename);
+                            return;
+                        }
 
                         if (!string.IsNullOrEmpty(docitem.localPath) && File.Exists(docitem.localPath))
                         {

@@ -18,7 +18,7 @@ namespace Mobility.ViewModels
     {
         private ObservableCollection<GetitineraryModel> _itineraryItems;
         private FlightModel _flightsDetails;
-        private Flight _scheduleFlightInfo;
+        private Models.FlightAware.Flight _scheduleFlightInfo;
         private FlightDetail _scheduleFlight;
         private bool _isLive;
         private bool _isOffline;
@@ -47,7 +47,7 @@ namespace Mobility.ViewModels
                 OnPropertyChanged(nameof(FlightDetails));
             }
         }
-        public Flight ScheduleFlightInfo
+        public Models.FlightAware.Flight ScheduleFlightInfo
         {
             get
             {

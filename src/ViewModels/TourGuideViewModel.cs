@@ -60,7 +60,6 @@ namespace Mobility.ViewModels
         /// </summary>
         public async override void InitializeAsync(object navigationData)
         {
-            // IsBusy is set but never cleared here, and the loading dialog is not hidden here.
             if (IsBusy)
                 return;
             IsBusy = true;
@@ -104,6 +103,8 @@ namespace Mobility.ViewModels
                 {"Last name", SettingsService.LoginLastName}
                 });
             }
+            UserDialogs.Instance.HideLoading();
+            IsBusy = false;
         }
 
         public async Task<TourLeader> GetTourGuideAsync()

@@ -55,8 +55,7 @@ namespace Mobility.ViewModels
         }
 
         /// <summary>
-        /// Only stores the summary; travel requirements are not fetched unless
-        /// LoadTravelRequirements is called separately.
+        /// Stores the summary and fetches the booking's travel requirements.
         /// </summary>
         public override void InitializeAsync(object navigationData)
         {
@@ -64,6 +63,7 @@ namespace Mobility.ViewModels
             {
                 BookingSummary = navigationData as BookingSummary;
             }
+            LoadTravelRequirements();
         }
 
         public async void LoadTravelRequirements()

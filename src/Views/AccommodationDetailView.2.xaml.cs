@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using PanCardView;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -8,7 +7,6 @@ using Xamarin.Essentials;
 using Mobility.ViewModels;
 using Mobility.Services;
 using Mobility.Behaviors;
-using Mobility.PopUps;
 using Mobility.Models.Accomodation;
 
 
@@ -17,12 +15,6 @@ namespace Mobility.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AccommodationDetailView : ContentPage
     {
-
-        public AccommodationDetailView()
-        {
-            InitializeComponent();
-
-        }
 
         protected override async void OnBindingContextChanged()
         {
@@ -40,9 +32,6 @@ namespace Mobility.Views
             vm.AccomImages = new ObservableCollection<GalleryDetail>();
 
             hotelImgSlider.ItemsSource = vm.AccomImages;
-             // Height is in physical pixels, so 45% of a 2400-pixel screen gives 1080 regardless
-             // of density.
-             vm.ImageHeight = DeviceDisplay.MainDisplayInfo.Height * 0.45;
 
             vm.SelectedImgIndex = 0;
 

@@ -2,7 +2,6 @@ namespace Mobility.Views
 {
     using Mobility.ViewModels;
     using Models.Accomodation;
-    using Models.Call;
     using Services;
     using Xamarin.Essentials;
     using Xamarin.Forms;

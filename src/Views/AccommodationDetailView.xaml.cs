@@ -9,6 +9,8 @@ namespace Mobility.Views
         {
             // Builds the XAML-declared controls before they are used.
             InitializeComponent();
+            // The facilities template is built in code (.3).
+            BindableLayout.SetItemTemplate(facilityList, CreateFacilityTemplate());
         }
 
         /// <summary>

@@ -35,11 +35,11 @@ namespace Mobility.Views
                 { "ItemTappedEventArgsConverter", new ItemTappedEventArgsConverter() },
                 { "SingularPluralConverter", new SingularPluralConverter() },
                 { "StringNullOrEmpty", new StringNullOrEmptyBoolConverter() },
-                { "StayList", new Style(typeof(CollectionView)) },
-                { "StayGrid", new Style(typeof(Grid)) },
+                { "StayList", new Xamarin.Forms.Style(typeof(CollectionView)) },
+                { "StayGrid", new Xamarin.Forms.Style(typeof(Grid)) },
                 {
                     "StayImage",
-                    new Style(typeof(global::FFImageLoading.Forms.CachedImage))
+                    new Xamarin.Forms.Style(typeof(global::FFImageLoading.Forms.CachedImage))
                     {
                         Setters =
                         {
@@ -51,7 +51,7 @@ namespace Mobility.Views
                 },
                 {
                     "StayDepDate",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -66,7 +66,7 @@ namespace Mobility.Views
                 },
                 {
                     "StayName",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -81,7 +81,7 @@ namespace Mobility.Views
                 },
                 {
                     "StayNoNight",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -96,7 +96,7 @@ namespace Mobility.Views
                 },
                 {
                     "RoomTypelbl",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -111,7 +111,7 @@ namespace Mobility.Views
                 },
                 {
                     "RoomTypeDesc",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -125,7 +125,7 @@ namespace Mobility.Views
                 },
                 {
                     "MealBasislbl",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -140,7 +140,7 @@ namespace Mobility.Views
                 },
                 {
                     "MealBasisDesc",
-                    new Style(typeof(Label))
+                    new Xamarin.Forms.Style(typeof(Label))
                     {
                         Setters =
                         {
@@ -189,7 +189,9 @@ namespace Mobility.Views
                 Margin = new Thickness(5d, 0d),
             };
             refreshView.SetBinding(RefreshView.CommandProperty, new Binding("RefreshCommand"));
-            refreshView.SetBinding(RefreshView.IsRefreshingProperty, new Binding("IsBusy"));
+            // One-way, so that a pull does not set IsBusy before RefreshCommand runs, which would
+            // make the load return at once.
+            refreshView.SetBinding(RefreshView.IsRefreshingProperty, new Binding("IsBusy", BindingMode.OneWay));
             refreshView.RefreshColor = (Color)appResources["Primary"];
 
             listView.SetBinding(StructuredItemsView.FooterProperty, new Binding("SyncTime", stringFormat: "Last updated at {0}"));
@@ -197,12 +199,7 @@ namespace Mobility.Views
             listView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("AccomadationItem"));
             listView.SelectionMode = SelectionMode.None;
             listView.VerticalScrollBarVisibility = ScrollBarVisibility.Never;
-            listView.ItemTemplate = new DataTemplate(() =>
-            {
-                var template = new AccomodationOptionTemplate();
-                template.SetBinding(BindingContextProperty, new Binding("RoomOption"));
-                return template;
-            });
+            listView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 
             refreshView.Content = listView;
             Content = refreshView;

@@ -28,6 +28,7 @@ namespace Mobility.Views
             // view model exists, and all their paths must match its property names, including the
             // "Passanger" spelling.
             ApplyBindings();
+            BindableLayout.SetItemTemplate(fflist, new DataTemplate(LoadDataTemplate));
             this.BindingContext = vm = new AddPassengerViewModel();
         }
 

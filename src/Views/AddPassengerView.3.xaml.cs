@@ -8,8 +8,6 @@ namespace Mobility.Views;
 
 public partial class AddPassengerView : ContentPage
 {
-    private sealed partial class bp
-    {
         /// <summary>
         /// Builds one frequent flyer card per list item; the item itself is the BindingContext, so
         /// bindings resolve Accountcode and Airlinemembershipno on it.
@@ -30,10 +28,9 @@ public partial class AddPassengerView : ContentPage
             frame.Content = fieldsGrid;
 
             var removeTap = new TapGestureRecognizer();
-            // The item's own context has no remove command, so this binds through the element
-            // named "fflist" to reach its BindingContext; if no such name is found, the source is
-            // null and tapping does nothing.
-            removeTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.RemoveFrequentFlyerCommand", source: FindReference("fflist")));
+            // The item's own context has no remove command, so this binds through the "fflist"
+            // layout to reach its BindingContext.
+            removeTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.RemoveFrequentFlyerCommand", source: fflist));
             // Passing the whole item lets the command know which entry to remove.
             removeTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
 
@@ -85,40 +82,15 @@ public partial class AddPassengerView : ContentPage
         }
 
         /// <summary>
-        /// Searches parentValues in order, then application resources, mirroring StaticResource
-        /// lookup; a missing key throws rather than returning null.
+        /// Searches the application resources, as StaticResource does; a missing key throws
+        /// rather than returning null.
         /// </summary>
         private object FindResource(string key)
         {
-            foreach (var parent in parentValues)
-            {
-                if (parent is VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
-                    return value;
-            }
-
             var appResources = Application.Current?.Resources;
             if (appResources != null && appResources.TryGetValue(key, out var appValue))
                 return appValue;
 
             throw new KeyNotFoundException($"StaticResource not found for key {key}");
         }
-
-        /// <summary>
-        /// Returns the first element with this name from any parent name scope, or null if none has
-        /// it.
-        /// </summary>
-        private object FindReference(string name)
-        {
-            foreach (var parent in parentValues)
-            {
-                if (parent is BindableObject bindable && NameScope.GetNameScope(bindable) is INameScope scope)
-                {
-                    var found = scope.FindByName(name);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
-        }
-    }
 }

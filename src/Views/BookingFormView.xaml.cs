@@ -1,4 +1,8 @@
+using System;
 using Mobility.Extensions;
+using Mobility.Services;
+using Mobility.ViewModels;
+using Mobility.ViewModels.Base;
 using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -8,8 +12,31 @@ namespace Mobility.Views
 {
     public partial class BookingFormView : ContentPage
     {
-        private sealed partial class bq
+        public BookingFormView()
         {
+            InitializeComponent();
+            BindableLayout.SetItemTemplate(DALVEVEX, new DataTemplate(LoadDataTemplate));
+        }
+
+        /// <summary>
+        /// The cost summary and travel insurance pages bind to themselves, so they are pushed as
+        /// pages; the cost summary gets the booking form details this page loaded.
+        /// </summary>
+        private async void CostSummary_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new HolidayCostSummaryView { DALVEVEXDetail = ((BookingFormViewModel)BindingContext).DALVEVEXDetail });
+        }
+
+        private async void TravelInsurance_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new TravelInsuaranceView());
+        }
+
+        private async void BankDetails_Clicked(object sender, EventArgs e)
+        {
+            await ViewModelLocator.Resolve<INavigationService>().NavigateToAsync<BankDetailsViewModel>();
+        }
+
             internal object LoadDataTemplate()
             {
                 var grid = new Grid
@@ -29,9 +56,8 @@ namespace Mobility.Views
 
                 var tap = new TapGestureRecognizer();
                 // The command lives on the page's binding context, not the row's, so the binding
-                // goes through the element named "DALVEVEX" found in an enclosing name scope; if none
-                // is found the source is null and tapping does nothing.
-                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.GoToPassengerCommand", source: FindByName("DALVEVEX")));
+                // goes through the passenger list "DALVEVEX".
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.GoToPassengerCommand", source: DALVEVEX));
                 // "." passes the row's own binding context, the passenger item, as the command
                 // parameter.
                 tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
@@ -63,38 +89,15 @@ namespace Mobility.Views
                 return grid;
             }
 
-            private object FindByName(string name)
-            {
-                // The first enclosing element whose name scope holds the name wins, so nearer
-                // scopes shadow outer ones.
-                foreach (var parent in parentValues)
-                {
-                    if (parent is BindableObject bindable)
-                    {
-                        var scope = NameScope.GetNameScope(bindable);
-                        var found = scope?.FindByName(name);
-                        if (found != null)
-                            return found;
-                    }
-                }
-                return null;
-            }
-
             /// <summary>
-            /// Enclosing elements are searched before application resources, so a page-level key
-            /// overrides an app-wide one; null means the key was found nowhere.
+            /// Application resources only; null means the key was found nowhere. A font kept per
+            /// platform (OnPlatform) gives the running platform's name.
             /// </summary>
             private object FindResource(string key)
             {
-                foreach (var parent in parentValues)
-                {
-                    if (parent is VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
-                        return value;
-                }
                 if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out var appValue))
-                    return appValue;
+                    return appValue is OnPlatform<string> onPlatform ? (string)onPlatform : appValue;
                 return null;
             }
-        }
     }
 }

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlFilePath("Views/DALVEVEX/ContactInformationView.xaml")]
     public partial class ContactInformationView : ContentPage
     {
         /// <summary>

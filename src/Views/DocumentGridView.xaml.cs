@@ -9,6 +9,13 @@ namespace Mobility.Views
 {
     public partial class DocumentGridView : global::Xamarin.Forms.ContentPage
     {
+        private global::Xamarin.Forms.PancakeView.PancakeView kbygpanel;
+
+        public DocumentGridView()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             var kbygpanel = new global::Xamarin.Forms.PancakeView.PancakeView { StyleId = "kbygpanel" };
@@ -21,10 +28,10 @@ namespace Mobility.Views
             this.SetValue(ViewModelLocator.AutoWireViewModelProperty, true);
             this.SetValue(global::Xamarin.Forms.VisualElement.VisualProperty, VisualMarker.Material);
 
-            var docMenuFrame = new Style(typeof(global::Xamarin.Forms.PancakeView.PancakeView));
+            var docMenuFrame = new Xamarin.Forms.Style(typeof(global::Xamarin.Forms.PancakeView.PancakeView));
             docMenuFrame.Setters.Add(new Setter { Property = global::Xamarin.Forms.PancakeView.PancakeView.CornerRadiusProperty, Value = new CornerRadius(10) });
             docMenuFrame.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(8) });
-            docMenuFrame.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(8) });
+            docMenuFrame.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(8) });
             docMenuFrame.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = GetResource<Color>("WhiteColor") });
             docMenuFrame.Setters.Add(new Setter
             {
@@ -38,14 +45,14 @@ namespace Mobility.Views
             });
             this.Resources.Add("DocMenuFrame", docMenuFrame);
 
-            var docTypeImg = new Style(typeof(Image));
+            var docTypeImg = new Xamarin.Forms.Style(typeof(Image));
             docTypeImg.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.CenterAndExpand });
             docTypeImg.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.CenterAndExpand });
             docTypeImg.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = (double)new OnIdiom<double> { Phone = 80, Tablet = 120 } });
             docTypeImg.Setters.Add(new Setter { Property = VisualElement.WidthRequestProperty, Value = (double)new OnIdiom<double> { Phone = 80, Tablet = 120 } });
             this.Resources.Add("DocTypeImg", docTypeImg);
 
-            var docTypeLbl = new Style(typeof(Label));
+            var docTypeLbl = new Xamarin.Forms.Style(typeof(Label));
             docTypeLbl.Setters.Add(new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = TextAlignment.Center });
             docTypeLbl.Setters.Add(new Setter { Property = Label.VerticalTextAlignmentProperty, Value = TextAlignment.Start });
             docTypeLbl.Setters.Add(new Setter { Property = Label.FontFamilyProperty, Value = GetResource<string>("TitleRegular") });
@@ -60,7 +67,7 @@ namespace Mobility.Views
                 new Image { Source = ProvideImage("ic_kbyg_doc"), Style = docTypeImg },
                 new Label { Style = docTypeLbl, Text = "Know Before You Go" }));
 
-            stack.Children.Add(SetUpPanel(new global::Xamarin.Forms.PancakeView.PancakeView(), docMenuFrame, false, "VD",
+            stack.Children.Add(SetUpPanel(new global::Xamarin.Forms.PancakeView.PancakeView(), docMenuFrame, true, "VD",
                 new Image
                 {
                     HeightRequest = 80,
@@ -96,7 +103,7 @@ namespace Mobility.Views
                 }
             };
             Grid.SetColumn(uploadPhotosImage, 0);
-            stack.Children.Add(SetUpPanel(new global::Xamarin.Forms.PancakeView.PancakeView(), docMenuFrame, false, "UP",
+            stack.Children.Add(SetUpPanel(new global::Xamarin.Forms.PancakeView.PancakeView(), docMenuFrame, true, "UP",
                 uploadPhotosImage,
                 new Label { Style = docTypeLbl, Text = "Upload Photos" }));
 
@@ -108,7 +115,7 @@ namespace Mobility.Views
             this.SetValue(global::Xamarin.Forms.ContentPage.ContentProperty, scrollView);
         }
 
-        private static global::Xamarin.Forms.PancakeView.PancakeView SetUpPanel(global::Xamarin.Forms.PancakeView.PancakeView panel, Style frameStyle, bool isVisible, string commandParameter, View image, View label)
+        private static global::Xamarin.Forms.PancakeView.PancakeView SetUpPanel(global::Xamarin.Forms.PancakeView.PancakeView panel, Xamarin.Forms.Style frameStyle, bool isVisible, string commandParameter, View image, View label)
         {
             panel.IsVisible = isVisible;
             panel.Style = frameStyle;

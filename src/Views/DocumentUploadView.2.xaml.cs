@@ -91,14 +91,14 @@ public partial class DocumentUploadView : ContentPage
 		});
 	}
 
-	private Style FindStyle(string key)
+	private Xamarin.Forms.Style FindStyle(string key)
 	{
 		// Page resources win; otherwise the application-wide dictionary is used, and its indexer
 		// throws if the key is missing there too.
 		if (Resources != null && Resources.TryGetValue(key, out object value))
 		{
-			return (Style)value;
+			return (Xamarin.Forms.Style)value;
 		}
-		return (Style)Application.Current.Resources[key];
+		return (Xamarin.Forms.Style)Application.Current.Resources[key];
 	}
 }

@@ -9,7 +9,6 @@ using FFImageLoading.Forms;
 
 namespace Mobility.Views
 {
-    [XamlFilePath("Views/DocumentUploadView.xaml")]
     public partial class DocumentUploadView : ContentPage
     {
         /// <summary>
@@ -20,7 +19,7 @@ namespace Mobility.Views
         {
             var frame = new PancakeView
             {
-                Style = (Style)GetStaticResource("OnlineDocFrame")
+                Style = (Xamarin.Forms.Style)GetStaticResource("OnlineDocFrame")
             };
 
             var tapGesture = new TapGestureRecognizer();
@@ -46,7 +45,7 @@ namespace Mobility.Views
 
             var typeIcon = new FontImageSource
             {
-                FontFamily = (string)GetStaticResource("FontAwesomeSolid"),
+                FontFamily = (OnPlatform<string>)GetStaticResource("FontAwesomeSolid"),
                 Size = 24,
                 Color = (Color)GetStaticResource("Primary")
             };
@@ -56,7 +55,7 @@ namespace Mobility.Views
             {
                 Aspect = Aspect.AspectFit,
                 HorizontalOptions = LayoutOptions.Start,
-                Style = (Style)GetStaticResource("OnlineDocTypeImg"),
+                Style = (Xamarin.Forms.Style)GetStaticResource("OnlineDocTypeImg"),
                 VerticalOptions = LayoutOptions.Center,
                 Source = typeIcon
             };
@@ -65,7 +64,7 @@ namespace Mobility.Views
 
             var descriptionLabel = new Label
             {
-                Style = (Style)GetStaticResource("OnlineDoclbl")
+                Style = (Xamarin.Forms.Style)GetStaticResource("OnlineDoclbl")
             };
             Grid.SetColumn(descriptionLabel, 1);
             descriptionLabel.SetBinding(Label.TextProperty, new Binding("DocDesc"));
@@ -89,7 +88,7 @@ namespace Mobility.Views
 
             var downloadIcon = new Label
             {
-                Style = (Style)GetStaticResource("OnlineDocDowIcon")
+                Style = (Xamarin.Forms.Style)GetStaticResource("OnlineDocDowIcon")
             };
             Grid.SetColumn(downloadIcon, 2);
             downloadIcon.SetBinding(Label.TextProperty, new Binding("UploadDocImg"));

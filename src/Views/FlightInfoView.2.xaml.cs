@@ -1,7 +1,5 @@
 namespace Mobility.Views
 {
-    using Mobility.Common;
-    using Mobility.DependencyServices.Interfaces;
     using Mobility.ViewModels;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;

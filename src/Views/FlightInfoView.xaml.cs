@@ -1,3 +1,4 @@
+using Mobility.ViewModels.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -7,9 +8,9 @@ namespace Mobility.Views
     {
         public FlightInfoView()
         {
-            // Builds the controls declared in the paired XAML; named elements stay null until
-            // then.
-            InitializeComponent();
+            // The page has no XAML: the layout is built in code and the view model wired here.
+            SetValue(ViewModelLocator.AutoWireViewModelProperty, true);
+            Content = CreateFlightDetailsLayout();
         }
     }
 }

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FlightScheduleView : ContentPage
     {
         /// <summary>
@@ -21,13 +20,13 @@ namespace Mobility.Views
                 var nameLabel = new Label();
                 Grid.SetRow(nameLabel, 0);
                 Grid.SetColumn(nameLabel, 0);
-                nameLabel.Style = (Style)FindStaticResource("PasngrName");
+                nameLabel.Style = (Xamarin.Forms.Style)FindStaticResource("PasngrName");
                 nameLabel.SetBinding(Label.TextProperty, new Binding("clientNameAsOnPP"));
 
                 var seatLabel = new Label();
                 Grid.SetRow(seatLabel, 0);
                 Grid.SetColumn(seatLabel, 1);
-                seatLabel.Style = (Style)FindStaticResource("PasngrTcktNo");
+                seatLabel.Style = (Xamarin.Forms.Style)FindStaticResource("PasngrTcktNo");
                 // Visibility comes from the bound item, so a hidden seat label leaves its Star
                 // column empty rather than collapsing it.
                 seatLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("isSeatNoVisible"));
@@ -40,7 +39,7 @@ namespace Mobility.Views
                 Grid.SetColumn(ticketLabel, 0);
                 ticketLabel.FontSize = 12d;
                 ticketLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("isTicketNumberVisible"));
-                ticketLabel.Style = (Style)FindStaticResource("PasngrPnrNo");
+                ticketLabel.Style = (Xamarin.Forms.Style)FindStaticResource("PasngrPnrNo");
                 ticketLabel.SetBinding(Label.TextProperty, new Binding("eTicketNo", stringFormat: "Ticket No: {0}") { FallbackValue = "N/A" });
                 // TextColor is set after Style, so it overrides any color the PasngrPnrNo style
                 // assigns.
@@ -89,7 +88,7 @@ namespace Mobility.Views
                 var card = new PancakeView
                 {
                     Margin = new Thickness(15d, 0d),
-                    Style = (Style)FindStaticResource("PasngrInfoFrame"),
+                    Style = (Xamarin.Forms.Style)FindStaticResource("PasngrInfoFrame"),
                     Content = cardGrid
                 };
 

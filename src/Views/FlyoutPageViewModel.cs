@@ -20,7 +20,7 @@ namespace Mobility.Views
 
         public FlyoutPageViewModel()
         {
-            // Entries are listed in display order, and each Id matches its position (0 to 4). Each
+            // Entries are listed in display order, and each Id matches its position (0 to 5). Each
             // TargetType is the view that entry opens; Log Out opens LoginView.
             MenuItems = new ObservableCollection<FlyoutPageItem>(new[]
             {
@@ -28,7 +28,8 @@ namespace Mobility.Views
                 new FlyoutPageItem{Id = 1, Icon="profile",Title= "Profile", TargetType = typeof (ProfileView)},
                 new FlyoutPageItem{Id = 2, Icon="info_active",Title= "About Company", TargetType=typeof(AboutPage)},
                 new FlyoutPageItem{Id = 3, Icon="ic_privacypolicy",Title= "Privacy Policy", TargetType = typeof(PrivacyPolicyView)},
-                new FlyoutPageItem{Id = 4, Icon="logout",Title= "Log Out", TargetType = typeof(LoginView)},
+                new FlyoutPageItem{Id = 4, Icon="faq",Title= "FAQ", TargetType = typeof(FAQPageView)},
+                new FlyoutPageItem{Id = 5, Icon="logout",Title= "Log Out", TargetType = typeof(LoginView)},
             });
 
 

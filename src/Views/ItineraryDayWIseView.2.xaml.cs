@@ -14,14 +14,8 @@ using Rg.Plugins.Popup.Services;
 
 namespace Mobility.Views
 {
-        [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ItineraryDayWIseView : ContentPage
     {
-        public ItineraryDayWIseView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the template for one day's picture, used for either the single picture or each
         /// item of a swipeable set. Each call returns a new template, and every item it inflates

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ItineraryDayWIseView : ContentPage
     {
         /// <summary>
@@ -14,14 +13,14 @@ namespace Mobility.Views
         {
             var fontIcon = new Label()
             {
-                Style = (Style)Application.Current.Resources["ItinFontIcon"]
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["ItinFontIcon"]
             };
             fontIcon.SetBinding(Label.TextProperty, "ItinFontIcon");
 
             var verticalLine = new BoxView()
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
-                Style = (Style)Application.Current.Resources["VerticalLine"],
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["VerticalLine"],
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             // IsLast drives visibility directly, so the connecting line shows when IsLast is true
@@ -31,7 +30,7 @@ namespace Mobility.Views
             var stackLayout = new StackLayout()
             {
                 BackgroundColor = (Color)Application.Current.Resources["WhiteColor"],
-                Style = (Style)Application.Current.Resources["VertTimeLineStck"],
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["VertTimeLineStck"],
                 Children =
                 {
                      fontIcon,
@@ -54,14 +53,14 @@ namespace Mobility.Views
 
             var stackLayout1 = new StackLayout()
             {
-                Style = (Style)Application.Current.Resources["ItinDetailStck"]
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["ItinDetailStck"]
             };
             Grid.SetColumn(stackLayout1, 1);
             stackLayout1.VerticalOptions = LayoutOptions.FillAndExpand;
 
             var labell = new Label()
             {
-                Style = (Style)Application.Current.Resources["CpntTitle"],
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntTitle"],
                 Triggers =
                     {
                         new DataTrigger(typeof(Label))
@@ -92,7 +91,7 @@ namespace Mobility.Views
 
             var ctrName = new LabelHtml.Forms.Plugin.Abstractions.HtmlLabel()
             {
-                Style = (Style)Application.Current.Resources["CpntDesc"]
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"]
             };
             // The HtmlLabel is bound through Label.TextProperty, so cpntDesc is rendered as HTML
             // markup rather than plain text.
@@ -102,7 +101,7 @@ namespace Mobility.Views
 
             var suppliernotes = new Label()
             {
-                Style = (Style)Application.Current.Resources["CpntDesc"],
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"],
                 IsVisible = false,
                 Triggers =
                     {
@@ -126,7 +125,7 @@ namespace Mobility.Views
 
             var label1 = new Label()
             {
-                Style = (Style)Application.Current.Resources["CpntDesc"]
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"]
             };
             // The converter is looked up by key in application resources; the cast throws at
             // template creation if the key is missing or the resource is not an IValueConverter.
@@ -138,7 +137,7 @@ namespace Mobility.Views
 
             var label2 = new Label()
             {
-                Style = (Style)Application.Current.Resources["CpntDesc"],
+                Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"],
                 Text = "Under your own arrangements.",
                 TextColor = (Color)Application.Current.Resources["Primary"]
             };
@@ -151,10 +150,5 @@ namespace Mobility.Views
         
             return grid;
         });
-
-        public ItineraryDayWIseView()
-        {
-            InitializeComponent();
-        }
     }
 }

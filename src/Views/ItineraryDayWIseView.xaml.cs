@@ -16,6 +16,9 @@ namespace Mobility.Views
             try
             {
                 InitializeComponent();
+                // The image and component templates are built in code (.2 and .3).
+                dayImages.ItemTemplate = CreateDayImageTemplate();
+                BindableLayout.SetItemTemplate(dayComponents, LoadDataTemplate);
             }
             catch (Exception e)
             {

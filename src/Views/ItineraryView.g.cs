@@ -103,7 +103,7 @@ namespace Mobility.Views {
             briefItineraryStack.SetBinding(BindableLayout.ItemsSourceProperty, "filterBriefItinerary");
             briefItineraryStack.Spacing = 10;
             briefItineraryStack.Style = (Style)GetStaticResource("ItinCpntStck");
-            BindableLayout.SetItemTemplate(briefItineraryStack, new DataTemplate(LoadBriefItineraryItemTemplate));
+            BindableLayout.SetItemTemplate(briefItineraryStack, new DataTemplate(LoadDayWiseItineraryTemplate));
             dayGrid.Children.Add(briefItineraryStack);
             rowGrid.Children.Add(dayGrid);
 
@@ -137,7 +137,7 @@ namespace Mobility.Views {
             chevronImage.Margin = new Thickness(0, 5, 0, 0);
             chevronImage.HorizontalOptions = LayoutOptions.End;
             chevronImage.VerticalOptions = LayoutOptions.Start;
-            chevronIcon.FontFamily = (string)GetStaticResource("FontAwesomeSolid");
+            chevronIcon.FontFamily = (OnPlatform<string>)GetStaticResource("FontAwesomeSolid");
             chevronIcon.Glyph = "\uF054";
             chevronIcon.Color = new Color(0.26274511218070984, 0.27450981736183167, 0.30980393290519714, 1);
             chevronImage.Source = chevronIcon;

@@ -10,6 +10,9 @@ namespace Mobility.Views
         public ItineraryView()
         {
             InitializeComponent();
+            // The day template is built in code (ItineraryView.g.cs), as it binds ListObject's own
+            // members.
+            ItemsListView.ItemTemplate = new DataTemplate(LoadItineraryItemTemplate);
         }
 
         private void OnItemSelected(object sender, SelectedItemChangedEventArgs args)

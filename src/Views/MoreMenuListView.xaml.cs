@@ -125,14 +125,26 @@ namespace Mobility.Views
 
                     Title = "Essential Travel Advice"
                 });
+            // Tour leaders go with group tours.
+            if (settingsService.IsGroupTrip)
+                MoreMenus.Add(new MoreMenu
+                {
+                    Icon = "travel_expert",
+                    Title = "Tour guide"
+                });
             if (settingsService.Tourtype == "QUOTE")
             {
 
             }
             else if (settingsService.Tourtype == "CONF")
             {
-                // Emergency Contact is added only when Tourtype is "CONF" and FinalDocInd is set.
-                // Any other Tourtype adds nothing here.
+                // A booked trip has a travel journal. Emergency Contact is added only when
+                // Tourtype is "CONF" and FinalDocInd is set. Any other Tourtype adds nothing here.
+                MoreMenus.Add(new MoreMenu
+                {
+                    Icon = "Itinerary",
+                    Title = "Travel Journal"
+                });
                 if (settingsService.FinalDocInd)
                 {
                     MoreMenus.Add(new MoreMenu
@@ -141,6 +153,15 @@ namespace Mobility.Views
                         Icon = "contact_active",
                         Title = "Emergency Contact"
 
+                    });
+                }
+                // The booking form is offered for a booking that carries its DALVEVEX link.
+                if (!string.IsNullOrEmpty(settingsService.DALVEVEXLink))
+                {
+                    MoreMenus.Add(new MoreMenu
+                    {
+                        Icon = "documents",
+                        Title = "Booking Form"
                     });
                 }
 
@@ -229,6 +250,7 @@ namespace Mobility.Views
                     var connetivity = await CheckNetwork.NetConnectedAsync();
                     if (connetivity)
                     {
+                        await navigationService.NavigateToAsync<BookingFormViewModel>();
                     }
                     else
                     {
@@ -242,15 +264,5 @@ namespace Mobility.Views
                     break;
             }
         }
-    }
-
-    /// <summary>
-    /// Title is both the shown text and the key OnSelectMenu switches on. Icon goes through
-    /// ImageExtConverter in the XAML.
-    /// </summary>
-    public class MoreMenu
-    {
-        public string Icon { get; set; }
-        public string Title { get; set; }
     }
 }

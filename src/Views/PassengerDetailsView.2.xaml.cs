@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PassengerDetailsView : ContentPage
     {
         /// <summary>
@@ -16,10 +15,6 @@ namespace Mobility.Views
         /// </summary>
         private StackLayout passangers;
 
-        public PassengerDetailsView()
-        {
-            InitializeComponent();
-        }
         /// <summary>
         /// The clients argument is never read; passengers come only from the BookingClients
         /// binding.
@@ -28,32 +23,27 @@ namespace Mobility.Views
         {
             InitializeComponent();
         }
-        private void CollapsAll_Tapped(object sender, EventArgs e)
-        {
-
-        }
-
         private void InitializeComponent()
         {
             Resources = new ResourceDictionary();
 
-            var infoFrameStyle = new Style(typeof(Frame));
-            infoFrameStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(10) });
+            var infoFrameStyle = new Xamarin.Forms.Style(typeof(Frame));
+            infoFrameStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(10) });
             infoFrameStyle.Setters.Add(new Setter { Property = Frame.HasShadowProperty, Value = false });
             infoFrameStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.FromHex("#E9E9E9") });
             infoFrameStyle.Setters.Add(new Setter { Property = Frame.BorderColorProperty, Value = Color.FromHex("#CFCFCF") });
             infoFrameStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 5f });
             Resources.Add("InfoFrame", infoFrameStyle);
 
-            var frameStyle = new Style(typeof(Frame));
-            frameStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(0) });
+            var frameStyle = new Xamarin.Forms.Style(typeof(Frame));
+            frameStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(0) });
             frameStyle.Setters.Add(new Setter { Property = Frame.HasShadowProperty, Value = false });
             frameStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.Transparent });
             frameStyle.Setters.Add(new Setter { Property = Frame.BorderColorProperty, Value = Color.Transparent });
             frameStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 0f });
             Resources.Add(frameStyle);
 
-            var labelStyle = new Style(typeof(Label));
+            var labelStyle = new Xamarin.Forms.Style(typeof(Label));
             labelStyle.Setters.Add(new Setter { Property = Label.VerticalTextAlignmentProperty, Value = TextAlignment.Center });
             labelStyle.Setters.Add(new Setter { Property = Label.TextColorProperty, Value = Application.Current.Resources["TextColor"] });
             Resources.Add(labelStyle);
@@ -63,7 +53,7 @@ namespace Mobility.Views
             Title = "Passenger Details";
             SetValue(Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, false);
             SetValue(ViewModelLocator.AutoWireViewModelProperty, true);
-            IconImageSource = (ImageSource)((IMarkupExtension)new Extensions.ImageExtension() { Source = "BigLogo" }).ProvideValue(null);
+            IconImageSource = (ImageSource)((IMarkupExtension)new Mobility.Extensions.ImageExtension() { Source = "BigLogo" }).ProvideValue(null);
             Visual = VisualMarker.Material;
 
             var scrollView = new ScrollView { VerticalScrollBarVisibility = ScrollBarVisibility.Never };
@@ -76,7 +66,7 @@ namespace Mobility.Views
                 TextColor = Color.FromHex("#AA6B52")
             });
 
-            var summaryFrame = new Frame { Style = (Style)Resources["InfoFrame"] };
+            var summaryFrame = new Frame { Style = (Xamarin.Forms.Style)Resources["InfoFrame"] };
             var summaryGrid = new Grid
             {
                 ColumnDefinitions =

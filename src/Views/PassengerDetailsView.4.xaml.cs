@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlFilePath("Views/DALVEVEX/PassengerDetailsView.xaml")]
     public partial class PassengerDetailsView : ContentPage
     {
         /// <summary>
@@ -28,10 +27,10 @@ namespace Mobility.Views
 
             var editTap = new TapGestureRecognizer();
             // Each card's BindingContext is the passenger item, so the edit command is read from
-            // the view model of the element named "passangers". That element is looked up when the
-            // card is built, so it must exist by then.
+            // the view model of the "passangers" layout, which InitializeComponent creates before
+            // any card is built.
             editTap.SetBinding(TapGestureRecognizer.CommandProperty,
-                new Binding("BindingContext.EditPassangerCommand", source: this.FindByName<object>("passangers")));
+                new Binding("BindingContext.EditPassangerCommand", source: passangers));
             // The "." path passes the passenger item itself as the command parameter, which tells
             // the command which passenger to edit.
             editTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");

@@ -7,14 +7,9 @@ using Refit;
 using Plugin.Connectivity;
 using Newtonsoft.Json;
 
-using Mobility.Models.General;
-using Mobility.Constants;
 using Mobility.ViewModels.Base;
 using Mobility.Models.ItineraryPrice;
 using Xamarin.Essentials;
-using Mobility.Models.Sales;
-using Mobility.Models.Flights;
-using Mobility.Models.SalesProducts;
 using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace Mobility.Views
@@ -63,7 +58,9 @@ namespace Mobility.Views
                 return value;
             // Falls back to the application-wide dictionary when the page's own dictionary lacks
             // the key; this indexer throws KeyNotFoundException if the key is missing there too.
-            return Application.Current.Resources[key];
+            value = Application.Current.Resources[key];
+            // OnPlatform<double> (the theme's sizes) converts implicitly to the running platform's value.
+            return value is OnPlatform<double> size ? (double)size : value;
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Mobility.Views
 		{
 			// Must run first, before any named layout element is used.
 			InitializeComponent();
+			BindableLayout.SetItemTemplate(excludesList, CreateBulletItemTemplate());
 		}
 	}
 }

@@ -10,7 +10,6 @@ using FFImageLoading.Transformations;
 using Xamarin.Essentials;
 using Xamarin.CommunityToolkit.Converters;
 using Xamarin.Forms.Xaml;
-using Mobility.Views.Popups;
 using Mobility.Extensions;
 using Mobility.Models.DashBoard;
 
@@ -37,7 +36,7 @@ namespace Mobility.Views
                     DownsampleToViewSize = true,
                     ErrorPlaceholder = "eprofile.jpg",
                     LoadingPlaceholder = "eprofile.jpg",
-                    Style = FindResource<Style>("ProfilePic"),
+                    Style = FindResource<Xamarin.Forms.Style>("ProfilePic"),
                     HorizontalOptions = LayoutOptions.Center,
                     HeightRequest = 200,
                     WidthRequest = 200
@@ -62,7 +61,7 @@ namespace Mobility.Views
 
                 var nameLabel = new Label
                 {
-                    Style = FindResource<Style>("NameLbl"),
+                    Style = FindResource<Xamarin.Forms.Style>("NameLbl"),
                     TextColor = FindResource<Color>("Primary"),
                     HorizontalOptions = LayoutOptions.Center
                 };
@@ -73,7 +72,7 @@ namespace Mobility.Views
                     BackgroundColor = Color.White,
                     HorizontalOptions = LayoutOptions.Start,
                     Source = CreateIcon("Mail"),
-                    Style = FindResource<Style>("ImageButton")
+                    Style = FindResource<Xamarin.Forms.Style>("ImageButton")
                 };
 
                 var txtEmailId = new Label
@@ -81,7 +80,7 @@ namespace Mobility.Views
                     StyleId = "txtEmailId",
                     LineBreakMode = LineBreakMode.CharacterWrap,
                     MaxLines = 4,
-                    Style = FindResource<Style>("ProfileDetail")
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileDetail")
                 };
                 Grid.SetColumn(txtEmailId, 1);
                 txtEmailId.SetBinding(Label.TextProperty, "EmailId");
@@ -108,7 +107,7 @@ namespace Mobility.Views
                     HorizontalOptions = LayoutOptions.Start,
                     VerticalOptions = LayoutOptions.Center,
                     Source = CreateIcon("Phone"),
-                    Style = FindResource<Style>("ImageButton")
+                    Style = FindResource<Xamarin.Forms.Style>("ImageButton")
                 };
 
                 var txtContNo = new Label
@@ -116,7 +115,7 @@ namespace Mobility.Views
                     StyleId = "txtContNo",
                     LineBreakMode = LineBreakMode.CharacterWrap,
                     VerticalOptions = LayoutOptions.Center,
-                    Style = FindResource<Style>("ProfileDetail")
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileDetail")
                 };
                 Grid.SetColumn(txtContNo, 1);
                 txtContNo.SetBinding(Label.TextProperty, "ContactNumber");
@@ -167,7 +166,7 @@ namespace Mobility.Views
                 {
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Padding = new Thickness(10, 20, 10, 10),
-                    Style = FindResource<Style>("ProfileFrame"),
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileFrame"),
                     Content = cardStack
                 };
                 // These two triggers and the matching ones on bannerCard must list the same client
@@ -183,7 +182,7 @@ namespace Mobility.Views
                     BackgroundColor = Color.Transparent,
                     HorizontalOptions = LayoutOptions.Start,
                     Source = "travel_expert",
-                    Style = FindResource<Style>("Image")
+                    Style = FindResource<Xamarin.Forms.Style>("Image")
                 };
 
                 var bannerNameLabel = new Label
@@ -191,7 +190,7 @@ namespace Mobility.Views
                     LineBreakMode = LineBreakMode.CharacterWrap,
                     MaxLines = 4,
                     TextColor = Color.White,
-                    Style = FindResource<Style>("ProfileDetail")
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileDetail")
                 };
                 Grid.SetColumn(bannerNameLabel, 1);
                 bannerNameLabel.SetBinding(Label.TextProperty, "ExpertName");
@@ -214,14 +213,14 @@ namespace Mobility.Views
                     BackgroundColor = Color.White,
                     HorizontalOptions = LayoutOptions.Start,
                     Source = CreateIcon("Mail"),
-                    Style = FindResource<Style>("Image")
+                    Style = FindResource<Xamarin.Forms.Style>("Image")
                 };
 
                 var bannerMailLabel = new Label
                 {
                     LineBreakMode = LineBreakMode.CharacterWrap,
                     VerticalTextAlignment = TextAlignment.Center,
-                    Style = FindResource<Style>("ProfileDetail")
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileDetail")
                 };
                 Grid.SetColumn(bannerMailLabel, 1);
                 bannerMailLabel.SetBinding(Label.TextProperty, "EmailId");
@@ -248,14 +247,14 @@ namespace Mobility.Views
                     HorizontalOptions = LayoutOptions.Start,
                     VerticalOptions = LayoutOptions.Center,
                     Source = CreateIcon("Phone"),
-                    Style = FindResource<Style>("Image")
+                    Style = FindResource<Xamarin.Forms.Style>("Image")
                 };
 
                 var bannerPhoneLabel = new Label
                 {
                     LineBreakMode = LineBreakMode.CharacterWrap,
                     VerticalOptions = LayoutOptions.Center,
-                    Style = FindResource<Style>("ProfileDetail")
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileDetail")
                 };
                 Grid.SetColumn(bannerPhoneLabel, 1);
                 bannerPhoneLabel.SetBinding(Label.TextProperty, "ContactNumber");
@@ -296,7 +295,7 @@ namespace Mobility.Views
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Padding = new Thickness(0),
                     IsVisible = false,
-                    Style = FindResource<Style>("ProfileFrame"),
+                    Style = FindResource<Xamarin.Forms.Style>("ProfileFrame"),
                     Content = bannerGrid
                 };
                 // Besides showing the banner, these clients get square corners. The setters are
@@ -370,9 +369,10 @@ namespace Mobility.Views
         private T FindResource<T>(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
-                return (T)value;
+                return value is OnPlatform<T> onPlatform ? onPlatform : (T)value;
+            // OnPlatform<T> converts implicitly to the value for the running platform.
             if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
-                return (T)value;
+                return value is OnPlatform<T> appOnPlatform ? appOnPlatform : (T)value;
             return default(T);
         }
     }

@@ -11,6 +11,8 @@ namespace Mobility.Views
 {
 	public partial class TravelExpertView : ContentPage
 	{
+		private ContentPage travelexpertpage;
+
 		private void InitializeComponent()
 		{
 			var nameScope = NameScope.GetNameScope(this) ?? new NameScope();
@@ -34,15 +36,15 @@ namespace Mobility.Views
 
 			Resources.Add("InverseBool", new InverseBoolConverter());
 
-			var profileFrame = new Style(typeof(PancakeView));
+			var profileFrame = new Xamarin.Forms.Style(typeof(PancakeView));
 			profileFrame.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(10, 5) });
-			profileFrame.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(10) });
+			profileFrame.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(10) });
 			profileFrame.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = StaticResource("WhiteColor") });
 			profileFrame.Setters.Add(new Setter { Property = PancakeView.ShadowProperty, Value = ((IMarkupExtension<DropShadow>)new ShadowMarkupExtension { BlurRadius = 5f }).ProvideValue(null) });
 			profileFrame.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(10) });
 			Resources.Add("ProfileFrame", profileFrame);
 
-			var profilePic = new Style(typeof(CachedImage));
+			var profilePic = new Xamarin.Forms.Style(typeof(CachedImage));
 			profilePic.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.StartAndExpand });
 			profilePic.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.CenterAndExpand });
 			profilePic.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = IsTablet ? 120d : 80d });
@@ -50,7 +52,7 @@ namespace Mobility.Views
 			profilePic.Setters.Add(new Setter { Property = View.MarginProperty, Value = IsTablet ? new Thickness(0, 0, 0, 8) : new Thickness(0) });
 			Resources.Add("ProfilePic", profilePic);
 
-			var nameLabel = new Style(typeof(Label));
+			var nameLabel = new Xamarin.Forms.Style(typeof(Label));
 			nameLabel.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.StartAndExpand });
 			nameLabel.Setters.Add(new Setter { Property = Label.TextColorProperty, Value = StaticResource("Primary") });
 			nameLabel.Setters.Add(new Setter { Property = Label.FontFamilyProperty, Value = StaticResource("TextRegular") });
@@ -58,7 +60,7 @@ namespace Mobility.Views
 			nameLabel.Setters.Add(new Setter { Property = Label.FontSizeProperty, Value = IsTablet ? 26d : 20d });
 			Resources.Add("NameLbl", nameLabel);
 
-			var imageButton = new Style(typeof(ImageButton));
+			var imageButton = new Xamarin.Forms.Style(typeof(ImageButton));
 			imageButton.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.Center });
 			imageButton.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.Start });
 			imageButton.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = IsTablet ? 40d : 20d });
@@ -73,14 +75,14 @@ namespace Mobility.Views
 			imageButton.Setters.Add(new Setter { Property = VisualStateManager.VisualStateGroupsProperty, Value = new VisualStateGroupList { commonStates } });
 			Resources.Add("ImageButton", imageButton);
 
-			var image = new Style(typeof(Image));
+			var image = new Xamarin.Forms.Style(typeof(Image));
 			image.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.Center });
 			image.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.Start });
 			image.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = IsTablet ? 40d : 20d });
 			image.Setters.Add(new Setter { Property = VisualElement.WidthRequestProperty, Value = IsTablet ? 40d : 20d });
 			Resources.Add("Image", image);
 
-			var profileDetail = new Style(typeof(Label));
+			var profileDetail = new Xamarin.Forms.Style(typeof(Label));
 			profileDetail.Setters.Add(new Setter { Property = Label.FontSizeProperty, Value = IsTablet ? 20d : 16d });
 			profileDetail.Setters.Add(new Setter { Property = Label.FontFamilyProperty, Value = StaticResource("TextRegular") });
 			profileDetail.Setters.Add(new Setter { Property = Label.VerticalTextAlignmentProperty, Value = TextAlignment.Center });
@@ -88,7 +90,7 @@ namespace Mobility.Views
 			profileDetail.Setters.Add(new Setter { Property = Label.TextColorProperty, Value = StaticResource("TextColor") });
 			Resources.Add("ProfileDetail", profileDetail);
 
-			var profileDesc = new Style(typeof(Label));
+			var profileDesc = new Xamarin.Forms.Style(typeof(Label));
 			profileDesc.Setters.Add(new Setter { Property = Label.FontSizeProperty, Value = IsTablet ? 23d : 17d });
 			profileDesc.Setters.Add(new Setter { Property = Label.FontFamilyProperty, Value = StaticResource("TextLight") });
 			profileDesc.Setters.Add(new Setter { Property = Label.LineHeightProperty, Value = 1.2 });
@@ -100,11 +102,7 @@ namespace Mobility.Views
 			expertList.SetBinding(ItemsView.ItemsSourceProperty, "TravelExpertItems");
 			expertList.SetValue(SelectableItemsView.SelectionModeProperty, SelectionMode.None);
 
-			var templateLoader = new ExpertTemplateLoader();
-			var itemTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
-			templateLoader.parentValues = new object[] { itemTemplate, expertList, this };
-			templateLoader.root = this;
-			expertList.SetValue(ItemsView.ItemTemplateProperty, itemTemplate);
+			expertList.SetValue(ItemsView.ItemTemplateProperty, CreateExpertTemplate());
 
 			SetValue(ContentPage.ContentProperty, expertList);
 		}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using FFImageLoading.Svg.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
@@ -9,6 +10,9 @@ namespace Mobility.Views
     {
         private sealed partial class WeatherCategoryTemplate
         {
+            internal object[] parentValues;
+            internal WeatherView root;
+
             /// <summary>
             /// Builds one category row: name on row 0, value on row 1, icon on the right.
             /// </summary>
@@ -80,7 +84,7 @@ namespace Mobility.Views
 
                 var valueLabel = new Label
                 {
-                    FontFamily = (string)FindResource("TextRegular"),
+                    FontFamily = (string)root.FindStaticResource("TextRegular"),
                     HorizontalOptions = LayoutOptions.StartAndExpand,
                     HorizontalTextAlignment = TextAlignment.Start,
                     TextColor = (Color)FindResource("TextColor"),
@@ -120,7 +124,68 @@ namespace Mobility.Views
                             return value;
                     }
                 }
-                return Application.Current.Resources[key];
+                return PlatformValue(Application.Current.Resources[key]);
+            }
+        }
+
+        /// <summary>
+        /// One day of the weekly strip: icon, min/max and day name in a card that takes the
+        /// page's MainFrame style and squares its corners for the same client codes as the page.
+        /// </summary>
+        private sealed partial class WeeklyWeatherTemplate
+        {
+            internal object[] parentValues;
+            internal WeatherView root;
+
+            internal object LoadDataTemplate()
+            {
+                var icon = new SvgCachedImage
+                {
+                    Aspect = Aspect.AspectFill,
+                    HeightRequest = new OnIdiom<double> { Phone = 60, Tablet = 120 },
+                    HorizontalOptions = LayoutOptions.Center
+                };
+                icon.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, "WeatherIcon");
+
+                var minMaxLabel = CreateDayLabel();
+                minMaxLabel.SetBinding(Label.TextProperty, "MinMaxTemp");
+                var dayNameLabel = CreateDayLabel();
+                dayNameLabel.SetBinding(Label.TextProperty, "DayName");
+
+                var stack = new StackLayout { VerticalOptions = LayoutOptions.Start };
+                stack.Children.Add(icon);
+                stack.Children.Add(minMaxLabel);
+                stack.Children.Add(dayNameLabel);
+
+                var frame = new PancakeView
+                {
+                    Style = (Xamarin.Forms.Style)root.FindStaticResource("MainFrame"),
+                    WidthRequest = new OnIdiom<double> { Phone = 120, Tablet = 150 },
+                    Content = stack
+                };
+                foreach (var clientCode in new[] { "SYVIDOR", "PRINEBEX" })
+                {
+                    var trigger = new DataTrigger(typeof(PancakeView))
+                    {
+                        Binding = new Binding("BindingContext.ClientCode", source: root),
+                        Value = clientCode
+                    };
+                    trigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
+                    frame.Triggers.Add(trigger);
+                }
+
+                return new ContentView { Padding = new Thickness(0, 10), Content = frame };
+            }
+
+            private Label CreateDayLabel()
+            {
+                return new Label
+                {
+                    FontFamily = (string)root.FindStaticResource("TextRegular"),
+                    FontSize = (double)root.FindStaticResource("LargeSize"),
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    TextColor = Color.FromHex("#43464F")
+                };
             }
         }
     }

@@ -4,18 +4,19 @@ using Mobility.ViewModels;
 using Mobility.ViewModels.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
+using Xamarin.Forms.Xaml;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 
 namespace Mobility.Views
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("Views/WeatherView.xaml")]
     public partial class WeatherView : ContentPage
     {
         /// <summary>
         /// Shared by every text label on the page except the credit line.
         /// </summary>
         private static readonly Color WeatherTextColor = Color.FromHex("#43464F");
+        private ScrollView weatherpage;
 
         public WeatherView()
         {
@@ -29,24 +30,24 @@ namespace Mobility.Views
             SetValue(ViewModelLocator.AutoWireViewModelProperty, true);
             Visual = VisualMarker.Material;
 
-            var weatherStackStyle = new Style(typeof(StackLayout));
-            weatherStackStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = (Thickness)new OnIdiom<Thickness> { Phone = 5, Tablet = 16 } });
+            var weatherStackStyle = new Xamarin.Forms.Style(typeof(StackLayout));
+            weatherStackStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = (Thickness)new OnIdiom<Thickness> { Phone = 5, Tablet = 16 } });
             Resources.Add("WeatherStack", weatherStackStyle);
 
-            var mainFrameStyle = new Style(typeof(PancakeView));
-            mainFrameStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(10, 10) });
+            var mainFrameStyle = new Xamarin.Forms.Style(typeof(PancakeView));
+            mainFrameStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(10, 10) });
             mainFrameStyle.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(4) });
             mainFrameStyle.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(10) });
             mainFrameStyle.Setters.Add(new Setter { Property = PancakeView.ShadowProperty, Value = ((IMarkupExtension<DropShadow>)new ShadowMarkupExtension { BlurRadius = 5 }).ProvideValue(null) });
             mainFrameStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.White });
             Resources.Add("MainFrame", mainFrameStyle);
 
-            var mainGridStyle = new Style(typeof(Grid));
+            var mainGridStyle = new Xamarin.Forms.Style(typeof(Grid));
             mainGridStyle.Setters.Add(new Setter { Property = View.MarginProperty, Value = (Thickness)new OnIdiom<Thickness> { Phone = 8, Tablet = 32 } });
             mainGridStyle.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.CenterAndExpand });
             Resources.Add("MainGrid", mainGridStyle);
 
-            var dayWeatherIconStyle = new Style(typeof(View));
+            var dayWeatherIconStyle = new Xamarin.Forms.Style(typeof(View));
             dayWeatherIconStyle.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = (double)new OnIdiom<double> { Phone = 60, Tablet = 120 } });
             dayWeatherIconStyle.Setters.Add(new Setter { Property = VisualElement.WidthRequestProperty, Value = (double)new OnIdiom<double> { Phone = 60, Tablet = 120 } });
             dayWeatherIconStyle.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.CenterAndExpand });
@@ -60,7 +61,6 @@ namespace Mobility.Views
                 StyleId = "weatherpage",
                 VerticalScrollBarVisibility = ScrollBarVisibility.Never
             };
-            NameScopeExtensions.FindByName<ScrollView>(this, "weatherpage");
 
             var mainStack = new StackLayout { Style = weatherStackStyle };
 
@@ -160,7 +160,7 @@ namespace Mobility.Views
 
             var categoryStack = new StackLayout();
             categoryStack.SetBinding(BindableLayout.ItemsSourceProperty, nameof(WeatherViewModel.CurrentCategoryItems));
-            var categoryLoader = new cj { root = this };
+            var categoryLoader = new WeatherCategoryTemplate { root = this };
             var categoryTemplate = new DataTemplate(categoryLoader.LoadDataTemplate);
             categoryLoader.parentValues = new object[] { categoryTemplate, categoryStack, categoryFrame, mainStack, weatherpage, this };
             BindableLayout.SetItemTemplate(categoryStack, categoryTemplate);
@@ -174,7 +174,7 @@ namespace Mobility.Views
             };
             var weeklyStack = new StackLayout { Orientation = StackOrientation.Horizontal };
             weeklyStack.SetBinding(BindableLayout.ItemsSourceProperty, nameof(WeatherViewModel.WeeklyWeatherItems));
-            var weeklyLoader = new ck { root = this };
+            var weeklyLoader = new WeeklyWeatherTemplate { root = this };
             var weeklyTemplate = new DataTemplate(weeklyLoader.LoadDataTemplate);
             weeklyLoader.parentValues = new object[] { weeklyTemplate, weeklyStack, weeklyScroll, mainStack, weatherpage, this };
             BindableLayout.SetItemTemplate(weeklyStack, weeklyTemplate);
@@ -220,7 +220,16 @@ namespace Mobility.Views
         {
             if (Resources.TryGetValue(key, out var value))
                 return value;
-            return Application.Current.Resources[key];
+            return PlatformValue(Application.Current.Resources[key]);
+        }
+
+        /// <summary>
+        /// The theme's fonts and sizes are OnPlatform values; the code casts them to the running
+        /// platform's string or double.
+        /// </summary>
+        private static object PlatformValue(object value)
+        {
+            return value is OnPlatform<string> text ? (string)text : value is OnPlatform<double> size ? (double)size : value;
         }
     }
 }

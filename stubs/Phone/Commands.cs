@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 namespace PhoneStandIn
@@ -155,11 +156,7 @@ namespace PhoneStandIn
                 var popup = popups[popups.Count - 1];
                 var own = popup.GetType().GetMethod("OnBackButtonPressed", BindingFlags.Instance | BindingFlags.NonPublic);
                 bool handled = own != null && own.DeclaringType != typeof(Page) && own.DeclaringType.Name != "PopupPage" && popup.SendBackButtonPressed();
-                if (!handled)
-                {
-                    var navigation = FindType("Rg.Plugins.Popup.Services.PopupNavigation").GetProperty("Instance").GetValue(null);
-                    navigation.GetType().GetMethod("PopAsync", new[] { typeof(bool) }).Invoke(navigation, new object[] { true });
-                }
+                if (!handled) PopupNavigation.Instance.PopAsync(true);
                 return null;
             }
             var drawer = ScreenReader.VisiblePages(app, Enumerable.Empty<Page>()).OfType<FlyoutPage>().LastOrDefault(f => f.IsPresented);

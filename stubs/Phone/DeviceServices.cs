@@ -47,7 +47,8 @@ namespace PhoneStandIn
 
         public void Open(string fileName, string filePath)
         {
-            string path = Path.Combine(filePath ?? "", fileName ?? "");
+            // The app hands in the saved file itself (the document's localPath); fileName is only its display name.
+            string path = filePath ?? "";
             Console.WriteLine("[open] " + path + " (" + AppData.Size(path) + ")");
         }
     }

@@ -87,8 +87,10 @@ namespace PhoneStandIn
             }
         }
 
-        /// <summary>Runs the function on the main thread and waits for its result (inline when already there).</summary>
-        public T Invoke<T>(Func<T> function)
+        /// <summary>Runs the function on the main thread and waits for its result (inline when already there);
+        /// throws TimeoutException if the main thread has not run it within the timeout (time during which
+        /// <paramref name="excused"/> holds does not count).</summary>
+        public T Invoke<T>(Func<T> function, int timeoutMs = Timeout.Infinite, Func<bool> excused = null)
         {
             if (IsMainThread) return function();
             T result = default(T);
@@ -101,9 +103,12 @@ namespace PhoneStandIn
                     catch (Exception ex) { error = ex; }
                     finally { done.Set(); }
                 });
+                long start = NowMs;
                 while (!done.Wait(100))
                 {
                     lock (gate) { if (stopping) throw new ObjectDisposedException("phone"); }
+                    if (excused != null && excused()) start = NowMs;
+                    if (timeoutMs != Timeout.Infinite && NowMs - start > timeoutMs) throw new TimeoutException("the main thread did not respond");
                 }
             }
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();

@@ -7,9 +7,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using Acr.UserDialogs;
 using Mobility.Interfaces;
 using Mobility.Services.Common;
 using Mobility.Services.Share;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -33,6 +35,7 @@ namespace PhoneStandIn
         private TextReader installedIn;
         private Application app;
         private bool disposed;
+        private string frameError;
 
         /// <summary>How long the app must stay quiet to count as idle, and the most a command waits for that.</summary>
         public int QuietMilliseconds { get; set; } = 300;
@@ -62,7 +65,7 @@ namespace PhoneStandIn
             Console.SetOut(output);
             loop = new MainLoop { Frame = OnFrame, Error = Report };
             http = new HttpWatch(loop.Touch);
-            reader = new ScreenReader(PopupPages, () => dialogs.ToList(), LoadingText);
+            reader = new ScreenReader(PopupPages, () => dialogs.ToList(), LoadingText, Report);
             InstallFeed();
             try
             {
@@ -70,6 +73,8 @@ namespace PhoneStandIn
                 {
                     SetUpPlatform();
                     app = createApp();
+                    // As the push plugin does once the platform's messaging service is up: hand over the device token.
+                    Plugin.FirebasePushNotification.CrossFirebasePushNotification.DeliverToken();
                     return 0;
                 });
                 WaitIdle();
@@ -115,17 +120,33 @@ namespace PhoneStandIn
         {
             if (disposed) throw new ObjectDisposedException(nameof(Phone));
             InstallFeed();
-            string message = loop.Invoke(() => Run((command ?? "").Trim()));
-            if (message != null) Console.WriteLine(message);
-            WaitIdle();
-            LastScreen = loop.Invoke(() => reader.Read(app).Text);
+            try
+            {
+                string message = loop.Invoke(() =>
+                {
+                    try { return Run((command ?? "").Trim()); }
+                    catch (Exception ex)
+                    {
+                        Report(ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex);
+                        return null;
+                    }
+                }, MaxWaitMilliseconds, () => feed.IsReading);
+                if (message != null) Console.WriteLine(message);
+                WaitIdle();
+            }
+            catch (TimeoutException)
+            {
+            }
+            LastScreen = Screen();
             return output.Take() + LastScreen;
         }
 
-        /// <summary>The current screen, without running anything.</summary>
+        /// <summary>The current screen, without running anything (an ANR line if the main thread is stuck).</summary>
         public string Screen()
         {
-            return loop.Invoke(() => reader.Read(app).Text);
+            try { return loop.Invoke(() => reader.Read(app).Text, 5000); }
+            catch (TimeoutException) { return "ANR: the app is not responding (its main thread is blocked)\n"; }
+            catch (Exception ex) { return "!! the screen could not be read: " + ex.GetType().Name + ": " + ex.Message + "\n"; }
         }
 
         /// <summary>Runs a function on the phone's main thread (for tests that look at the app's objects).</summary>
@@ -134,7 +155,9 @@ namespace PhoneStandIn
         // ---- idleness ----
 
         /// <summary>Waits until nothing is queued on the main thread, no HTTP request is in flight and no one is
-        /// waiting for a typed line, and that has lasted QuietMilliseconds; false if MaxWaitMilliseconds ran out.</summary>
+        /// waiting for a typed line, and that has lasted QuietMilliseconds; false if MaxWaitMilliseconds ran out.
+        /// Timers that have ticked before (countdowns) do not count; a timer waiting for its first tick within
+        /// 5 s does. (Thread-pool activity is not watched: test hosts keep the pool busy on their own.)</summary>
         public bool WaitIdle()
         {
             long start = loop.NowMs, readingSince = -1, readingTotal = 0;
@@ -148,7 +171,8 @@ namespace PhoneStandIn
                 if (quiet && now - loop.LastActivityMs >= QuietMilliseconds) return true;
                 if (!reading && now - start - readingTotal > MaxWaitMilliseconds)
                 {
-                    Console.WriteLine("[phone] still busy after " + MaxWaitMilliseconds / 1000 + " s");
+                    Console.WriteLine("[phone] still busy after " + MaxWaitMilliseconds / 1000 + " s (" + (loop.IsQuiet ? "" : "main thread, ")
+                        + (http.InFlight > 0 ? http.InFlight + " HTTP requests in flight, " : "") + "last activity " + (loop.NowMs - loop.LastActivityMs) + " ms ago)");
                     return false;
                 }
                 Thread.Sleep(10);
@@ -170,7 +194,19 @@ namespace PhoneStandIn
         {
             if (app == null) return false;
             bool changed = UpdateAppearing();
-            reader.Read(app);
+            try
+            {
+                reader.Read(app);
+                frameError = null;
+            }
+            catch (Exception ex)
+            {
+                // Reported once, not after every pass, so a broken screen does not keep the phone busy.
+                string key = ex.GetType().Name + ex.Message;
+                if (key != frameError) Report(ex);
+                frameError = key;
+                return changed;
+            }
             return changed || reader.Created;
         }
 
@@ -251,32 +287,11 @@ namespace PhoneStandIn
             setResult();
         }
 
-        // ---- stand-ins read by name, so the phone builds whichever of them exist ----
+        // ---- what the popup and dialog stand-ins show ----
 
-        private static IEnumerable<Page> PopupPages()
-        {
-            var navigation = FindType("Rg.Plugins.Popup.Services.PopupNavigation")?.GetProperty("Instance")?.GetValue(null);
-            var stack = navigation?.GetType().GetProperty("PopupStack")?.GetValue(navigation) as System.Collections.IEnumerable;
-            return stack == null ? Enumerable.Empty<Page>() : stack.OfType<Page>().ToList();
-        }
+        private static IEnumerable<Page> PopupPages() { return PopupNavigation.Instance.PopupStack.ToList(); }
 
-        private static string LoadingText()
-        {
-            return FindType("Acr.UserDialogs.UserDialogs")?.GetProperty("LoadingText", BindingFlags.Static | BindingFlags.Public)?.GetValue(null) as string;
-        }
-
-        private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
-
-        private static Type FindType(string name)
-        {
-            lock (Types)
-            {
-                if (Types.TryGetValue(name, out var known) && known != null) return known;
-                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null);
-                Types[name] = type;
-                return type;
-            }
-        }
+        private static string LoadingText() { return UserDialogs.LoadingText; }
 
         public void Dispose()
         {

@@ -11,7 +11,9 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
+using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
+using Xamarin.Forms.GoogleMaps;
 
 namespace PhoneStandIn
 {
@@ -51,6 +53,7 @@ namespace PhoneStandIn
         private sealed class Row { public object Item; public DataTemplate Template; public View View; public bool Used; }
         private sealed class RowCache { public readonly Dictionary<string, List<Row>> Slots = new Dictionary<string, List<Row>>(); }
 
+        private static readonly PropertyInfo LoadTemplate = typeof(ElementTemplate).GetProperty("LoadTemplate", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         private readonly ConditionalWeakTable<ItemsView, RowCache> caches = new ConditionalWeakTable<ItemsView, RowCache>();
         private readonly ConditionalWeakTable<ScrollView, object> scrollHooked = new ConditionalWeakTable<ScrollView, object>();
         private readonly Func<IEnumerable<Page>> popups;
@@ -58,6 +61,7 @@ namespace PhoneStandIn
         private readonly Func<string> loading;
         private ScreenModel model;
         private readonly List<Func<string>> handlers = new List<Func<string>>();
+        private readonly HashSet<Func<string>> rowHandlers = new HashSet<Func<string>>();
         private int layer, rowDepth = -1;
         private bool rowStart, indented;
         private string lastText;
@@ -65,8 +69,11 @@ namespace PhoneStandIn
         /// <summary>True when the last Read built new list rows (templates ran), which counts as app activity.</summary>
         public bool Created { get; private set; }
 
-        public ScreenReader(Func<IEnumerable<Page>> popups, Func<IReadOnlyList<Dialog>> dialogs, Func<string> loading)
+        private readonly Action<Exception> failed;
+
+        public ScreenReader(Func<IEnumerable<Page>> popups, Func<IReadOnlyList<Dialog>> dialogs, Func<string> loading, Action<Exception> failed)
         {
+            this.failed = failed;
             this.popups = popups;
             this.dialogs = dialogs;
             this.loading = loading;
@@ -105,6 +112,7 @@ namespace PhoneStandIn
         {
             model = new ScreenModel();
             handlers.Clear();
+            rowHandlers.Clear();
             layer = 0;
             indented = false;
             rowDepth = -1;
@@ -249,6 +257,7 @@ namespace PhoneStandIn
                 case Label label: Text(LabelText(label), label, depth); return;
                 case Button button:
                     string buttonText = Clean(button.Text);
+                    if (buttonText.Length == 0 && GlyphCode(button.Text).Length > 0) buttonText = "icon" + GlyphCode(button.Text);
                     if (buttonText.Length == 0) buttonText = button.ImageSource != null ? "image: " + Source(button.ImageSource) : "button";
                     Emit("(" + buttonText + ")", depth, TargetKind.Tap, buttonText, button, Click(button, () => ((IButtonController)button).SendClicked()));
                     return;
@@ -281,7 +290,8 @@ namespace PhoneStandIn
                     Emit((check.IsChecked ? "[x] " : "[ ] ") + Short(checkName), depth, TargetKind.Toggle, checkName, check, null);
                     return;
                 case Image image:
-                    if (image.Source != null) Text("[image: " + Source(image.Source) + "]", image, depth);
+                    if (image.Source is FontImageSource) Text("", image, depth);
+                    else if (image.Source != null) Text("[image: " + Source(image.Source) + "]", image, depth);
                     return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning) Text("(loading...)", indicator, depth);
@@ -305,9 +315,12 @@ namespace PhoneStandIn
                     return;
                 case Layout layout: VisitLayout(layout, depth); return;
             }
-            string typeName = element.GetType().Name;
-            if (typeName == "SKCanvasView" || element.GetType().BaseType?.Name == "SKCanvasView") return;
-            if (TryMap(element, depth)) return;
+            if (element is SKCanvasView) return;
+            if (element is Map map)
+            {
+                VisitMap(map, depth);
+                return;
+            }
             foreach (var child in ((IElementController)element).LogicalChildren) Visit(child, depth);
         }
 
@@ -349,18 +362,14 @@ namespace PhoneStandIn
         }
 
         /// <summary>A map prints its pins; tapping one opens its info window (the stand-in's SendInfoWindowClick).</summary>
-        private bool TryMap(Element element, int depth)
+        private void VisitMap(Map map, int depth)
         {
-            var pinsProperty = element.GetType().GetProperty("Pins");
-            var click = element.GetType().GetMethod("SendInfoWindowClick");
-            if (pinsProperty == null || !(pinsProperty.GetValue(element) is IEnumerable pins)) return false;
-            foreach (var pin in pins.Cast<object>().ToList())
+            foreach (var pin in map.Pins.ToList())
             {
-                string label = Clean(pin.GetType().GetProperty("Label")?.GetValue(pin) as string);
+                string label = Clean(pin.Label);
                 var p = pin;
-                Emit("pin: " + label, depth, TargetKind.Tap, label, element, click == null ? (Func<string>)null : () => { click.Invoke(element, new[] { p }); return null; });
+                Emit("pin: " + label, depth, TargetKind.Tap, label, map, () => { map.SendInfoWindowClick(p); return null; });
             }
-            return true;
         }
 
         // ---- ListView: rows are the cells ListView itself makes from its template ----
@@ -499,15 +508,24 @@ namespace PhoneStandIn
         {
             if (!cache.Slots.TryGetValue(slot, out var rows)) cache.Slots[slot] = rows = new List<Row>();
             var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(item, items) : template;
-            var row = rows.FirstOrDefault(r => !r.Used && r.Template == chosen && Same(r.Item, item));
+            var row = rows.FirstOrDefault(r => !r.Used && SameTemplate(r.Template, chosen) && Same(r.Item, item));
             if (row == null)
             {
                 View view;
                 if (chosen == null) view = new Label { Text = item?.ToString() };
                 else
                 {
-                    object content = chosen.CreateContent();
-                    view = content as View ?? (content as ViewCell)?.View ?? new Label { Text = item?.ToString() };
+                    try
+                    {
+                        object content = chosen.CreateContent();
+                        view = content as View ?? (content as ViewCell)?.View ?? new Label { Text = item?.ToString() };
+                    }
+                    catch (Exception ex)
+                    {
+                        // On a device the app would crash here; the phone reports it once and shows the row as broken.
+                        failed?.Invoke(ex);
+                        view = new Label { Text = "!! the row template failed: " + ex.GetType().Name + ": " + ex.Message };
+                    }
                 }
                 view.BindingContext = item;
                 items.AddLogicalChild(view);
@@ -517,6 +535,16 @@ namespace PhoneStandIn
             }
             row.Used = true;
             return row.View;
+        }
+
+        /// <summary>The same template, or one made the same way (a selector may hand out a new one each time).</summary>
+        private static bool SameTemplate(DataTemplate a, DataTemplate b)
+        {
+            if (a == b) return true;
+            if (a == null || b == null || a.GetType() != b.GetType()) return false;
+            var loadA = LoadTemplate.GetValue(a) as Delegate;
+            var loadB = LoadTemplate.GetValue(b) as Delegate;
+            return loadA != null && loadB != null && loadA.Method == loadB.Method;
         }
 
         private static bool Same(object a, object b)
@@ -535,7 +563,11 @@ namespace PhoneStandIn
             rowStart = true;
             rowDepth = depth;
             indented = false;
-            if (tap != null) handlers.Add(tap);
+            if (tap != null)
+            {
+                handlers.Add(tap);
+                rowHandlers.Add(tap);
+            }
             try
             {
                 if (row is Cell cell) VisitCell(cell, depth + 1, tap);
@@ -543,7 +575,11 @@ namespace PhoneStandIn
             }
             finally
             {
-                if (tap != null) handlers.RemoveAt(handlers.Count - 1);
+                if (tap != null)
+                {
+                    handlers.RemoveAt(handlers.Count - 1);
+                    rowHandlers.Remove(tap);
+                }
                 rowStart = savedStart && rowStart;
                 rowDepth = savedDepth;
                 indented = savedIndented;
@@ -556,11 +592,25 @@ namespace PhoneStandIn
         {
             if (string.IsNullOrEmpty(text))
             {
-                if (handlers.Count == 0 || !(element is Label)) return;
-                text = "(icon)";
+                // An icon-font glyph is shown only when it is a button of its own (a tap gesture, not a list row).
+                if (handlers.Count == 0 || rowHandlers.Contains(handlers[handlers.Count - 1])) return;
+                text = "(icon" + GlyphCode(element) + ")";
             }
             Emit(text, depth, TargetKind.Tap, text, element, handlers.Count > 0 ? handlers[handlers.Count - 1] : null);
-            if (text != "(icon)") lastText = text;
+            if (!text.StartsWith("(icon")) lastText = text;
+        }
+
+        /// <summary>" f019" for a label showing icon-font glyph U+F019, so icons can be told apart.</summary>
+        private static string GlyphCode(Element element)
+        {
+            return GlyphCode(element is Label label ? (label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(x => x.Text)) : label.Text)
+                : element is Image image && image.Source is FontImageSource font ? font.Glyph : null);
+        }
+
+        private static string GlyphCode(string raw)
+        {
+            char glyph = (raw ?? "").FirstOrDefault(c => c >= '\uE000' && c <= '\uF8FF');
+            return glyph == '\0' ? "" : " " + ((int)glyph).ToString("x4");
         }
 
         private void Field(InputView input, string placeholder, string value, bool password, int depth)
@@ -642,7 +692,7 @@ namespace PhoneStandIn
                 case null: return "";
                 case FileImageSource file: return file.File;
                 case UriImageSource uri: return uri.Uri?.ToString();
-                case FontImageSource font: return "glyph";
+                case FontImageSource font: return "glyph" + (string.IsNullOrEmpty(font.Glyph) ? "" : " " + ((int)font.Glyph[0]).ToString("x4"));
                 case StreamImageSource _: return "stream";
                 default: return source.ToString();
             }

@@ -107,7 +107,9 @@ namespace Xamarin.CommunityToolkit.UI.Views
                     layout.Children.Remove(content);
                 }
             }
-            SetValue(StatePropertyKey, isExpanded ? ExpandState.Expanded : ExpandState.Collapsed);
+            // The real expander animates, so it reaches its final state after this change has
+            // returned (PassengerDetailsView collapses all its expanders in one loop on that basis).
+            Device.BeginInvokeOnMainThread(() => SetValue(StatePropertyKey, IsExpanded ? ExpandState.Expanded : ExpandState.Collapsed));
         }
     }
 }

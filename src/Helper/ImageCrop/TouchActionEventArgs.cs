@@ -9,6 +9,22 @@ namespace Mobility.Helper.ImageCrop
     public delegate void TouchActionEventHandler(object sender, TouchActionEventArgs args);
 
     /// <summary>
+    /// One touch: what happened and where, in the view's coordinates.
+    /// </summary>
+    public class TouchActionEventArgs : System.EventArgs
+    {
+        public TouchActionEventArgs(TouchActionType type, Point location)
+        {
+            Type = type;
+            Location = location;
+        }
+
+        public TouchActionType Type { get; private set; }
+
+        public Point Location { get; private set; }
+    }
+
+    /// <summary>
     /// Touch action type.
     /// </summary>
     public enum TouchActionType

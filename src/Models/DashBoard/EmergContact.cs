@@ -33,6 +33,10 @@ namespace Mobility.Models.DashBoard
         /// </summary>
         public bool IsISG => false;
         /// <summary>
+        /// Always false for these rows, like IsISG.
+        /// </summary>
+        public bool IsGALVOTIX => false;
+        /// <summary>
         /// The emergency mobile is preferred, then the main telephone, then "N/A" when both are
         /// empty.
         /// </summary>

@@ -418,7 +418,7 @@ namespace Mobility.Services.CallApiService
                 // Spaces are removed from the flight number, so "BA 123" is sent as "BA123".
                 // howMany=3 asks for up to three matching flights. A null flightno throws here,
                 // and the method then returns null.
-                var streamTask = await client.GetStringAsync("https://flightxml.flightaware.com/json/FlightXML3/FlightInfoStatus?ident=" + flightno.Replace(" ", "") + "&howMany=3");
+                var streamTask = await client.GetStringAsync(TravellerAppConfig.Instance.FlightStatusURL + "/json/FlightXML3/FlightInfoStatus?ident=" + flightno.Replace(" ", "") + "&howMany=3");
                 var flightinfo = JsonConvert.DeserializeObject<FlightInfo>(streamTask);
                 return flightinfo;
 
@@ -945,8 +945,8 @@ namespace Mobility.Services.CallApiService
         #endregion
 
         /// <summary>
-        /// Calls the Postcoder address service directly. The country code and postcode go into the
-        /// URL path as given, without escaping.
+        /// Calls the Postcoder address service at the settings' PostCodeURL directly. The country
+        /// code and postcode go into the URL path as given, without escaping.
         /// </summary>
         public async Task<ObservableCollection<AddressModel>> GetAddressFromPostCode(string countryCode, string postCode)
         {
@@ -958,7 +958,7 @@ namespace Mobility.Services.CallApiService
                 };
                 // GetStringAsync throws on a non-success status, so an unknown postcode or a
                 // rejected key yields null rather than an empty list.
-                var streamTask = await client.GetStringAsync("https://ws.postcoder.com/pcw/" + apiKey + "/address/" + countryCode + "/" + postCode);
+                var streamTask = await client.GetStringAsync(TravellerAppConfig.Instance.PostCodeURL + "/pcw/" + apiKey + "/address/" + countryCode + "/" + postCode);
                 var AddressInfo = JsonConvert.DeserializeObject<ObservableCollection<AddressModel>>(streamTask);
                 return AddressInfo;
 

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views.Template
 {
-    [XamlFilePath("Views/Template/DocumentViewtemplate.xaml")]
     public partial class DocumentViewtemplate : ContentView
     {
         /// <summary>

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views.Template
 {
-	[XamlFilePath("Views/Template/FlightTemplate.xaml")]
 	public partial class FlightTemplate : ContentView
 	{
 		/// <summary>

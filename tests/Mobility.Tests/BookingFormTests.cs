@@ -1,0 +1,216 @@
+using System.Text.Json.Nodes;
+using Mobility.Settings;
+using Mobility.ViewModels;
+using Mobility.ViewModels.Base;
+
+namespace Mobility.Tests
+{
+    /// <summary>Jobs 34-39 and 45: the booking form, its passengers, contact information, travel requirements, post-code lookup.</summary>
+    public class BookingFormTests
+    {
+        private static ISettingsService Settings => ViewModelLocator.Resolve<ISettingsService>();
+
+        /// <summary>Trip 24501 carries a booking form link, so its More tab offers the form.</summary>
+        private static string OpenBookingForm(AppSession app)
+        {
+            app.LogInToTrips();
+            return app.Run("tap Itinerary", "tap More", "tap Booking Form");
+        }
+
+        private static string OpenPassengers(AppSession app)
+        {
+            OpenBookingForm(app);
+            return app.Run("tap I accept", "tap Start");
+        }
+
+        private static JsonNode Passenger(AppSession app, string account) =>
+            JsonNode.Parse(app.Get("/api/v2/dalvevex/getpassengerdetail/100200," + account))["classobject"];
+
+        [Fact]
+        public void BookingFormShowsTheSummaryAndStartsOnceTheTermsAreAccepted()
+        {
+            using var app = new AppSession();
+            var screen = OpenBookingForm(app);
+            Assert.Contains("== Booking Form ==", screen);
+            Assert.Contains("Emma Clarke", screen);
+            Assert.Contains("France, Switzerland", screen);
+            Assert.Contains("ALERT Alert: Please accept Terms and Conditions", app.Run("tap Start"));
+            app.Run("answer OK");
+            Assert.Contains("[browser] https://www.example.com/booking-terms", app.Run("tap Booking terms and conditions"));
+            Assert.Contains("[browser] https://www.example.com/privacy", app.Run("tap Data protection policy"));
+            Assert.Contains("[x] I accept", app.Run("tap I accept"));
+            Assert.Contains("== Passenger Details ==", app.Run("tap Start"));
+        }
+
+        [Fact]
+        public void PassengersOfTheBookingAreListedAndOpenToTheirDetails()
+        {
+            using var app = new AppSession();
+            var screen = OpenPassengers(app);
+            Assert.Contains("- Mr John Smith", screen);
+            Assert.Contains("- Ms Mary Ann Smith", screen);
+            Assert.DoesNotContain("Sister", screen);
+            screen = app.Run("tap Ms Mary Ann Smith");
+            Assert.Contains("03-11-1978", screen);
+            Assert.Contains("Sister", screen);
+            Assert.DoesNotContain("Sister", app.Run("tap Collaps all"));
+        }
+
+        [Fact]
+        public void AddedPassengerIsInTheListTheServerReturns()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.Run("tap Add passenger", "pick Title = Mrs", "type First name = Jane", "type Last name = Doe",
+                "type Passport number = P1234567", "type Frequent flyer = Air France", "type Membership number = AF777");
+            Assert.Contains("ALERT Error: Please select gender", app.Run("tap Save"));
+            app.Run("answer OK", "pick Gender = Female", "tap Save");
+
+            var clients = JsonNode.Parse(app.Get("/api/v2/dalvevex/getbookingclient/100200,False"))["classobject"].AsArray();
+            var jane = clients.Single(c => (string)c["firstname"] == "Jane");
+            Assert.Equal("Female", (string)jane["gender"]);
+            var saved = Passenger(app, (string)jane["accountcode"]);
+            Assert.Equal("P1234567", (string)saved["passportDetail"]["passportno"]);
+            Assert.Equal("AF777", (string)saved["frequencyFlyerDetail"][0]["airlinemembershipno"]);
+            Assert.Contains("- Mrs Jane Doe", app.Run("back", "back", "tap Start"));
+        }
+
+        [Fact]
+        public void EditedPassengerLoadsAndIsSavedAndReadBack()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            var screen = app.Run("tap [image: edit]");
+            Assert.Contains("{Title: Mr}", screen);
+            Assert.Contains("[First name: John]", screen);
+            Assert.Contains("{Gender: Male}", screen);
+            Assert.Contains("[Passport number: 533401122]", screen);
+            Assert.Contains("[Membership number: BA12345678]", screen);
+            app.Run("type Middle name = Paul", "type Passport number = 599900011", "tap Save");
+
+            Assert.Equal("Paul", (string)Passenger(app, "500101")["passangerDetails"]["middlename"]);
+            app.Run("back", "back", "tap Start");
+            screen = app.Run("tap [image: edit]");
+            Assert.Contains("[Middle name: Paul]", screen);
+            Assert.Contains("[Passport number: 599900011]", screen);
+        }
+
+        [Fact]
+        public void NextShowsTheBookingsContactInformation()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            var screen = app.Run("tap Next");
+            Assert.Contains("== Contact Information ==", screen);
+            Assert.Contains("john.smith@example.com", screen);
+            Assert.Contains("2079460018", screen);
+            Assert.Contains("Peter Smith", screen);
+        }
+
+        [Fact]
+        public void TravelRequirementsComeFromTheServerAndDashboardReturnsToTheTrips()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            var screen = app.Run("tap Next", "tap Next");
+            Assert.Contains("[x] I confirm that I/we have been advised", screen);
+            Assert.Contains("[x] Add insurance details for other", screen);
+            screen = app.Run("tap Save and back to Dashboard");
+            Assert.Contains("Paris & the Swiss Alps", screen);
+            Assert.Contains("(Upcoming)", screen);
+        }
+
+        [Fact]
+        public void FindMyAddressListsTheAddressesOfThePostCode()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.Run("tap Add passenger", "pick Country = United Kingdom", "type Post code = W11 3BU");
+            var screen = app.Run("tap Find my address");
+            Assert.Contains("- 14 Kensington Park Road, London, W11 3BU", screen);
+            Assert.Contains("- Flat 2, 16 Kensington Park Road, London, W11 3BU", screen);
+            Assert.DoesNotContain("Castle Street", screen);
+            screen = app.Run("tap Flat 2");
+            Assert.Contains("[Address line 1: Flat 2 Flat 2, 16]", screen);
+            Assert.Contains("[City: London]", screen);
+        }
+
+        [Fact]
+        public void ConsultantsStartWithoutAcceptingTheTerms()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Phone.OnMainThread(() => Settings.IsConsultantLogin = true);
+            app.Run("tap Itinerary", "tap More", "tap Booking Form");
+            Assert.Contains("== Passenger Details ==", app.Run("tap Start"));
+        }
+
+        [Fact]
+        public void ListsOfferOnlyTheEntriesThatAreNotDisabled()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.Run("tap Add passenger");
+            Assert.Contains("?? no item 'Rev' in Title: Mr | Mrs | Miss | Ms | Dr", app.Run("pick Title = Rev"));
+            Assert.Contains("?? no item 'Soviet Union'", app.Run("pick Country = Soviet Union"));
+        }
+
+        [Fact]
+        public void EditPreselectsTitleGenderAndMealTypeByTheirText()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Phone.OnMainThread(() => Settings.BkgNo = 100200);
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                var model = new AddPassengerViewModel();
+                model.InitializeAsync("500102");
+                return model;
+            });
+            app.Run("screen");
+            var mary = vm.PassangerDetail;
+            Assert.Equal("MS", mary.PassangerDetails.SelectedTitle.Value);
+            Assert.Equal("F", mary.PassangerDetails.SelectedGender.Value);
+            Assert.Equal("VGML", mary.AdditionalDetail.SelectedMealType.Value);
+        }
+
+        [Fact]
+        public void SaveSendsThePickedValuesAndWithoutGenderSkipsOnlyThePassengerDetails()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Phone.OnMainThread(() => Settings.BkgNo = 100200);
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                var model = new AddPassengerViewModel();
+                model.InitializeAsync("500102");
+                return model;
+            });
+            app.Run("screen");
+            app.Phone.OnMainThread(() =>
+            {
+                vm.PassangerDetail.PassangerDetails.SelectedTitle = vm.TitleData.Single(t => t.Text == "Dr");
+                vm.PassangerDetail.PassangerDetails.SelectedGender = vm.GenderData.Single(g => g.Text == "Other");
+                vm.SaveCommand.Execute(null);
+                return 0;
+            });
+            app.Run("screen");
+            Assert.Equal("DR", vm.PassangerDetail.PassangerDetails.Title);
+            Assert.Equal("O", vm.PassangerDetail.PassangerDetails.Gender);
+            Assert.Equal("Dr", (string)Passenger(app, "500102")["passangerDetails"]["title"]);
+
+            app.Phone.OnMainThread(() =>
+            {
+                vm.PassangerDetail.PassangerDetails.SelectedGender = null;
+                vm.PassangerDetail.PassangerDetails.Lastname = "Jones";
+                vm.PassangerDetail.PassportDetail.Passportno = "511122233";
+                vm.SaveCommand.Execute(null);
+                return 0;
+            });
+            Assert.Contains("ALERT Error: Please select gender", app.Run("screen"));
+            var saved = Passenger(app, "500102");
+            Assert.Equal("Smith", (string)saved["passangerDetails"]["lastname"]);
+            Assert.Equal("511122233", (string)saved["passportDetail"]["passportno"]);
+        }
+    }
+}
