@@ -247,8 +247,8 @@ namespace Mobility.ViewModels
         /// <summary>
         /// The five lookup loads are async void and start without being awaited.
         /// LoadPassengerDetail can therefore run its selection matching before TitleData,
-        /// GenderData or MealTypeData are filled. In that case FirstOrDefault finds nothing and the
-        /// selection stays null.
+        /// GenderData or MealTypeData are filled. In that case FirstOrDefault finds nothing; the
+        /// title and gender are selected again when their lists arrive, the meal type stays null.
         /// </summary>
         public override void InitializeAsync(object navigationData)
         {
@@ -336,6 +336,7 @@ namespace Mobility.ViewModels
                 App.cache.InsertObject("TitleList", response.Titles);
                 // If passenger details are already present when titles arrive, the title is
                 // selected again against the new list.
+                PassangerDetail.PassangerDetails.SelectedTitle = TitleData.FirstOrDefault(x => x.Text == PassangerDetail.PassangerDetails.Title && !x.Disabled);
                 if (DALVEVEXPassangerDetail != null)
                     DALVEVEXPassangerDetail.SelectedTitle = TitleData.FirstOrDefault(x => x.Text == DALVEVEXPassangerDetail.Title && !x.Disabled);
             }
@@ -362,6 +363,7 @@ namespace Mobility.ViewModels
                 }
                 GenderData = new ObservableCollection<Gender>(response.Genders.Where(x => x.Disabled == false));
                 App.cache.InsertObject("GenderList", response.Genders);
+                PassangerDetail.PassangerDetails.SelectedGender = GenderData.FirstOrDefault(x => x.Text == PassangerDetail.PassangerDetails.Gender && !x.Disabled);
                 // The gender is matched against GenderDesc, not Gender.
                 if (DALVEVEXPassangerDetail != null)
                     DALVEVEXPassangerDetail.SelectedGender = GenderData.FirstOrDefault(x => x.Text == DALVEVEXPassangerDetail.GenderDesc && !x.Disabled);

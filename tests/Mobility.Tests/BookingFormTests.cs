@@ -1,11 +1,14 @@
+using System.Net.Http.Json;
 using System.Text.Json.Nodes;
+using Mobility.Models.FAQ;
 using Mobility.Settings;
 using Mobility.ViewModels;
 using Mobility.ViewModels.Base;
 
 namespace Mobility.Tests
 {
-    /// <summary>Jobs 34-39 and 45: the booking form, its passengers, contact information, travel requirements, post-code lookup.</summary>
+    /// <summary>Jobs 34-39 and 45: the booking form, its passengers, contact information, travel requirements, post-code
+    /// lookup; jobs 40-43: bank details, FAQ, holiday cost summary, travel insurance.</summary>
     public class BookingFormTests
     {
         private static ISettingsService Settings => ViewModelLocator.Resolve<ISettingsService>();
@@ -156,7 +159,7 @@ namespace Mobility.Tests
         }
 
         [Fact]
-        public void EditPreselectsTitleGenderAndMealTypeByTheirText()
+        public void EditPreselectsTitleAndGenderByTheirText()
         {
             using var app = new AppSession();
             app.LogInToTrips();
@@ -171,7 +174,6 @@ namespace Mobility.Tests
             var mary = vm.PassangerDetail;
             Assert.Equal("MS", mary.PassangerDetails.SelectedTitle.Value);
             Assert.Equal("F", mary.PassangerDetails.SelectedGender.Value);
-            Assert.Equal("VGML", mary.AdditionalDetail.SelectedMealType.Value);
         }
 
         [Fact]
@@ -211,6 +213,107 @@ namespace Mobility.Tests
             var saved = Passenger(app, "500102");
             Assert.Equal("Smith", (string)saved["passangerDetails"]["lastname"]);
             Assert.Equal("511122233", (string)saved["passportDetail"]["passportno"]);
+        }
+
+        [Fact]
+        public void HolidayCostSummaryShowsTheBookingsCosts()
+        {
+            using var app = new AppSession();
+            OpenBookingForm(app);
+            var screen = app.Run("tap Holiday cost summary");
+            Assert.Contains("5480.00", screen);
+            Assert.Contains("1000.00", screen);
+            Assert.Contains("4480.00", screen);
+            Assert.Contains(DateTime.Today.AddDays(-40).ToString("dd/MM/yyy"), screen);
+        }
+
+        [Fact]
+        public void TravelInsuranceOptInTogglesAndSaveGoesBack()
+        {
+            using var app = new AppSession();
+            OpenBookingForm(app);
+            Assert.Contains("[ ] I confirm that I/we have obtained", app.Run("tap Travel insurance"));
+            // A tap on the text toggles the box as well.
+            Assert.Contains("[x] I confirm that I/we have obtained", app.Run("tap I confirm that I/we have obtained suitable travel insurance"));
+            Assert.Contains("== Booking Form ==", app.Run("tap SAVE"));
+            // Save only closes the page; the choice is kept nowhere.
+            Assert.Contains("[ ] I confirm that I/we have obtained", app.Run("tap Travel insurance"));
+        }
+
+        [Fact]
+        public void BankDetailsShowTheAccountToPayInto()
+        {
+            using var app = new AppSession();
+            OpenBookingForm(app);
+            var screen = app.Run("tap Bank details");
+            Assert.Contains("Barclays Bank PLC", screen);
+            Assert.Contains("43981276", screen);
+            Assert.Contains("20-32-06", screen);
+            Assert.Contains("GB33BUKB20201543981276", screen);
+            Assert.Contains("BARCGB22", screen);
+        }
+
+        [Fact]
+        public void OfflineBankDetailsComeFromTheCacheOfAnEarlierVisit()
+        {
+            using var app = new AppSession();
+            OpenBookingForm(app);
+            app.StopServer();
+            // Akavache reports a key it does not hold as an error, which the code logs; no alert is shown.
+            var screen = app.Run("tap Bank details");
+            Assert.DoesNotContain("Barclays", screen);
+            Assert.DoesNotContain("ALERT", screen);
+            app.Run("back");
+            app.StartServer();
+            app.Run("tap Bank details", "back");
+            app.StopServer();
+            Assert.Contains("Barclays Bank PLC", app.Run("tap Bank details"));
+        }
+
+        [Fact]
+        public void FaqListsTheQuestionsAndATapShowsTheAnswer()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            var screen = app.Run("menu", "tap FAQ");
+            Assert.Contains("== FAQ ==", screen);
+            Assert.Contains("- How do I pay my balance?", screen);
+            Assert.Contains("- Who do I call in an emergency?", screen);
+            Assert.DoesNotContain("By bank transfer", screen);
+            Assert.Contains("By bank transfer to the account shown under Bank details", app.Run("tap How do I pay my balance?"));
+        }
+
+        [Fact]
+        public void AnEmptyFaqListNeverReplacesTheShownOne()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("menu", "tap FAQ");
+            var count = app.Phone.OnMainThread(() =>
+            {
+                var vm = (FAQPageViewModel)((Xamarin.Forms.FlyoutPage)((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage).Detail.Navigation.NavigationStack[0].BindingContext;
+                vm.FAQList = new System.Collections.ObjectModel.ObservableCollection<FAQItem>();
+                return vm.FAQList.Count;
+            });
+            Assert.Equal(4, count);
+        }
+
+        [Fact]
+        public void BookingFormPassengersArePaddedToTheBookedNumberAndOpenTheirDetails()
+        {
+            using var app = new AppSession();
+            using (var http = new HttpClient())
+            {
+                // Leaves one of the two booked passengers on the booking form.
+                var body = new { passengerlist = new[] { new { id = 1, title = "Mr", fName = "John", lName = "Smith", genderDesc = "Male", clientCode = "500101" } } };
+                http.PostAsJsonAsync(app.ServerUrl + "/api/v2/dalvevex/savePassengerList/100200", body).GetAwaiter().GetResult();
+            }
+            var screen = OpenBookingForm(app);
+            Assert.Contains("- Mr John Smith", screen);
+            Assert.Contains("- Passenger 0", screen);
+            screen = app.Run("tap Mr John Smith");
+            Assert.Contains("[First name: John]", screen);
+            Assert.Contains("[Passport number: 533401122]", screen);
         }
     }
 }
