@@ -594,6 +594,8 @@ namespace Mobility.ViewModels
             var showgallery = GalleryDocuments?.Count > 0;
             DocGalleryVisibility = showgallery;
             AddMoreVisibility = showgallery;
+            // As ShowDocument does: an upload's loading dialog closes once its list is shown.
+            UserDialogs.Instance.HideLoading();
         }
 
         async void UploadMoreDocAsync()
@@ -789,7 +791,7 @@ namespace Mobility.ViewModels
                         string docURL = string.IsNullOrEmpty(docitem.docUrl) ? docitem.docPath : docitem.docUrl;
 
                         // The document is downloaded even when a local copy exists and gets opened
-                        // instead, so the downloaded bytes are unused in that case.
+                        // instead, or it is an image for the viewer, so the bytes are unused then.
                         var result = await ApiService.DownloadDocument(docURL);
                         string filename = string.IsNullOrEmpty(docitem.DocDesc) ? docitem.fileName : docitem.DocDesc;
 

@@ -30,10 +30,11 @@ namespace Mobility.Views
         }
         private async void Button_Save_Clicked(object sender, EventArgs e)
         {
-            // The callback fires before the pop, so handlers run while the popup is still open.
-            InvoceCallback(picker.SelectedItem);
-
+            // The popup closes before the callback runs: the callback may open the crop popup,
+            // which a later pop of the top popup would close instead of this one.
             await Application.Current.MainPage.Navigation.PopPopupAsync();
+
+            InvoceCallback(picker.SelectedItem);
         }
 
         private async void Button_Cancel_Clicked(object sender, EventArgs e)

@@ -260,7 +260,8 @@ namespace Mobility.Views
 
                 case "Documents":
                 case "Travel Documents":
-                    await navigationService.NavigateToAsync<DocumentUploadViewModel>("OD");
+                    // The documents grid leads on to the online documents ("OD"), uploads and entry documents.
+                    await navigationService.NavigateToAsync<DocumentGridViewModel>();
                     break;
             }
         }
