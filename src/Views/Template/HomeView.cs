@@ -17,7 +17,7 @@ namespace Mobility.Views.Template
             
             title.SetBinding(Label.TextProperty, "Title");
             // Binds the view's own background to the context's Background property.
-            SetBinding(BackgroundColorProperty, "Background");
+            this.SetBinding(BackgroundColorProperty, "Background");
 
             var stack = new StackLayout();
             // CenterAndExpand centres the title vertically within the available height.
