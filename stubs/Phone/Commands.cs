@@ -210,19 +210,22 @@ namespace PhoneStandIn
 
         private static string Norm(string text) { return ScreenReader.Clean(text).ToLowerInvariant(); }
 
-        /// <summary>The first target whose name (or label) equals the text, else starts with it, else contains it
-        /// (case and spacing ignored); when asked, one that does something wins over one that does not.</summary>
+        /// <summary>The first target (in screen order) whose name or label equals the text, else starts with it, else
+        /// contains it (case and spacing ignored); when asked, targets that do something are searched first.</summary>
         private static Target Find(IEnumerable<Target> targets, string text, bool preferActive = false)
         {
             string wanted = Norm(text);
             if (wanted.Length == 0) return null;
             var list = targets.ToList();
             var tests = new Func<string, bool>[] { n => n == wanted, n => n.StartsWith(wanted), n => n.Contains(wanted) };
-            foreach (var test in tests)
+            var pools = preferActive ? new[] { list.Where(t => t.Act != null).ToList(), list } : new[] { list };
+            foreach (var pool in pools)
             {
-                var matches = list.Where(t => test(Norm(t.Name)) || (t.Label != null && test(Norm(t.Label)))).ToList();
-                if (matches.Count == 0) continue;
-                return preferActive ? matches.FirstOrDefault(t => t.Act != null) ?? matches[0] : matches[0];
+                foreach (var test in tests)
+                {
+                    var match = pool.FirstOrDefault(t => test(Norm(t.Name)) || (t.Label != null && test(Norm(t.Label))));
+                    if (match != null) return match;
+                }
             }
             return null;
         }

@@ -328,18 +328,19 @@ namespace PhoneStandIn
         {
             var children = ((IElementController)layout).LogicalChildren.OfType<VisualElement>().Where(c => c.IsVisible).ToList();
             if (layout is Grid) children = children.Select((c, i) => (c, i)).OrderBy(x => Grid.GetRow(x.c)).ThenBy(x => Grid.GetColumn(x.c)).ThenBy(x => x.i).Select(x => x.c).ToList();
-            bool bindable = BindableLayout.GetItemsSource(layout) != null;
+            if (BindableLayout.GetItemsSource(layout) != null)
+            {
+                // Rows of a bindable layout sit at the layout's own depth, like the rows of a CollectionView.
+                foreach (var child in children) VisitRow(child, depth, null);
+                return;
+            }
             // The outermost layout with several children (of the page, or of a row) does not indent them.
             bool outermost = children.Count > 1 && !indented;
             int childDepth = children.Count > 1 && indented ? depth + 1 : depth;
             if (outermost) indented = true;
             try
             {
-                foreach (var child in children)
-                {
-                    if (bindable) VisitRow(child, childDepth, null);
-                    else Visit(child, childDepth);
-                }
+                foreach (var child in children) Visit(child, childDepth);
             }
             finally
             {
