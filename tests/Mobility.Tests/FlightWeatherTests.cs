@@ -1,10 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Globalization;
-using System.Reactive.Linq;
 using Akavache;
 using Mobility.Models.AccuWeather;
 using Mobility.Models.Flight;
-using Mobility.Models.ItineraryPrice;
 using Mobility.Models.Weather;
 using Mobility.Settings;
 using Mobility.ViewModels;
@@ -88,12 +86,13 @@ namespace Mobility.Tests
             using var app = new AppSession();
             OpenMore(app);
             app.Run("tap Weather");
-            var screen = app.Run("tap Zermatt");
+            // The screen's lines without their indentation, joined by "|".
+            var screen = string.Join("|", app.Run("tap Zermatt").Split('\n').Select(l => l.Trim()));
             Assert.Contains("== Weather Info ==", screen);
-            Assert.Contains("Zermatt\n    Rain and snow\n  6°C", screen);
-            Assert.Contains("- Snow\n  3 cm\n- Humidity\n  4 mm\n- Wind\n  22 km/h\n- Rain\n  1 mm", screen);
-            Assert.Contains("-2°C/8°C\n    " + DateTime.Today.AddDays(1).DayOfWeek, screen);
-            Assert.Contains("2°C/13°C\n    " + DateTime.Today.AddDays(4).DayOfWeek, screen);
+            Assert.Contains("Zermatt|Rain and snow|6°C", screen);
+            Assert.Contains("- Snow|3 cm|- Humidity|4 mm|- Wind|22 km/h|- Rain|1 mm", screen);
+            Assert.Contains("-2°C/8°C|" + DateTime.Today.AddDays(1).DayOfWeek, screen);
+            Assert.Contains("2°C/13°C|" + DateTime.Today.AddDays(4).DayOfWeek + "|Data provided in part by AccuWeather", screen);
         }
 
         [Fact]
@@ -159,11 +158,12 @@ namespace Mobility.Tests
             var vm = app.Phone.OnMainThread(() =>
             {
                 Settings.ItineraryNo = "T2";
-                App.cache.InsertObject("ItineraryT2", new List<ListObject>
+                // Stored as the booking screens store it (JSON); only the fields the weather reads.
+                App.cache.InsertObject("ItineraryT2", new object[]
                 {
-                    new ListObject { dayNo = 1, city = "Paris" },
-                    new ListObject { dayNo = 2, city = "Paris", Latitude = 48.86, Longitude = 2.35 },
-                    new ListObject { dayNo = 3, city = "Rome,Florence", Latitude = 43.77, Longitude = 11.26 },
+                    new { dayNo = 1, city = "Paris" },
+                    new { dayNo = 2, city = "Paris", Latitude = 48.86, Longitude = 2.35 },
+                    new { dayNo = 3, city = "Rome,Florence", Latitude = 43.77, Longitude = 11.26 },
                 });
                 var model = new WeatherCitiesViewModel();
                 model.GetCitiesDataAsync();
