@@ -20,8 +20,11 @@ namespace Mobility.Tests
         public string DataDirectory { get; }
         public Phone Phone { get; private set; }
 
+        private readonly bool ownDataDirectory;
+
         public AppSession(bool startServer = true, string dataDirectory = null)
         {
+            ownDataDirectory = dataDirectory == null;
             DataDirectory = dataDirectory ?? Directory.CreateTempSubdirectory("mobility-test-").FullName;
             ServerUrl = "http://127.0.0.1:" + FreePort();
             Environment.SetEnvironmentVariable("TRAVELLERAPP_SERVER", ServerUrl);
@@ -127,6 +130,16 @@ namespace Mobility.Tests
         {
             Phone?.Dispose();
             StopServer();
+            if (ownDataDirectory)
+            {
+                try
+                {
+                    Directory.Delete(DataDirectory, true);
+                }
+                catch (IOException)
+                {
+                }
+            }
         }
 
         private static int FreePort()
