@@ -1,5 +1,5 @@
-// Stands in for SkiaSharp.Views.Forms.Extensions: converts between Xamarin.Forms colours (0..1
-// channels) and SkiaSharp colours (0..255 channels).
+// Stands in for SkiaSharp.Views.Forms.Extensions: converts a Xamarin.Forms colour (0..1 channels) to a
+// SkiaSharp colour (0..255 channels).
 using System;
 using Xamarin.Forms;
 
@@ -10,11 +10,6 @@ namespace SkiaSharp.Views.Forms
         public static SKColor ToSKColor(this Color color)
         {
             return new SKColor(ToByte(color.R), ToByte(color.G), ToByte(color.B), ToByte(color.A));
-        }
-
-        public static Color ToFormsColor(this SKColor color)
-        {
-            return Color.FromRgba(color.Red, color.Green, color.Blue, color.Alpha);
         }
 
         static byte ToByte(double channel)

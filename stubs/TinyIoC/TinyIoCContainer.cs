@@ -22,28 +22,11 @@ namespace TinyIoC
                 Singleton = true;
                 return this;
             }
-
-            public RegisterOptions AsMultiInstance()
-            {
-                Singleton = false;
-                Instance = null;
-                return this;
-            }
         }
 
         public RegisterOptions Register<TInterface, TImplementation>() where TInterface : class where TImplementation : class, TInterface
         {
             var options = new RegisterOptions { Implementation = typeof(TImplementation) };
-            lock (_lock)
-            {
-                _registrations[typeof(TInterface)] = options;
-            }
-            return options;
-        }
-
-        public RegisterOptions Register<TInterface>(TInterface instance) where TInterface : class
-        {
-            var options = new RegisterOptions { Implementation = instance.GetType(), Singleton = true, Instance = instance };
             lock (_lock)
             {
                 _registrations[typeof(TInterface)] = options;

@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Essentials' DeviceInfo, DevicePlatform, DeviceDisplay and VersionTracking.
+// Stands in for Xamarin.Essentials' DeviceInfo, DevicePlatform and VersionTracking.
 using System.Reflection;
 using System.Runtime.InteropServices;
 
@@ -25,25 +25,6 @@ namespace Xamarin.Essentials
     {
         /// <summary>The operating system this runs on; never iOS here.</summary>
         public static DevicePlatform Platform { get; } = new DevicePlatform(RuntimeInformation.OSDescription);
-    }
-
-    public struct DisplayInfo
-    {
-        internal DisplayInfo(double height)
-        {
-            Height = height;
-        }
-
-        public double Height { get; }
-    }
-
-    public static class DeviceDisplay
-    {
-        /// <summary>There is no screen; this reports the height of a common 1080x1920 phone display, in pixels.</summary>
-        public static DisplayInfo MainDisplayInfo
-        {
-            get { return new DisplayInfo(1920); }
-        }
     }
 
     public static class VersionTracking

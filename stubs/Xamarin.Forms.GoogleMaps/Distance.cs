@@ -12,16 +12,6 @@ namespace Xamarin.Forms.GoogleMaps
 
         public double Meters { get; }
 
-        public double Kilometers
-        {
-            get { return Meters / MetersPerKilometer; }
-        }
-
-        public static Distance FromMeters(double meters)
-        {
-            return new Distance(meters);
-        }
-
         public static Distance FromKilometers(double kilometers)
         {
             return new Distance(kilometers * MetersPerKilometer);
