@@ -46,8 +46,7 @@ namespace Mobility.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // Runs on each appearance without clearing existing pins, so returning to the page
-            // adds the same pins again.
+            // Runs on each appearance; the pins are cleared before they are added again.
             LoadDataFromLocalDB();
 
             // SettingsService is null if construction failed, and this line then throws.
@@ -70,13 +69,14 @@ namespace Mobility.Views
                     {
                         try
                         {
+                            TripMaps.Pins.Clear();
+                            TripMaps.CustomPins.Clear();
                             foreach (var item in itineraryList)
                             {
                                 List<DayWiseItinerary> daywise = item.dayWiseItinerary;
-                                // An entry with no day-wise items stops the whole loop, so later
-                                // itinerary entries are never pinned.
+                                // An entry with no day-wise items is skipped.
                                 if (daywise == null || daywise.Count == 0)
-                                    break;
+                                    continue;
                                 foreach (DayWiseItinerary daywiseitem in daywise)
                                 {
                                     // A zero latitude or longitude is taken as "not located" and

@@ -1,4 +1,9 @@
+using System.Reactive.Linq;
+using Akavache;
 using Mobility.Models.Accomodation;
+using Mobility.Models.ItineraryPrice;
+using Mobility.Settings;
+using Mobility.ViewModels.Base;
 
 namespace Mobility.Tests
 {
@@ -100,6 +105,28 @@ namespace Mobility.Tests
             Assert.DoesNotContain("pin: British Airways", screen);
 
             Assert.Contains("[launcher] geo:45.9836,7.7847?q=Gornergrat Railway return ticket", app.Run("tap Gornergrat"));
+        }
+
+        [Fact]
+        public void ReturningToTheMapShowsEachPinOnce()
+        {
+            using var app = OpenTrip(out _);
+            var screen = app.Run("tap Map", "tap Stay", "tap Map");
+            Assert.Single(screen.Split('\n'), line => line == "pin: Louvre Museum private guided tour");
+        }
+
+        [Fact]
+        public void ADayWithoutComponentsStillLeavesTheLaterDaysPinned()
+        {
+            using var app = OpenTrip(out _);
+            app.Phone.OnMainThread(() =>
+            {
+                var key = "Itinerary" + ViewModelLocator.Resolve<ISettingsService>().ItineraryNo;
+                var days = App.cache.GetObject<List<ListObject>>(key).Wait();
+                days[0].dayWiseItinerary = new List<DayWiseItinerary>();
+                return App.cache.InsertObject(key, days);
+            });
+            Assert.Contains("pin: Louvre Museum private guided tour", app.Run("tap Map"));
         }
 
         [Fact]
