@@ -121,10 +121,8 @@ namespace Mobility.ViewModels
                     ShowOfflineFlightInfo();
                     return;
                 }
-                IsLive = true;
                 // Takes the first flight whose filed departure date matches the booked date. If
-                // none matches, ScheduleFlightInfo keeps its earlier value while IsLive is already
-                // true.
+                // none matches, the page falls back to the stored schedule.
                 foreach (var item in FlightInfo.FlightInfoStatusResult.flights)
                 {
                     // The date must be in dd/MM/yyyy format, or ParseExact throws a
@@ -134,11 +132,14 @@ namespace Mobility.ViewModels
 
                     if (result == 0)
                     {
+                        IsLive = true;
                         ScheduleFlightInfo = item; break;
                     }
                 }
                 // IsBusy is only cleared here on this path, so an exception above leaves it set.
                 IsBusy = false;
+                if (!IsLive)
+                    ShowOfflineFlightInfo();
             }
             else
             {

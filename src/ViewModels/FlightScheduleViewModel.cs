@@ -210,6 +210,7 @@ namespace Mobility.ViewModels
                     App.cache.GetObject<List<FlightDetail>>("flight" + SettingsService.ItineraryNo)
                     .Subscribe(response =>
                     {
+                        NoFlightVisible = response == null || response.Count == 0;
                         if (response == null || response.Count == 0)
                         {
                             Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
@@ -238,10 +239,12 @@ namespace Mobility.ViewModels
                         App.cache.InsertObject("flight" + SettingsService.ItineraryNo + "_LastSynch", syncTime);
 
                         FlightItems = response.listObject.ToObservableCollection();
+                        NoFlightVisible = false;
 
                     }
                     else
                     {
+                        NoFlightVisible = true;
                         UserDialogs.Instance.HideLoading();
                         IsBusy = false;
                         return;

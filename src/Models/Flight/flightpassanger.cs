@@ -99,9 +99,9 @@ namespace Mobility.Models.Flight
             var pnrs = string.Empty;
             foreach (var item in flightpassangerdetails)
             {
-                if (!string.IsNullOrEmpty(pnrs))
+                if (Array.IndexOf(pnrs.Split(", "), item.pnrno) >= 0)
                 {
-                    pnrs = item.pnrno;
+                    continue;
                 }
                 else
                 {
