@@ -302,6 +302,16 @@ namespace Mobility.ViewModels
                         foreach (var item in items)
                         {
                             LoadingText = "Loading " + item.CityName + " weather";
+                            // A city with no entry for this window (another trip's) is fetched
+                            // first, as above.
+                            var cityName = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + SettingsService.WeatherEndDate;
+                            if (item.CityId != null && !keys.Contains(cityName))
+                            {
+                                var weatherData = await ApiService.GetAccuWeather5Days(item.CityId);
+                                if (weatherData == null)
+                                    return;
+                                App.cache.InsertObject(cityName, weatherData);
+                            }
                             LoadDataFromCacheAsync(item);
                         }
                         // When no city has a location id, nothing can be shown, so the loading

@@ -193,10 +193,9 @@ namespace Mobility.ViewModels
                 // this method returns.
                 cachekeys.Subscribe((keys) =>
                   {
-                      // Picks the first cache key containing the city name as a substring, so a
-                      // city whose name sits inside another's can match the wrong entry; with no
+                      // Picks the key built as CityName_start_end for the stored window; with no
                       // match the key is null.
-                      cachekeyforweek = keys.FirstOrDefault(x => x.Contains(currentdaycity.cityName));
+                      cachekeyforweek = keys.FirstOrDefault(x => x == currentdaycity.cityName + "_" + SettingsService.WeatherStartDate + "_" + SettingsService.WeatherEndDate);
                       LoadWeatherData();
                   });
 

@@ -33,6 +33,7 @@ namespace Mobility.Tests
             Assert.Contains("- BA 304\n    London\n    Dept: " + DateTime.Today.AddDays(2).ToString("MMM,dd,yy"), screen);
             Assert.Contains("- LX 358\n    Geneva", screen);
             Assert.Contains("Last sync time " + DateTime.Now.ToString("ddd, dd MMM yyyy"), screen);
+            Assert.DoesNotContain("No flight found", screen);
 
             screen = app.Run("tap Passenger");
             Assert.Contains("British Airways:\n    BA 304\n    (X7KQ2M)", screen);
@@ -81,6 +82,34 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void ATripWithoutFlightsSaysNoFlightFound()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            Assert.Contains("No flight found", app.Run("tap Past", "tap Itinerary", "tap More", "tap Flight"));
+        }
+
+        [Fact]
+        public void ASecondTripsCitiesAreFetchedWhileTheFirstTripsWindowHolds()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Run("tap Weather", "back", "back", "back");
+            var screen = app.Run("tap Past", "tap Itinerary", "tap More", "tap Weather");
+            Assert.Contains("- Rome\n  16 °C/27 °C", screen);
+            Assert.Contains("- Florence\n  14 °C/26 °C", screen);
+        }
+
+        [Fact]
+        public void OnACommaDecimalPhoneTheCitiesStillFindTheirLocation()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Phone.OnMainThread(() => CultureInfo.CurrentCulture = new CultureInfo("de-DE"));
+            Assert.Contains("- Zermatt\n  -1 °C/6 °C", app.Run("tap Weather"));
+        }
+
+        [Fact]
         public void ACityShowsItsFiveDaysTodaysValuesAndItsTiles()
         {
             using var app = new AppSession();
@@ -108,7 +137,8 @@ namespace Mobility.Tests
                 {
                     new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P1", clientNameAsOnPP = "A", frAirportName = "Orly", depDate = "2030-05-01T00:00:00", depTime = "07:15:00" },
                     new flightpassangerdetail { vehicleNo = "KL 2", airlineName = "KLM", pnrno = "P2", clientNameAsOnPP = "B" },
-                    new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P1", clientNameAsOnPP = "C" },
+                    new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P4", clientNameAsOnPP = "C" },
+                    new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P1", clientNameAsOnPP = "E" },
                     new flightpassangerdetail { vehicleNo = "", airlineName = "KLM", pnrno = "P3", clientNameAsOnPP = "D" },
                 });
                 var model = new FlightScheduleViewModel();
@@ -118,7 +148,9 @@ namespace Mobility.Tests
             app.Run("screen");
             var groups = vm.PnrrinformationItems;
             Assert.Equal(new[] { "AF 1", "KL 2" }, groups.Select(g => g.FlightNumber));
-            Assert.Equal(new[] { "A", "C" }, groups[0].Select(p => p.clientNameAsOnPP));
+            Assert.Equal(new[] { "A", "C", "E" }, groups[0].Select(p => p.clientNameAsOnPP));
+            // The header lists each of the flight's PNRs once.
+            Assert.Equal("P1, P4", groups[0].pnrNumbers);
             Assert.Equal("Orly on 01 May 2030 at 07:15", groups[0].AirportAndDateTime);
             Assert.False(groups[1].IsAirportAndDateTimeVisible);
         }
@@ -142,9 +174,10 @@ namespace Mobility.Tests
 
             Assert.True(inTwoDays.IsLive);
             Assert.Equal("304", inTwoDays.ScheduleFlightInfo.flightnumber);
-            // Asked for, but BA 304 is filed for the day after tomorrow only.
-            Assert.True(inThreeDays.IsLive);
-            Assert.Null(inThreeDays.ScheduleFlightInfo);
+            // Asked for, but BA 304 is filed for the day after tomorrow only: the stored schedule shows.
+            Assert.False(inThreeDays.IsLive);
+            Assert.True(inThreeDays.IsOffline);
+            Assert.Equal("BA 304", inThreeDays.ScheduleFlight.Vehicle);
             Assert.True(inFourDays.IsOffline);
             Assert.Equal("Flight To Be Schedule", inFourDays.ScheduleFlight.flight_status);
             Assert.Equal("Flight Arrived 1 Days Ago", yesterday.ScheduleFlight.flight_status);
@@ -185,6 +218,8 @@ namespace Mobility.Tests
             forecast.DailyForecasts.ForEach(d => d.Date = d.Date.AddDays(-1));
             var vm = app.Phone.OnMainThread(() =>
             {
+                Settings.WeatherStartDate = "2000-01-01";
+                Settings.WeatherEndDate = "2000-01-06";
                 App.cache.InsertObject("Lyon_2000-01-01_2000-01-06", forecast);
                 var model = new WeatherViewModel();
                 model.InitializeAsync(new CityWeather { cityName = "Lyon" });
@@ -194,6 +229,26 @@ namespace Mobility.Tests
             Assert.Equal("23°C", vm.CurrentMaxTemp);
             Assert.Equal("Sunny", vm.WeatherDesc);
             Assert.Equal(5, vm.WeeklyWeatherItems.Count);
+        }
+
+        [Fact]
+        public void ACityOpensTheForecastStoredUnderItsOwnName()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                Settings.WeatherStartDate = "2000-01-01";
+                Settings.WeatherEndDate = "2000-01-06";
+                // "New York" is stored first and holds "York" inside its name.
+                App.cache.InsertObject("New York_2000-01-01_2000-01-06", JsonConvert.DeserializeObject<AccuWeatherBase>(app.Get("/forecasts/v1/daily/5day/623")));
+                App.cache.InsertObject("York_2000-01-01_2000-01-06", JsonConvert.DeserializeObject<AccuWeatherBase>(app.Get("/forecasts/v1/daily/5day/313051")));
+                var model = new WeatherViewModel();
+                model.InitializeAsync(new CityWeather { cityName = "York" });
+                return model;
+            });
+            app.Run("screen");
+            Assert.Equal("22°C", vm.CurrentMaxTemp);
         }
     }
 }

@@ -548,9 +548,9 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                // The coordinates are formatted with the current culture. Under a comma-decimal
-                // culture, 51.5 is sent as "51,5".
-                var accountResponse = await WeatherApi.GetLocationKey(TravellerAppConfig.Instance.WeatherApiKey, positions.Latitude.ToString(), positions.Longitude.ToString());
+                // The coordinates are formatted culture-invariant: 51.5 is sent as "51.5" under
+                // any culture.
+                var accountResponse = await WeatherApi.GetLocationKey(TravellerAppConfig.Instance.WeatherApiKey, positions.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), positions.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 return accountResponse.Key;
             }
             catch (Exception ex)
