@@ -4,10 +4,12 @@ using Akavache;
 using Mobility.Models.AccuWeather;
 using Mobility.Models.Flight;
 using Mobility.Models.Weather;
+using Mobility.Services.CallApiService;
 using Mobility.Settings;
 using Mobility.ViewModels;
 using Mobility.ViewModels.Base;
 using Newtonsoft.Json;
+using Xamarin.Forms.GoogleMaps;
 
 namespace Mobility.Tests
 {
@@ -101,12 +103,18 @@ namespace Mobility.Tests
         }
 
         [Fact]
-        public void OnACommaDecimalPhoneTheCitiesStillFindTheirLocation()
+        public void OnACommaDecimalPhoneACityPositionFindsItsLocation()
         {
             using var app = new AppSession();
-            OpenMore(app);
-            app.Phone.OnMainThread(() => CultureInfo.CurrentCulture = new CultureInfo("de-DE"));
-            Assert.Contains("- Zermatt\n  -1 °C/6 °C", app.Run("tap Weather"));
+            app.LogInToTrips();
+            // In the phone's format, 41 / 12.5 would go out as "41,12,5", which reads as 41.12 / 5 (Geneva).
+            var key = app.Phone.OnMainThread(() =>
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                return ViewModelLocator.Resolve<IApiService>().GetCityLocId(new Position(41, 12.5));
+            });
+            app.Run("screen");
+            Assert.Equal("213490", key.Result);
         }
 
         [Fact]
