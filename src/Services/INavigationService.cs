@@ -23,6 +23,11 @@ namespace Mobility.Services
         Task PopModalAsync();
 
         /// <summary>
+        /// Method used to pop the page on top of the navigation stack
+        /// </summary>
+        Task PopAsync();
+
+        /// <summary>
         /// Method is used in navigation from one view to another
         /// </summary>
         /// <typeparam name="TViewModel">the view model</typeparam>

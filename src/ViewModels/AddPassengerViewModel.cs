@@ -109,11 +109,12 @@ namespace Mobility.ViewModels
                 OnPropertyChanged("Address");
                 // This setter writes into DALVEVEXPassangerDetail, so that object must be set before an
                 // address is chosen. For example, Number "12" and Premise "High Street" give Addr1
-                // "12 High Street". Addr2 is written only when Subbuildingname is present;
-                // otherwise it keeps whatever value it already had.
+                // "12 High Street". Addr2 holds Number and Premise when Subbuildingname is present;
+                // otherwise it is cleared.
                 if (string.IsNullOrEmpty(value.Subbuildingname))
                 {
                     DALVEVEXPassangerDetail.Addr1 = value.Number + " " + value.Premise;
+                    DALVEVEXPassangerDetail.Addr2 = string.Empty;
                 }
                 else
                 {
@@ -248,7 +249,7 @@ namespace Mobility.ViewModels
         /// The five lookup loads are async void and start without being awaited.
         /// LoadPassengerDetail can therefore run its selection matching before TitleData,
         /// GenderData or MealTypeData are filled. In that case FirstOrDefault finds nothing; the
-        /// title and gender are selected again when their lists arrive, the meal type stays null.
+        /// title, gender and meal type are selected again when their lists arrive.
         /// </summary>
         public override void InitializeAsync(object navigationData)
         {
@@ -282,7 +283,7 @@ namespace Mobility.ViewModels
                     var response =await ApiService.GetPassengerDetails(SettingsService.BkgNo, accountCode);
                     if (response == null || !response.Result||response.Data==null)
                     {
-                        // On a failed load the alert is awaited before the modal is closed.
+                        // On a failed load the alert is awaited before the form is closed.
                         await Application.Current.MainPage.DisplayAlert("Error", response.Message, "OK");
                         await OnBack();
                         return;
@@ -390,6 +391,7 @@ namespace Mobility.ViewModels
                     return;
                 }
                 MealTypeData = new ObservableCollection<MealType>(response.AllMealType.Where(x => x.Disabled == false));
+                PassangerDetail.AdditionalDetail.SelectedMealType = MealTypeData.FirstOrDefault(x => x.Text.ToLower() == PassangerDetail.AdditionalDetail.Dietaryrequ?.ToLower() && !x.Disabled);
                 App.cache.InsertObject("GenderList", response.AllMealType);
             }
             catch (Exception ex)
@@ -463,14 +465,14 @@ namespace Mobility.ViewModels
         #region --Private Method--
         async Task OnBack()
         {
-            await NavigationService.PopModalAsync();
+            await NavigationService.PopAsync();
         }
         async Task OnSave()
         {
                 using (UserDialogs.Instance.Loading())
                 {
                     // The four saves run concurrently, and each catches its own exceptions, so
-                    // WhenAll finishes after all of them whatever their results. The modal closes
+                    // WhenAll finishes after all of them whatever their results. The form closes
                     // next, even if a save showed an error or was skipped by gender validation.
                     await Task.WhenAll(SavePassengerDetail(), SavePassportDetail(), SaveAdditionalDetail(), SaveFrequentflyerDetails());
                 }
@@ -548,6 +550,8 @@ namespace Mobility.ViewModels
         {
             try
             {
+                    // The nationality picker's text is sent; with nothing picked the loaded one stays.
+                    PassangerDetail.PassportDetail.Nationality = DALVEVEXPassangerDetail.SelectedCitizenship?.Text ?? PassangerDetail.PassportDetail.Nationality;
                     var response = await ApiService.SavePassportDetails(PassangerDetail.PassportDetail);
                     if (response == null || !response.Result)
                     {
@@ -569,6 +573,8 @@ namespace Mobility.ViewModels
         {
             try
             {
+                // The meal type is sent as its text, as it is matched on load.
+                PassangerDetail.AdditionalDetail.Dietaryrequ = PassangerDetail.AdditionalDetail.SelectedMealType?.Text ?? PassangerDetail.AdditionalDetail.Dietaryrequ;
                 // A failed additional-details save is silent, with no alert shown.
                 var response = await ApiService.SaveAdditionalDetails(PassangerDetail.AdditionalDetail);
                 if (response == null || !response.Result)

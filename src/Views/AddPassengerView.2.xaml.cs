@@ -39,9 +39,7 @@ namespace Mobility.Views
             fname.SetBinding(Entry.TextProperty, "PassangerDetail.PassangerDetails.Firstname");
             mname.SetBinding(Entry.TextProperty, "PassangerDetail.PassangerDetails.Middlename");
             lname.SetBinding(Entry.TextProperty, "PassangerDetail.PassangerDetails.Lastname");
-            // OneWay, unlike the other fields, so the date picker shows the stored birth date but
-            // a date picked here is never written back.
-            dob.SetBinding(DatePicker.DateProperty, "PassangerDetail.PassangerDetails.Dateofbirth.Date", BindingMode.OneWay);
+            dob.SetBinding(DatePicker.DateProperty, "PassangerDetail.PassangerDetails.Dateofbirth");
             ppno.SetBinding(Entry.TextProperty, "PassangerDetail.PassportDetail.Passportno");
             ppissuedate.SetBinding(DatePicker.DateProperty, "PassangerDetail.PassportDetail.Issuedate");
             ppexpirydate.SetBinding(DatePicker.DateProperty, "PassangerDetail.PassportDetail.Expirydate");

@@ -440,7 +440,7 @@ namespace Mobility.Models.DALVEVEX
         public System.Collections.ObjectModel.ObservableCollection<object> DietaryrequList { get; set; }
 
         /// <summary>
-        /// Picker selection only. It is not written back into Dietaryrequ by this class.
+        /// Picker selection only; AddPassengerViewModel writes its text into Dietaryrequ before saving.
         /// </summary>
         [JsonIgnore]
         private MealType _SelectedMealType { get; set; }

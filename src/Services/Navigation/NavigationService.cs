@@ -66,6 +66,18 @@ namespace Mobility.Services.Navigation
 			}
 		}
 
+		public async Task PopAsync()
+		{
+			try
+			{
+				await Application.Current.MainPage.Navigation.PopAsync();
+			}
+			catch (Exception ex)
+			{
+				Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+			}
+		}
+
 		public async Task NavigateToAsync<TViewModel>(object parameter = null) where TViewModel : ViewModelBase
 		{
 			await InternalNavigateToAsync(typeof(TViewModel), parameter);
