@@ -19,8 +19,8 @@ namespace Mobility.Views
         }
 
         /// <summary>
-        /// The cost summary and travel insurance pages bind to themselves, so they are pushed as
-        /// pages; the cost summary gets the booking form details this page loaded.
+        /// The cost summary and travel insurance pages are pushed as pages; the cost summary gets the
+        /// booking form details this page loaded, the travel insurance page binds to this page's view model.
         /// </summary>
         private async void CostSummary_Clicked(object sender, EventArgs e)
         {
@@ -29,7 +29,7 @@ namespace Mobility.Views
 
         private async void TravelInsurance_Clicked(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new TravelInsuaranceView());
+            await Navigation.PushAsync(new TravelInsuaranceView { BindingContext = BindingContext });
         }
 
         private async void BankDetails_Clicked(object sender, EventArgs e)

@@ -18,35 +18,6 @@ namespace Mobility.Views
         /// </summary>
         public Command SaveCommand { get => new Command(OnSave); }
 
-        public Command TravelInsuranceCommand
-        {
-            get => new Command(() =>
-            {
-                // Lets a tap anywhere on the row, including the label text, toggle the checkbox
-                // through the bound property.
-                this.TravelInsurance = !this.TravelInsurance;
-            });
-        }
-
-        #endregion
-
-        #region Local Properties...
-
-        private bool _TravelInsurance { get; set; }
-        public bool TravelInsurance
-        {
-            get => _TravelInsurance;
-            set
-            {
-                // Skipping equal values stops the two-way CheckBox binding from raising change
-                // notifications in a loop.
-                if (_TravelInsurance == value)
-                    return;
-                _TravelInsurance = value;
-                OnPropertyChanged(nameof(TravelInsurance));
-            }
-        }
-
         #endregion
 
         #region Constructor...
@@ -55,15 +26,14 @@ namespace Mobility.Views
         {
             InitializeComponent();
 
-            // The page binds to itself, so the XAML reads TravelInsurance and the commands
-            // directly.
-            BindingContext = this;
+            // The tick and its command bind to the booking form's view model, given as the
+            // BindingContext by BookingFormView; SaveCommand is read from the page itself.
         }
         #endregion
 
         private void OnSave(object obj)
         {
-            // Saving only pops the page; the ticked value is not stored anywhere here.
+            // The tick is already held by the booking form's view model; saving pops the page.
             Xamarin.Forms.Application.Current.MainPage.Navigation.PopAsync();
         }
     }
