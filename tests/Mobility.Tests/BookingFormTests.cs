@@ -64,18 +64,19 @@ namespace Mobility.Tests
         {
             using var app = new AppSession();
             OpenPassengers(app);
-            app.Run("tap Add passenger", "pick Title = Mrs", "type First name = Jane", "type Last name = Doe",
-                "type Passport number = P1234567", "type Frequent flyer = Air France", "type Membership number = AF777");
-            Assert.Contains("ALERT Error: Please select gender", app.Run("tap Save"));
-            app.Run("answer OK", "pick Gender = Female", "tap Save");
+            app.Run("tap Add passenger", "pick Title = Mrs", "type First name = Jane", "type Last name = Doe", "pick Gender = Female",
+                "pick Date of birth = 1990-02-03", "type Passport number = P1234567", "type Frequent flyer = Air France", "type Membership number = AF777");
+            // Save closes the form, which was pushed as a page.
+            Assert.Contains("== Passenger Details ==", app.Run("tap Save"));
 
             var clients = JsonNode.Parse(app.Get("/api/v2/dalvevex/getbookingclient/100200,False"))["classobject"].AsArray();
             var jane = clients.Single(c => (string)c["firstname"] == "Jane");
             Assert.Equal("Female", (string)jane["gender"]);
+            Assert.Equal("1990-02-03T00:00:00", (string)jane["dateofbirth"]);
             var saved = Passenger(app, (string)jane["accountcode"]);
             Assert.Equal("P1234567", (string)saved["passportDetail"]["passportno"]);
             Assert.Equal("AF777", (string)saved["frequencyFlyerDetail"][0]["airlinemembershipno"]);
-            Assert.Contains("- Mrs Jane Doe", app.Run("back", "back", "tap Start"));
+            Assert.Contains("- Mrs Jane Doe", app.Run("back", "tap Start"));
         }
 
         [Fact]
@@ -89,13 +90,17 @@ namespace Mobility.Tests
             Assert.Contains("{Gender: Male}", screen);
             Assert.Contains("[Passport number: 533401122]", screen);
             Assert.Contains("[Membership number: BA12345678]", screen);
-            app.Run("type Middle name = Paul", "type Passport number = 599900011", "tap Save");
+            app.Run("type Middle name = Paul", "type Passport number = 599900011", "pick Meal type = Vegan", "pick Nationality = Irish", "tap Save");
 
-            Assert.Equal("Paul", (string)Passenger(app, "500101")["passangerDetails"]["middlename"]);
-            app.Run("back", "back", "tap Start");
+            var saved = Passenger(app, "500101");
+            Assert.Equal("Paul", (string)saved["passangerDetails"]["middlename"]);
+            Assert.Equal("Irish", (string)saved["passportDetail"]["nationality"]);
+            Assert.Equal("Vegan", (string)saved["additionalDetail"]["dietaryrequ"]);
+            app.Run("back", "tap Start");
             screen = app.Run("tap [image: edit]");
             Assert.Contains("[Middle name: Paul]", screen);
             Assert.Contains("[Passport number: 599900011]", screen);
+            Assert.Contains("{Meal type: Vegan}", screen);
         }
 
         [Fact]
@@ -134,8 +139,13 @@ namespace Mobility.Tests
             Assert.Contains("- Flat 2, 16 Kensington Park Road, London, W11 3BU", screen);
             Assert.DoesNotContain("Castle Street", screen);
             screen = app.Run("tap Flat 2");
-            Assert.Contains("[Address line 1: Flat 2 Flat 2, 16]", screen);
+            Assert.Contains("[Address line 1: Flat 2 Kensington Park Road]", screen);
+            Assert.Contains("[Address line 2: 16 Kensington Park Road]", screen);
             Assert.Contains("[City: London]", screen);
+            // Without a sub-building, line 2 is cleared.
+            screen = app.Run("tap 14 Kensington Park Road");
+            Assert.Contains("[Address line 1: 14 Kensington Park Road]", screen);
+            Assert.Contains("[Address line 2: ]", screen);
         }
 
         [Fact]
@@ -174,6 +184,29 @@ namespace Mobility.Tests
             var mary = vm.PassangerDetail;
             Assert.Equal("MS", mary.PassangerDetails.SelectedTitle.Value);
             Assert.Equal("F", mary.PassangerDetails.SelectedGender.Value);
+        }
+
+        [Fact]
+        public void EditPreselectsTheMealTypeWhenItsListArrivesAfterThePassenger()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Phone.OnMainThread(() => Settings.BkgNo = 100200);
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                var model = new AddPassengerViewModel();
+                model.LoadPassengerDetail("500102");
+                return model;
+            });
+            app.Run("screen");
+            // The lists load only now, after the passenger.
+            app.Phone.OnMainThread(() =>
+            {
+                vm.InitializeAsync(null);
+                return 0;
+            });
+            app.Run("screen");
+            Assert.Equal("VGML", vm.PassangerDetail.AdditionalDetail.SelectedMealType.Value);
         }
 
         [Fact]
@@ -228,7 +261,7 @@ namespace Mobility.Tests
         }
 
         [Fact]
-        public void TravelInsuranceOptInTogglesAndSaveGoesBack()
+        public void TravelInsuranceOptInTogglesAndIsKeptAfterSave()
         {
             using var app = new AppSession();
             OpenBookingForm(app);
@@ -236,8 +269,8 @@ namespace Mobility.Tests
             // A tap on the text toggles the box as well.
             Assert.Contains("[x] I confirm that I/we have obtained", app.Run("tap I confirm that I/we have obtained suitable travel insurance"));
             Assert.Contains("== Booking Form ==", app.Run("tap SAVE"));
-            // Save only closes the page; the choice is kept nowhere.
-            Assert.Contains("[ ] I confirm that I/we have obtained", app.Run("tap Travel insurance"));
+            // The booking form keeps the tick, so the page shows it when opened again.
+            Assert.Contains("[x] I confirm that I/we have obtained", app.Run("tap Travel insurance"));
         }
 
         [Fact]
