@@ -106,9 +106,6 @@ namespace Mobility.ViewModels
             try
             {
                 PageTitle = "Documents";
-                // The handler opens the viewer for docitem, so docitem must be set before the
-                // platform downloader raises the event.
-                downloader.OnFileDownloaded += OnFileDownloaded;
             }
             catch (Exception ex)
             {
@@ -489,7 +486,7 @@ namespace Mobility.ViewModels
 
                 if (!await CheckNetwork.NetConnectedAsync())
                 {
-                    App.cache.GetObject<ObservableCollection<DocumentDetail>>("Photos")
+                    App.cache.GetObject<ObservableCollection<DocumentDetail>>("Photos" + SettingsService.ItineraryNo)
                                  .Subscribe(response =>
                                  {
                                      if (response == null)
@@ -502,11 +499,10 @@ namespace Mobility.ViewModels
                 }
                 else
                 {
-                    // Emits the cached "Photos" first and then the fetched list, and the fetch
+                    // Emits the trip's cached photos first and then the fetched list, and the fetch
                     // condition always returns true so it fetches every time. ShowPhotos can
-                    // therefore run twice. Photos use the fixed key "Photos", not a per-itinerary
-                    // key.
-                    App.cache.GetAndFetchLatest("Photos", () => GetDocumentsAsync(), (offset) => true)
+                    // therefore run twice.
+                    App.cache.GetAndFetchLatest("Photos" + SettingsService.ItineraryNo, () => GetDocumentsAsync(), (offset) => true)
                                  .Subscribe(response =>
                                  {
                                      if (response == null)
@@ -727,13 +723,14 @@ namespace Mobility.ViewModels
                     myip = adress.ToString();
                 }
                 document.UpdPlace = myip;
-                // The button is hidden before the request. If the call fails, nothing here makes
-                // it visible again.
+                // The button is hidden before the request and shown again, as ShowDocument
+                // decides, if the call fails.
                 UploadButtonVisibility = false;
                 Mobility.Models.Document.Document resDoc = await AddDocument(stream, document, filename);
                 if (resDoc.Result != true)
                 {
                     UserDialogs.Instance.HideLoading();
+                    UploadButtonVisibility = GalleryDocuments?.Count == 0;
                     await Application.Current.MainPage.DisplayAlert("Error", resDoc.Message, "ok");
                     return;
                 }
@@ -765,6 +762,7 @@ namespace Mobility.ViewModels
 
         private async void OnFileDownloaded(object sender, Service.DownloadEventArgs e)
         {
+            downloader.OnFileDownloaded -= OnFileDownloaded;
             Device.BeginInvokeOnMainThread(() => UserDialogs.Instance.HideLoading());
             // "KBYG" downloads do not open the viewer. Delete in the viewer reloads the list
             // through OnDeleteCallBack.
@@ -802,9 +800,11 @@ namespace Mobility.ViewModels
                             filename += docitem.docType;
 
                         // Images are viewed rather than opened: OnFileDownloaded shows them in the
-                        // viewer (Close, Delete) once the background download is done.
+                        // viewer (Close, Delete) once the background download is done. Only the
+                        // page that started the download listens, and only for that download.
                         if (docitem.ImageDocVisibility)
                         {
+                            downloader.OnFileDownloaded += OnFileDownloaded;
                             downloader.DownlodDocInBckg(docURL, filename);
                             return;
                         }
