@@ -378,6 +378,45 @@ Get("/api/loyalty/getloyaltydata/{acct}", (c, b) => UserByAcct(P(c, "acct")) is 
 Get("/api/Itinerary/GetItineraryJournal/{no}/{acct}", (c, b) => Itin(P(c, "no")) is JsonObject it
     ? With(Ok("listObject", new JsonArray(Arr(it["journal"]).Where(j => S(j["accountCode"]) == P(c, "acct")).Select(j => j.DeepClone()).ToArray())), "classobject", null)
     : Fail($"No itinerary found for itinerary number '{P(c, "no")}'"));
+// The day's journal entry as JSON under journalData, and its new photos as formFile parts (as /api/adddocuments takes a file):
+// the note replaces the stored one and the photos join the day's files, so GetItineraryJournal returns them.
+Post("/api/Itinerary/SaveItineraryJournal", (c, b) =>
+{
+    var form = c.Request.HasFormContentType ? c.Request.Form : null;
+    JsonObject day = null;
+    try
+    {
+        day = JsonNode.Parse(form?["journalData"].ToString() ?? "", nodeOpts) as JsonObject;
+    }
+    catch (JsonException)
+    {
+    }
+    var it = Itin(S(day?["itineraryNo"]));
+    if (it == null)
+    {
+        return Fail(day == null ? "A multipart body with journalData is required" : $"No itinerary found for itinerary number '{S(day["itineraryNo"])}'");
+    }
+    var journal = it["journal"] as JsonArray ?? (JsonArray)(it["journal"] = new JsonArray());
+    var entry = Arr(journal).FirstOrDefault(j => S(j["accountCode"]) == S(day["accountCode"]) && I(j["dayNo"]) == I(day["dayNo"]));
+    if (entry == null)
+    {
+        journal.Add(entry = new JsonObject { ["itineraryNo"] = S(day["itineraryNo"]).Trim(), ["accountCode"] = S(day["accountCode"]), ["dayNo"] = I(day["dayNo"]) });
+    }
+    entry["note"] = S(day["note"]) ?? "";
+    var photos = entry["files"] as JsonArray ?? (JsonArray)(entry["files"] = new JsonArray());
+    foreach (var file in form.Files.GetFiles("formFile"))
+    {
+        var seq = ++docSeq;
+        var stored = $"{seq}-{Regex.Replace(Path.GetFileName(file.FileName ?? "photo.jpg"), @"[^A-Za-z0-9._-]", "_")}";
+        using (var ms = new MemoryStream())
+        {
+            file.CopyTo(ms);
+            files[stored] = (ms.ToArray(), Mime(Path.GetExtension(stored).ToLowerInvariant()));
+        }
+        photos.Add(new JsonObject { ["seqNo"] = seq, ["filePath"] = "~/files/" + stored });
+    }
+    return With(Ok("listObject", new JsonArray(entry.DeepClone()), "Journal saved"), "classobject", null);
+});
 
 // ---- R25-R42: DALVEVEX booking form, lists, bank details, FAQ ----
 Get("/api/v2/dalvevex/getbookingsummary/{key}", (c, b) =>

@@ -314,6 +314,13 @@ namespace Refit.Implementation {
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.TravelJournal.TravelJournalResponseModel>)func(Client, arguments);
                 return ret;
             }
+            public System.Threading.Tasks.Task<global::Mobility.Models.TravelJournal.TravelJournalResponseModel> SaveTravelJournal(global::Mobility.Models.TravelJournal.TravelJournalModel journal, global::System.Collections.Generic.IEnumerable<global::Refit.StreamPart> photos)
+            {
+                var arguments = new object[] { journal, photos };
+                var func = requestBuilder.BuildRestResultFuncForMethod("SaveTravelJournal", new global::System.Type[] { typeof(global::Mobility.Models.TravelJournal.TravelJournalModel), typeof(global::System.Collections.Generic.IEnumerable<global::Refit.StreamPart>) } , null);
+                var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.TravelJournal.TravelJournalResponseModel>)func(Client, arguments);
+                return ret;
+            }
             /// <summary>
             /// The bookingNumber and isconsultantlogin pair is repeated across the booking calls.
             /// Each Type array must read int followed by bool.
@@ -702,6 +709,13 @@ namespace Refit.Implementation {
             {
                 var arguments = new object[] { Itineraryno, AccountCode };
                 var func = requestBuilder.BuildRestResultFuncForMethod("GetTravelJournal", new global::System.Type[] { typeof(string), typeof(string) } , null);
+                var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.TravelJournal.TravelJournalResponseModel>)func(Client, arguments);
+                return ret;
+            }
+            System.Threading.Tasks.Task<global::Mobility.Models.TravelJournal.TravelJournalResponseModel> global::Mobility.Services.CallApiService.IObneRexApi.SaveTravelJournal(global::Mobility.Models.TravelJournal.TravelJournalModel journal, global::System.Collections.Generic.IEnumerable<global::Refit.StreamPart> photos)
+            {
+                var arguments = new object[] { journal, photos };
+                var func = requestBuilder.BuildRestResultFuncForMethod("SaveTravelJournal", new global::System.Type[] { typeof(global::Mobility.Models.TravelJournal.TravelJournalModel), typeof(global::System.Collections.Generic.IEnumerable<global::Refit.StreamPart>) } , null);
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.TravelJournal.TravelJournalResponseModel>)func(Client, arguments);
                 return ret;
             }

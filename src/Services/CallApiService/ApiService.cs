@@ -692,6 +692,30 @@ namespace Mobility.Services.CallApiService
             }
         }
 
+        /// <summary>
+        /// Sends the day's note with the photos picked on the phone; photos already on the server
+        /// (FilePath set) are not sent again.
+        /// </summary>
+        public async Task<TravelJournalResponseModel> SaveTravelJournal(TravelJournalModel journal)
+        {
+            try
+            {
+                var photos = new List<StreamPart>();
+                foreach (var file in journal.Files)
+                {
+                    if (file.LocalImage != null)
+                        photos.Add(new StreamPart(await file.LocalImage.OpenReadAsync(), file.LocalImage.FileName));
+                }
+                var response = await ObneRexApi.SaveTravelJournal(journal, photos);
+                return response;
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex);
+                return null;
+            }
+        }
+
         #region Booking Edit API Calls
         /// <summary>
         /// When isconsultantlogin is true, the booking is requested in a consultant context. The

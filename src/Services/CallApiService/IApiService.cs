@@ -75,6 +75,7 @@ namespace Mobility.Services.CallApiService
         Task<bool> RegisterFCMTokenAsync(string id, string token);
         Task<UpdatesResponseModel> GetUpdates(string accountCode);
         Task<TravelJournalResponseModel> GetTravelJournal(string itineraryNo);
+        Task<TravelJournalResponseModel> SaveTravelJournal(TravelJournalModel journal);
         /// <summary>
         /// isconsultantlogin tells the service whether a consultant or a traveller is signed in.
         /// The same flag is passed to the DALVEVEX and client calls.

@@ -189,6 +189,15 @@ namespace Mobility.Services.CallApiService
         Task<TravelJournalResponseModel> GetTravelJournal([AliasAs("ItineraryNo")] string Itineraryno, [AliasAs("AccountCode")] string AccountCode);
 
         /// <summary>
+        /// The day's entry goes as JSON under journalData and each new photo as a formFile part,
+        /// as the document upload sends its file.
+        /// </summary>
+        [Multipart]
+        [Post("/api/Itinerary/SaveItineraryJournal")]
+        [Headers("Authorization: Bearer")]
+        Task<TravelJournalResponseModel> SaveTravelJournal([AliasAs("journalData")] TravelJournalModel journal, [AliasAs("formFile")] IEnumerable<StreamPart> photos);
+
+        /// <summary>
         /// The booking number and the flag share one path segment, separated by a comma. A bool is
         /// formatted as True or False.
         /// </summary>

@@ -100,8 +100,29 @@ namespace Mobility.ViewModels.TravelJournal
             }
             return true;
         }
-        void OnSave()
+        async void OnSave()
         {
+            try
+            {
+                var response = await ApiService.SaveTravelJournal(CurrentItem);
+                if (response == null || !response.Result)
+                {
+                    await Application.Current.MainPage.DisplayAlert("Error", response?.Message ?? "Check your internet connection and try again.", "OK");
+                    return;
+                }
+                // The journal page reloads the days from the server, the saved one included.
+                NavigationService.PreviousPageViewModel.InitializeAsync(null);
+                await Application.Current.MainPage.Navigation.PopAsync();
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex, new Dictionary<string, string>
+                {
+                    {"Account Code",SettingsService.Accountcode },
+                    {"Booking number", SettingsService.BkgNo.ToString()},
+                    {"Last name", SettingsService.LoginLastName}
+                });
+            }
         }
         void OnViewPhoto(TravelJounalFile travelJournal)
         {
