@@ -106,6 +106,42 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void OnlyThePageThatStartedADownloadOpensTheViewer()
+        {
+            using var app = new AppSession();
+            OpenDocuments(app);
+            app.Run("tap Visa", "back", "tap Online Documents");
+            var screen = app.Run("tap Hotel voucher - Le Marais");
+            Assert.DoesNotContain("[unhandled]", screen);
+            Assert.Contains("[image: " + app.ServerUrl + "/files/24501-hotel-voucher.png]", screen);
+            Assert.DoesNotContain("--- popup ---", app.Run("tap icon f057"));
+        }
+
+        [Fact]
+        public void OfflineATripShowsNoOtherTripsPhotos()
+        {
+            using var app = new AppSession();
+            OpenDocuments(app);
+            Assert.Contains("Hotel voucher - Le Marais", app.Run("tap Upload Photos"));
+            app.Run("back", "back", "back", "tap Past", "tap Itinerary", "tap More", "tap Documents");
+            app.StopServer();
+            Assert.DoesNotContain("Hotel voucher", app.Run("tap Upload Photos"));
+        }
+
+        [Fact]
+        public void AFailedUploadShowsTheUploadButtonAgain()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("tap Past", "tap Itinerary", "tap More", "tap Documents");
+            Assert.Contains("(image: glyph f382)", app.Run("tap Upload Photos"));
+            Pick(app, "tap image: glyph f382", WriteFile("beach.png", Png()));
+            app.StopServer();
+            Assert.Contains("ALERT Error", app.Run("tap image: glyph f0c7"));
+            Assert.Contains("(image: glyph f382)", app.Run("answer ok"));
+        }
+
+        [Fact]
         public void CountriesWithEntryDocumentsShowAndOpenTheirDocument()
         {
             using var app = new AppSession();

@@ -63,6 +63,22 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void JournalSaveKeepsTheNoteAndNewPhotoOnTheServer()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Run("tap Travel Journal", "tap Day 1", "type Notes = Cheese in Montmartre");
+            var photo = Path.Combine(app.DataDirectory, "beach.png");
+            File.WriteAllBytes(photo, new byte[] { 137, 80, 78, 71 });
+            Console.SetIn(new StringReader(photo + "\n"));
+            app.Run("tap Add Photos");
+            Assert.Contains("== Travel Journal ==", app.Run("tap Save"));
+            var screen = app.Run("tap Day 1");
+            Assert.Contains("[Notes: Cheese in Montmartre]", screen);
+            Assert.Matches(@"\[image: .*/files/\d+-beach\.png\]", screen);
+        }
+
+        [Fact]
         public void LoginRegistersTheDeviceToken()
         {
             using var app = new AppSession();
