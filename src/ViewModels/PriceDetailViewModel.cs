@@ -168,16 +168,15 @@ namespace Mobility.ViewModels
                 else
                 {
                     var responseContent = await GetIncludeExcludePriceData();
-                    // GetIncludeExcludePriceData returns an empty PriceDetail instead of null on
-                    // failure, so this early return only fires if that changes.
+                    // GetIncludeExcludePriceData returns null on failure, which leaves the cached
+                    // copy alone.
                     if (responseContent == null)
                     {
                         UserDialogs.Instance.HideLoading();
                         IsBusy = false;
                         return;
                     }
-                    // The online result, including an empty fallback PriceDetail, overwrites the
-                    // cached copy for this itinerary.
+                    // A good online result overwrites the cached copy for this itinerary.
                     App.cache.InsertObject("PriceDetail" + SettingsService.ItineraryNo, responseContent);
                     var include = responseContent.Includes.FirstOrDefault();
                     IncludeExclude = new HtmlWebViewSource { Html = include };
@@ -209,8 +208,7 @@ namespace Mobility.ViewModels
 
         }
         /// <summary>
-        /// Never returns null: a failed result or an exception yields an empty PriceDetail after
-        /// the error is reported.
+        /// Returns null for a failed result or an exception, after the error is reported.
         /// </summary>
         public async Task<PriceDetail> GetIncludeExcludePriceData()
         {
@@ -220,7 +218,7 @@ namespace Mobility.ViewModels
                 if (response != null && response.Result)
                     return response.PriceDetails;
                 else
-                    return new PriceDetail();
+                    return null;
             }
             catch (Exception ex)
             {
@@ -231,7 +229,7 @@ namespace Mobility.ViewModels
                          {"Last name", SettingsService.LoginLastName},
                     });
             }
-            return new PriceDetail();
+            return null;
 
         }
 
