@@ -77,12 +77,12 @@ namespace Mobility.ViewModels
                 }
                 else
                 {
-                    // GetBankDetails returns an empty BankDetails instead of null on failure, so
-                    // this null branch is skipped and the empty object is shown and cached.
+                    // GetBankDetails returns null on failure, so nothing is shown or cached.
                     var response = await GetBankDetails();
                     if (response == null)
                     {
                         IsBankDetailsAvailable = false;
+                        Device.BeginInvokeOnMainThread(() => { IsBusy = false; UserDialogs.Instance.HideLoading(); });
                         return;
                     }
                     BankDetails = response;
@@ -109,12 +109,12 @@ namespace Mobility.ViewModels
                 {
                     return response.BankDetails;
                 }
-                return new BankDetails();
+                return null;
             }
             catch (Exception ex)
             {
                 Crashes.TrackError(ex);
-                return new BankDetails();
+                return null;
             }
         }
 
