@@ -174,7 +174,7 @@ namespace Mobility.ViewModels
         {
             try
             {
-                var contno = ((EmergContactDetail)obj).Contact_Telephone1;
+                var contno = ((EmergContactDetail)obj).ContactNumberString;
                 PhoneDialer.Open(contno);
             }
             catch (Exception ex)
@@ -258,9 +258,6 @@ namespace Mobility.ViewModels
                 }
 
                 var responseResult = await GetContactsAsync();
-                // The response is cached before the null check, so a null result is stored under
-                // this key and later read back offline as null.
-                cache.InsertObject("EmergContact" + SettingsService.ItineraryNo, responseResult);
                 if (responseResult == null)
                 {
                     UserDialogs.Instance.HideLoading();
@@ -268,6 +265,7 @@ namespace Mobility.ViewModels
                 }
                 if (responseResult.Result)
                 {
+                    cache.InsertObject("EmergContact" + SettingsService.ItineraryNo, responseResult);
                     ShowData(responseResult);
                 }
                 UserDialogs.Instance.HideLoading();
