@@ -160,15 +160,12 @@ namespace Mobility.ViewModels
                     // A supplier stays in the list if it has any one of contact number, e-mail or
                     // emergency number.
                     SuppliersList = new ObservableCollection<SupplierContactDetails>(validItems);
+                    cache.InsertObject("SupplierContacts" + SettingsService.ItineraryNo, validItems);
                 }
                 else
                 {
                     NoContentVisibility = true;
                 }
-
-                // The raw list is cached even when the call failed or was empty, so the offline
-                // path later restores it without the grouping and filtering applied above.
-                var cacheInsert = cache.InsertObject("SupplierContacts" + SettingsService.ItineraryNo, supplierContacts.listObject);
 
                 UserDialogs.Instance.HideLoading();
             }
