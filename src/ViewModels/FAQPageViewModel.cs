@@ -75,13 +75,15 @@ namespace Mobility.ViewModels
 
 
                     IBlobCache blob = cache;
-                    // The completion callback clears IsBusy. A null cached value only triggers the
-                    // alert.
+                    // The completion callback clears IsBusy. A null cached value triggers the alert;
+                    // any other is shown.
                     blob.GetObject<ObservableCollection<FAQItem>>("FAQData").Subscribe((data) => {
                         if (data == null)
                         {
                             App.Current.MainPage.DisplayAlert("Check your internet connection or Try again.", "No data found", "Ok");
+                            return;
                         }
+                        FAQList = data;
                     }, () => { Device.BeginInvokeOnMainThread(() => { IsBusy = false; }); });
                     // Runs as soon as the subscription is set up, without waiting for the cache
                     // read.
