@@ -15,6 +15,7 @@ namespace Mobility.Tests
     {
         private static readonly string Root = FindRoot();
         private Process server;
+        private TcpListener failing;
 
         public string ServerUrl { get; }
         public string DataDirectory { get; }
@@ -109,8 +110,32 @@ namespace Mobility.Tests
             throw new TimeoutException("server stand-in did not start");
         }
 
+        /// <summary>Puts in the server's place a listener that closes each connection unanswered: the app finds
+        /// the server reachable, and every call fails. StopServer stops it.</summary>
+        public void FailServer()
+        {
+            StopServer();
+            var listener = failing = new TcpListener(IPAddress.Loopback, new Uri(ServerUrl).Port);
+            listener.Start();
+            Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        listener.AcceptSocket().Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            });
+        }
+
         public void StopServer()
         {
+            failing?.Stop();
+            failing = null;
             if (server != null && !server.HasExited)
             {
                 server.Kill(true);

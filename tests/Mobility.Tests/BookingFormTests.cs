@@ -271,6 +271,19 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AFailedBankDetailsLoadHidesTheLoaderAndKeepsTheOfflineCopy()
+        {
+            using var app = new AppSession();
+            OpenBookingForm(app);
+            app.Run("tap Bank details", "back");
+            app.FailServer();
+            Assert.DoesNotContain("LOADING", app.Run("tap Bank details"));
+            app.Run("back");
+            app.StopServer();
+            Assert.Contains("Barclays Bank PLC", app.Run("tap Bank details"));
+        }
+
+        [Fact]
         public void FaqListsTheQuestionsAndATapShowsTheAnswer()
         {
             using var app = new AppSession();
@@ -281,6 +294,16 @@ namespace Mobility.Tests
             Assert.Contains("- Who do I call in an emergency?", screen);
             Assert.DoesNotContain("By bank transfer", screen);
             Assert.Contains("By bank transfer to the account shown under Bank details", app.Run("tap How do I pay my balance?"));
+        }
+
+        [Fact]
+        public void OfflineFaqShowsTheListOfAnEarlierVisit()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("menu", "tap FAQ");
+            app.StopServer();
+            Assert.Contains("- How do I pay my balance?", app.Run("menu", "tap FAQ"));
         }
 
         [Fact]

@@ -89,10 +89,22 @@ namespace Mobility.Tests
             var screen = app.Run("tap Emergency Contact", "tap Belleno Travel");
             Assert.Contains("== Belleno Travel ==", screen);
             Assert.Contains("Mobility Travel London", screen);
-            // The emergency mobile is shown; the dialer gets the office telephone, as the code has it.
+            // The emergency mobile is shown and dialled.
             Assert.Contains("+447700900999", screen);
-            Assert.Contains("[dial] +442079460000", app.Run("tap +447700900999"));
+            Assert.Contains("[dial] +447700900999", app.Run("tap +447700900999"));
             Assert.Contains("[email] to=help@mobility-travel.example", app.Run("tap help@mobility-travel.example"));
+        }
+
+        [Fact]
+        public void AFailedContactLoadKeepsTheOfflineCopy()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Run("tap Emergency Contact", "tap Belleno Travel", "back");
+            app.FailServer();
+            app.Run("tap Belleno Travel", "back");
+            app.StopServer();
+            Assert.Contains("Mobility Travel London", app.Run("tap Belleno Travel"));
         }
 
         [Fact]
@@ -110,6 +122,18 @@ namespace Mobility.Tests
             Assert.DoesNotContain("+33144556677", screen);
             Assert.Contains("[dial] +41790001122", app.Run("tap +41790001122"));
             Assert.Contains("[email] to=info@beau-rivage.example", app.Run("tap info@beau-rivage.example"));
+        }
+
+        [Fact]
+        public void OfflineSuppliersAreTheListShownOnline()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Run("tap Emergency Contact", "tap Supplier", "back");
+            app.StopServer();
+            var screen = app.Run("tap Supplier");
+            Assert.Single(screen.Split('\n'), line => line.Contains("Hôtel Le Marais"));
+            Assert.DoesNotContain("Louvre Private Guides", screen);
         }
 
         [Fact]
@@ -166,6 +190,14 @@ namespace Mobility.Tests
             screen = app.Run("tap Price");
             Assert.Contains("Total holiday cost", screen);
             Assert.DoesNotContain("Excludes", screen);
+        }
+
+        [Fact]
+        public void AFailedPriceLoadGivesNullSoTheCachedPricesStay()
+        {
+            using var app = new AppSession();
+            app.FailServer();
+            Assert.Null(app.Phone.OnMainThread(() => new PriceDetailViewModel().GetIncludeExcludePriceData()).GetAwaiter().GetResult());
         }
 
         [Fact]
