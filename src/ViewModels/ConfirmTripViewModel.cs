@@ -285,14 +285,14 @@ namespace Mobility.ViewModels
                 {
                     var triplist = await GetTours();
 
-                    // GetTours returns an empty collection on both failure and a false Result, not
-                    // null, so an empty server reply carries on and overwrites the cached "tours"
-                    // with an empty list.
+                    // GetTours returns null on both failure and a false Result, so the shown list and
+                    // the cached "tours" are kept.
                     if (triplist == null)
                     {
                         IsTourAvailable = ConfrimtripsItems?.Count > 0;
 
                         UserDialogs.Instance.HideLoading();
+                        IsBusy = false;
                         return;
                     }
 
@@ -908,7 +908,7 @@ namespace Mobility.ViewModels
 
                 if (response != null && response.Result)
                     return response.Trip;
-                return new ObservableCollection<Trip>();
+                return null;
             }
             catch(Exception ex)
             {
@@ -918,7 +918,7 @@ namespace Mobility.ViewModels
                                             { "Booking number", SettingsService.BkgNo.ToString()},
                                             { "Last name", SettingsService.LoginLastName}
                 });
-                return new ObservableCollection<Trip>();
+                return null;
             }
         }
 
