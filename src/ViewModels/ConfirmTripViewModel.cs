@@ -276,6 +276,12 @@ namespace Mobility.ViewModels
                         IsBusy = false;
                         Device.BeginInvokeOnMainThread(() =>
                         {
+                            // "3" is the QUOTE tab value. With no confirmed trips the view moves to
+                            // quotes, checked once the list of this load is filled.
+                            if (SelectedTab == (int)TripType.CONF && ConfrimtripsItems?.Count == 0)
+                            {
+                                OnMenuSelect("3");
+                            }
                             UIVisibility();
                             StartCounter();
                         });
@@ -322,6 +328,10 @@ namespace Mobility.ViewModels
                         ConfrimtripsItems = new ObservableCollection<Trip>(AllTours.Where(i => i.TripType == ((TripType)SelectedTab).ToString()));
                         IsTourAvailable = ConfrimtripsItems?.Count > 0;
                         SyncTime = DateTime.Now;
+                        if (SelectedTab == (int)TripType.CONF && ConfrimtripsItems?.Count == 0)
+                        {
+                            OnMenuSelect("3");
+                        }
 
                         UIVisibility();
                         StartCounter();
@@ -329,16 +339,6 @@ namespace Mobility.ViewModels
                         Device.BeginInvokeOnMainThread(() => IsBusy = false);
                         UserDialogs.Instance.HideLoading();
                     });
-                }
-
-                // On the online path the tab list is filled later on the main thread, and on the
-                // cached path it is filled in a subscription. So this check can see the list from
-                // before this load.
-                if (SelectedTab == (int)TripType.CONF && ConfrimtripsItems?.Count == 0)
-                {
-                    // "3" is the QUOTE tab value. With no confirmed trips the view moves to
-                    // quotes.
-                    OnMenuSelect("3");
                 }
             }
             catch (Exception ex)
