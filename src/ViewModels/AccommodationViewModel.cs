@@ -167,7 +167,7 @@ namespace Mobility.ViewModels
                         App.cache.InsertObject("stay" + SettingsService.ItineraryNo, response.listObject);
                         // Stored as a formatted string; the same text is shown now and read back
                         // when offline.
-                        SyncTime = DateTime.Now.ToString("dd MMM yyyy hh:mm:ss");
+                        SyncTime = DateTime.Now.ToString("dd MMM yyyy HH:mm:ss");
                         App.cache.InsertObject("stay" + SettingsService.ItineraryNo + "_LastSynch", SyncTime);
                         ShowData(response.listObject);
                     }

@@ -360,20 +360,19 @@ namespace Mobility.ViewModels
         private void LoadBookingData(List<Trip> trips)
         {
             int bkgNo = SettingsService.LoginBookingNumber;
-            // FirstOrDefault gives null when no loaded trip matches the login booking number, so
-            // the dereference on the next line throws inside the Task.Run started by
-            // LoadTripDataAsync.
+            // FirstOrDefault gives null when no loaded trip matches the login booking number; the
+            // other trips are then still fetched below.
             var data = trips.FirstOrDefault(x => x.bookingNo == bkgNo);
-            if (string.IsNullOrEmpty(data.itineraryNo)) return;
 
             // The logged-in booking's itinerary is fetched first with all nine requests in
             // parallel, and this thread blocks until every one has finished. Each getter catches
             // its own exceptions, so one failure does not stop the others.
-            Task.WaitAll(GetCompleteItinerayByItineraryNo(data.itineraryNo), GetStayDetailsByItineraryNo(data.itineraryNo),
-                GetFlightAndPassengerDetailsByItineraryNo(data.itineraryNo), GetTravelExpertByItineraryNo(data.itineraryNo),
-                GetPriceDetailsByItineraryNo(data.itineraryNo), GetImportantInfoByItineraryNo(data.itineraryNo),
-                GetEssentialInfoByItineraryNo(data.itineraryNo), GetDocumentsByItineraryNo(data.itineraryNo),
-                GetProfileData());
+            if (!string.IsNullOrEmpty(data?.itineraryNo))
+                Task.WaitAll(GetCompleteItinerayByItineraryNo(data.itineraryNo), GetStayDetailsByItineraryNo(data.itineraryNo),
+                    GetFlightAndPassengerDetailsByItineraryNo(data.itineraryNo), GetTravelExpertByItineraryNo(data.itineraryNo),
+                    GetPriceDetailsByItineraryNo(data.itineraryNo), GetImportantInfoByItineraryNo(data.itineraryNo),
+                    GetEssentialInfoByItineraryNo(data.itineraryNo), GetDocumentsByItineraryNo(data.itineraryNo),
+                    GetProfileData());
 
             // Every other trip is prefetched one call at a time by an async void method. Nothing
             // awaits it, so its failures and completion are never seen by this method.
@@ -413,15 +412,23 @@ namespace Mobility.ViewModels
                         // (Single)<br>".
                         var ItineraryDetailsSelectedItem = item.dayWiseItinerary.Distinct(new DayWiseItineraryComparer()).ToObservableCollection();
                         var RoomTypeWithDesc = "";
+                        var RoomTypeWithDescText = "";
+                        var mealBasis_Desc = "";
 
                         foreach (var getitem in item.dayWiseItinerary.Where(x => x.cpntType == "STAY"))
                         {
                             RoomTypeWithDesc = RoomTypeWithDesc + $"{getitem.noOfRoom} x {getitem.rmType_Desc} ({getitem.occType_Desc})<br>";
-
+                            RoomTypeWithDescText = RoomTypeWithDescText + $"{getitem.noOfRoom} x {getitem.rmType_Desc} ({getitem.occType_Desc})\n";
+                            mealBasis_Desc += String.IsNullOrEmpty(mealBasis_Desc) ? getitem.mealBasis_Desc : ", " + getitem.mealBasis_Desc;
                         }
+                        // As GetLatestItineraryAndNavigate stores them for the open trip.
                         foreach (var daycpnt in ItineraryDetailsSelectedItem.Where(x => x.cpntType == "STAY"))
                         {
-                            daycpnt.RoomTypeWithDesc = RoomTypeWithDesc;
+                            daycpnt.RoomTypeWithDescHtml = RoomTypeWithDesc;
+                            daycpnt.RoomTypeWithDesc = RoomTypeWithDescText.Remove(RoomTypeWithDescText.Length - 1);
+                            daycpnt.mealBasis_Desc = mealBasis_Desc;
+                            daycpnt.latitude = item.dayWiseItinerary.FirstOrDefault(x => x.cpntType == "STAY" && x.latitude != 0)?.latitude ?? 0;
+                            daycpnt.longitude = item.dayWiseItinerary.FirstOrDefault(x => x.cpntType == "STAY" && x.longitude != 0)?.longitude ?? 0;
                         }
                         item.dayWiseItinerary = ItineraryDetailsSelectedItem.ToList();
                     }
@@ -451,9 +458,7 @@ namespace Mobility.ViewModels
                 {
                     App.cache.InsertObject($"stay{itineraryNo}", response.listObject);
 
-                    // The stay sync time uses a 12-hour "hh" clock with no AM/PM marker. The
-                    // flight sync time uses 24-hour "HH".
-                    var SyncTime = $@"{DateTime.Now.ToString("dd MMM yyyy hh:mm:ss")}";
+                    var SyncTime = $@"{DateTime.Now.ToString("dd MMM yyyy HH:mm:ss")}";
                     App.cache.InsertObject<string>($"stay{itineraryNo}_LastSynch", SyncTime);
                 }
             }
@@ -561,7 +566,7 @@ namespace Mobility.ViewModels
                 if (importantInfoList != null)
                 {
 
-                    App.cache.InsertObject($"ImportantInfo{itineraryNo}", importantInfoList.ImportantInfo);
+                    App.cache.InsertObject($"ImpInfoTailoredForYou{itineraryNo}", importantInfoList.ImportantInfo);
 
                 }
             }

@@ -201,9 +201,7 @@ namespace Mobility.Models.DashBoard
                 if (totalSeconds > 1)
                 {
                     CountdownVisibility = true;
-                    // Counts to midnight at the start of the departure day, not to the departure
-                    // time, so a 14:30 departure finishes counting 14.5 hours early.
-                    _countdown.EndDate = fromDate.Date;
+                    _countdown.EndDate = fromDate;
                     _countdown.Start();
                     // The first tick comes only after the one-second interval, so handlers
                     // attached after Start still see it.

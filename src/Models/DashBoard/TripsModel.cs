@@ -143,8 +143,7 @@ namespace Mobility.Models.DashBoard
             if (tripType == "CONF")
             {
                 CountdownVisibility = true;
-                // Counts to midnight at the start of the departure day, as in Trip.
-                _countdown.EndDate = fromDate.Date;
+                _countdown.EndDate = fromDate;
                 _countdown.Start();
                 _countdown.Ticked += OnCountdownTicked;
                 _countdown.Completed += OnCountdownCompleted;
