@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using Mobility.Models.DashBoard;
 using Mobility.Settings;
 using Mobility.ViewModels.Base;
@@ -12,7 +13,7 @@ namespace Mobility.Tests
         {
             using var app = new AppSession();
             var screen = app.LogInToTrips();
-            // The countdown runs to the start of the departure day, two days from today.
+            // The countdown runs to the departure, two days from today at 00:00.
             var left = DateTime.Today.AddDays(2) - DateTime.Now;
             Assert.Contains("Paris & the Swiss Alps", screen);
             Assert.Contains(left.Days.ToString("D2"), screen);
@@ -27,13 +28,101 @@ namespace Mobility.Tests
             screen = app.Run("tap Upcoming", "refresh");
             Assert.Contains("Paris & the Swiss Alps", screen);
             Assert.DoesNotContain("(refreshing...)", screen);
+
+            // A departure at a time of day is counted to that time: 50.5 hours is 2 days 2 hours.
+            var trip = app.Phone.OnMainThread(() =>
+            {
+                var t = new Trip { bookingNo = 1, statusCode = "CONF", fromDate = DateTime.Now.AddHours(50.5), toDate = DateTime.Now.AddDays(5) };
+                t.StartTimer();
+                return t;
+            });
+            Thread.Sleep(1500);
+            Assert.Equal((2, 2), app.Phone.OnMainThread(() => (trip.Days, trip.Hours)));
         }
 
         [Fact]
-        public void ATravellerWithoutUpcomingTripsSeesNoTours()
+        public void ATravellerWithoutUpcomingTripsSeesTheQuotes()
         {
             using var app = new AppSession();
-            Assert.Contains("No tours available", app.LogInToTrips("300400", "Jones"));
+            Assert.Contains("Norwegian Fjords Explorer", app.LogInToTrips("300400", "Jones"));
+            app.StopServer();
+            app.Restart();
+            Assert.Contains("Norwegian Fjords Explorer", app.Run("tap View my trips", "answer Yes"));
+        }
+
+        [Fact]
+        public void AFailedTripsReplyKeepsTheListAndItsOfflineCopy()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("menu", "tap Log Out", "answer Ok");
+            app.StopServer();
+            // Logged in offline there is no account code, so the server answers result:false.
+            app.Run("type Booking number = 100200", "type Last name = Smith", "tap Login", "answer Yes", "tap View my trips", "answer Yes");
+            app.StartServer();
+            var screen = app.Run("refresh");
+            Assert.Contains("Paris & the Swiss Alps", screen);
+            Assert.DoesNotContain("(refreshing...)", screen);
+            app.StopServer();
+            Assert.Contains("Paris & the Swiss Alps", app.Run("refresh"));
+        }
+
+        private static void WaitForCache(string key)
+        {
+            for (var i = 0; i < 100 && !App.cache.GetAllKeys().Wait().Contains(key); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        [Fact]
+        public void ThePrefetchStoresTheTripsWhenNoneCarriesTheLoginBooking()
+        {
+            using var app = new AppSession();
+            app.Run("type Booking number = 100200", "type Last name = Smith", "tap Login");
+            ViewModelLocator.Resolve<ISettingsService>().LoginBookingNumber = 1;
+            app.Run("tap View my trips");
+            WaitForCache("Itinerary24501");
+            app.StopServer();
+            Assert.Contains("Zermatt to Geneva and home", app.Run("tap Itinerary", "tap Itinerary"));
+        }
+
+        [Fact]
+        public void ATripStoredOnlyByThePrefetchShowsItsRoomsAsWhenOpened()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            WaitForCache("Itinerary24501");
+            app.StopServer();
+            var screen = app.Run("tap Itinerary", "tap Itinerary");
+            Assert.Contains("1 x Classic Single (Single) 1 x Superior Single (Single)", screen);
+            Assert.Contains("Bed & Breakfast, Bed & Breakfast", screen);
+            Assert.Contains("1 x Classic Single (Single) 1 x Superior Single (Single) Meal included", app.Run("tap Day 1"));
+        }
+
+        [Fact]
+        public void StaySyncTimeUsesThe24HourClock()
+        {
+            // The local time is set to 14:xx, which a 12-hour clock shows as 02.
+            var offset = ((14 - DateTime.UtcNow.Hour) % 24 + 24) % 24;
+            offset = offset > 14 ? offset - 24 : offset;
+            Environment.SetEnvironmentVariable("TZ", offset >= 0 ? "Etc/GMT-" + offset : "Etc/GMT+" + -offset);
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                using var app = new AppSession();
+                app.LogInToTrips();
+                WaitForCache("stay24501_LastSynch");
+                app.StopServer();
+                Assert.Matches(@"Last updated at \d\d \w{3} \d{4} 1[45]:", app.Run("tap Itinerary", "tap Stay"));
+                app.StartServer();
+                Assert.Matches(@"Last updated at \d\d \w{3} \d{4} 1[45]:", app.Run("tap Introduction", "tap Stay"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", null);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]

@@ -113,15 +113,15 @@ namespace Mobility.Tests
         }
 
         [Fact]
-        public void OfflineTheScreensReadAnEarlierLoadOrShowTheAlert()
+        public void OfflineTheScreensReadWhatThePrefetchCached()
         {
             using var app = new AppSession();
             OpenMore(app);
             app.StopServer();
-            // The dashboard's prefetch cached the experts; nothing cached the important information.
+            // The dashboard's prefetch cached the experts and the important information.
             Assert.Contains("Emma Clarke", app.Run("tap Travel Expert"));
             app.Run("back");
-            Assert.Contains("ALERT Check your internet connection and try again.", app.Run("tap Important Information"));
+            Assert.Contains("- Baggage", app.Run("tap Important Information"));
         }
 
         [Fact]
