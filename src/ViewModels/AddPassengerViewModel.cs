@@ -476,6 +476,8 @@ namespace Mobility.ViewModels
                     // next, even if a save showed an error or was skipped by gender validation.
                     await Task.WhenAll(SavePassengerDetail(), SavePassportDetail(), SaveAdditionalDetail(), SaveFrequentflyerDetails());
                 }
+                // The passenger list below shows what was just saved.
+                (NavigationService.PreviousPageViewModel as PassengerDetailsViewModel)?.LoadBookingClients();
 
                 await OnBack();
         }

@@ -247,6 +247,7 @@ namespace Mobility.ViewModels
                         NoFlightVisible = true;
                         UserDialogs.Instance.HideLoading();
                         IsBusy = false;
+                        IsRefreshing = false;
                         return;
                     }
 

@@ -66,8 +66,10 @@ namespace Mobility.Tests
             OpenPassengers(app);
             app.Run("tap Add passenger", "pick Title = Mrs", "type First name = Jane", "type Last name = Doe", "pick Gender = Female",
                 "pick Date of birth = 1990-02-03", "type Passport number = P1234567", "type Frequent flyer = Air France", "type Membership number = AF777");
-            // Save closes the form, which was pushed as a page.
-            Assert.Contains("== Passenger Details ==", app.Run("tap Save"));
+            // Save closes the form, which was pushed as a page, and the list loads again.
+            var screen = app.Run("tap Save");
+            Assert.Contains("== Passenger Details ==", screen);
+            Assert.Contains("- Mrs Jane Doe", screen);
 
             var clients = JsonNode.Parse(app.Get("/api/v2/dalvevex/getbookingclient/100200,False"))["classobject"].AsArray();
             var jane = clients.Single(c => (string)c["firstname"] == "Jane");
@@ -76,7 +78,6 @@ namespace Mobility.Tests
             var saved = Passenger(app, (string)jane["accountcode"]);
             Assert.Equal("P1234567", (string)saved["passportDetail"]["passportno"]);
             Assert.Equal("AF777", (string)saved["frequencyFlyerDetail"][0]["airlinemembershipno"]);
-            Assert.Contains("- Mrs Jane Doe", app.Run("back", "tap Start"));
         }
 
         [Fact]

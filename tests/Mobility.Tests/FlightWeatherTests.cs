@@ -89,6 +89,8 @@ namespace Mobility.Tests
             using var app = new AppSession();
             app.LogInToTrips();
             Assert.Contains("No flight found", app.Run("tap Past", "tap Itinerary", "tap More", "tap Flight"));
+            // Pull to refresh ends though the server has no flights.
+            Assert.DoesNotContain("(refreshing...)", app.Run("refresh"));
         }
 
         [Fact]
@@ -144,6 +146,7 @@ namespace Mobility.Tests
                 App.cache.InsertObject("passengerT1", new ObservableCollection<flightpassangerdetail>
                 {
                     new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P1", clientNameAsOnPP = "A", frAirportName = "Orly", depDate = "2030-05-01T00:00:00", depTime = "07:15:00" },
+                    new flightpassangerdetail { vehicleNo = "KL 2", airlineName = "KLM", clientNameAsOnPP = "F" },
                     new flightpassangerdetail { vehicleNo = "KL 2", airlineName = "KLM", pnrno = "P2", clientNameAsOnPP = "B" },
                     new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P4", clientNameAsOnPP = "C" },
                     new flightpassangerdetail { vehicleNo = "AF 1", airlineName = "Air France", pnrno = "P1", clientNameAsOnPP = "E" },
@@ -159,6 +162,9 @@ namespace Mobility.Tests
             Assert.Equal(new[] { "A", "C", "E" }, groups[0].Select(p => p.clientNameAsOnPP));
             // The header lists each of the flight's PNRs once.
             Assert.Equal("P1, P4", groups[0].pnrNumbers);
+            // A passenger without a PNR is listed; the header lists the PNRs there are.
+            Assert.Equal(new[] { "F", "B" }, groups[1].Select(p => p.clientNameAsOnPP));
+            Assert.Equal("P2", groups[1].pnrNumbers);
             Assert.Equal("Orly on 01 May 2030 at 07:15", groups[0].AirportAndDateTime);
             Assert.False(groups[1].IsAirportAndDateTimeVisible);
         }

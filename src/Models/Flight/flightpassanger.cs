@@ -99,7 +99,7 @@ namespace Mobility.Models.Flight
             var pnrs = string.Empty;
             foreach (var item in flightpassangerdetails)
             {
-                if (Array.IndexOf(pnrs.Split(", "), item.pnrno) >= 0)
+                if (string.IsNullOrEmpty(item.pnrno) || Array.IndexOf(pnrs.Split(", "), item.pnrno) >= 0)
                 {
                     continue;
                 }
