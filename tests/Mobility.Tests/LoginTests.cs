@@ -1,3 +1,5 @@
+using System.Net.Http.Headers;
+using Mobility.Services.RequestProviderService;
 using Mobility.Settings;
 using Mobility.ViewModels.Base;
 using Xamarin.Forms;
@@ -98,6 +100,19 @@ namespace Mobility.Tests
             Assert.Contains("ALERT Internet connectivity is not available", app.Run("tap View my trips"));
             Assert.Contains("== Welcome ==", app.Run("answer No"));
             Assert.False(Settings.IsOffline);
+        }
+
+        [Fact]
+        public void ANotFoundReplyEndsTheCallWithoutAskingForNewTokens()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            using var http = new HttpClient(app.Phone.OnMainThread(() => new AuthenticatedHttpClientHandler("token")));
+            var request = new HttpRequestMessage(HttpMethod.Get, app.ServerUrl + "/files/no-such-file.pdf");
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer");
+            var sent = http.SendAsync(request);
+            // The 404 is not answered with a new token and a resend: the call ends.
+            Assert.Same(sent, Task.WhenAny(sent, Task.Delay(TimeSpan.FromSeconds(10))).Result);
         }
     }
 }

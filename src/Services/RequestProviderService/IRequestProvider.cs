@@ -10,7 +10,8 @@ using System.Threading.Tasks;
 namespace Mobility.Services.RequestProviderService
 {
     /// <summary>
-    /// Sends requests and, after each failure, fetches a new token from authclient and resends.
+    /// Sends requests and, after each 401 Unauthorized reply, fetches a new token from authclient
+    /// and resends.
     /// Callers get null, not the failed response or an exception.
     /// </summary>
     public class AuthenticatedHttpClientHandler : HttpClientHandler
@@ -37,11 +38,12 @@ namespace Mobility.Services.RequestProviderService
                 }
 
                 HttpResponseMessage response;
-                // The loop ends on a successful response or when the token call itself fails.
+                // The loop ends on a successful response, on a failure other than 401 Unauthorized,
+                // or when the token call itself fails.
                 do
                 {
                     response = await base.SendAsync(request, cancellationToken);
-                    if (response.IsSuccessStatusCode)
+                    if (response.IsSuccessStatusCode || response.StatusCode != HttpStatusCode.Unauthorized)
                     {
                         break;
                     }
