@@ -112,7 +112,9 @@ namespace Mobility.Tests
             var screen = app.Run("tap Next");
             Assert.Contains("== Contact Information ==", screen);
             Assert.Contains("john.smith@example.com", screen);
-            Assert.Contains("2079460018", screen);
+            // The numbers are shown as the server sends them, leading zero and plus sign kept.
+            Assert.Contains("02079460018", screen);
+            Assert.Contains("+441632960001", screen);
             Assert.Contains("Peter Smith", screen);
         }
 

@@ -133,13 +133,12 @@ namespace Mobility.Models.DALVEVEX
         [JsonProperty("leadclientname")]
         public string Leadclientname { get; set; }
         /// <summary>
-        /// Stored as int, so a leading zero is lost, and a number beyond int range or containing
-        /// "+" or spaces fails to deserialize.
+        /// Stored as text, so a leading zero, a "+" or spaces are kept as the server sends them.
         /// </summary>
         [JsonProperty("telephone")]
-        public int Telephone { get; set; }
+        public string Telephone { get; set; }
         [JsonProperty("mobile")]
-        public int Mobile { get; set; }
+        public string Mobile { get; set; }
         [JsonProperty("email")]
         public string Email { get; set; }
         [JsonProperty("preferredcontact")]
