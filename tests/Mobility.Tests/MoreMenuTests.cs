@@ -47,6 +47,17 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void OnACommaDecimalPhoneThePriceReadsTheServersDotDecimals()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Phone.OnMainThread(() => System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"));
+            var screen = app.Run("tap Price");
+            Assert.Contains("Total holiday cost\n  £5.480", screen);
+            Assert.Contains("Per person\n  £2.740", screen);
+        }
+
+        [Fact]
         public void ImportantInformationShowsTheParagraphsExpandable()
         {
             using var app = new AppSession();

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 
 namespace Mobility.Models.Price
 {
@@ -18,10 +19,11 @@ namespace Mobility.Models.Price
         public string TotalHolidayCost { get; set; }
 
         /// <summary>
-        /// Rounds to a whole number with group separators under the current culture, e.g. "1234.5"
-        /// gives "1,234" or "1,235". Null or non-numeric text throws.
+        /// Reads the server's dot-decimal text and rounds to a whole number with group separators
+        /// under the current culture, e.g. "1234.5" gives "1,234" or "1,235". Null or non-numeric
+        /// text throws.
         /// </summary>
-        public string FormattedTotalHolidayCost { get => Decimal.Parse(TotalHolidayCost).ToString("N0"); }
+        public string FormattedTotalHolidayCost { get => Decimal.Parse(TotalHolidayCost, CultureInfo.InvariantCulture).ToString("N0"); }
         [JsonProperty("noOfPax")]
         public int NoOfPax { get; set; }
         [JsonProperty("paymentDueDate")]
@@ -42,12 +44,12 @@ namespace Mobility.Models.Price
         public ObservableCollection<string> Excludes { get; set; }
 
         //Custom Binding props
-        public string HolidayCostPerPax { get => (Decimal.Parse(TotalHolidayCost) / NoOfPax).ToString("N0"); }
+        public string HolidayCostPerPax { get => (Decimal.Parse(TotalHolidayCost, CultureInfo.InvariantCulture) / NoOfPax).ToString("N0"); }
         /// <summary>
         /// Empty or null balance shows as blank instead of throwing.
         /// </summary>
-        public string RoundBalance { get => string.IsNullOrEmpty(Balance) ? "" : Decimal.Parse(Balance).ToString("N0");}
-        public string RoundPaymentRecieved { get => string.IsNullOrEmpty(PaymentRecieved) ? "" : Decimal.Parse(PaymentRecieved).ToString("N0"); }
+        public string RoundBalance { get => string.IsNullOrEmpty(Balance) ? "" : Decimal.Parse(Balance, CultureInfo.InvariantCulture).ToString("N0");}
+        public string RoundPaymentRecieved { get => string.IsNullOrEmpty(PaymentRecieved) ? "" : Decimal.Parse(PaymentRecieved, CultureInfo.InvariantCulture).ToString("N0"); }
 
         /// <summary>
         /// Constant false, so anything bound to it stays hidden whatever the due date is.
