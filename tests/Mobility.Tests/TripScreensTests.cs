@@ -64,6 +64,15 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AComponentWithoutTextStillHasItsDescription()
+        {
+            // The server stand-in always sends componentText; the backend may leave it out.
+            var item = new DayWiseItinerary { cpntType = "XFER", toPlace = "Hotel Borg" };
+            Assert.Equal("<br>Drop off<br>Hotel Borg<br><br>", item.cpntDesc);
+            Assert.All(new[] { "EXCU", "STAY", "NOTE", "MLNT" }, type => Assert.NotNull(new DayWiseItinerary { cpntType = type }.cpntDesc));
+        }
+
+        [Fact]
         public void DayByDayStepsThroughTheDaysAndStopsAtTheEnds()
         {
             using var app = OpenTrip(out _);

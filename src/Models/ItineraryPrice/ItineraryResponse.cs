@@ -413,9 +413,9 @@ namespace Mobility.Models.ItineraryPrice
                     }
                     string itinPickUpLocation = string.IsNullOrEmpty(toPlace) ? "" : toPlace + "<br>";
 
-                    // Bold and italic tags are stripped from componentText; componentText must not
-                    // be null here or Replace throws.
-                    return itinPickPoint + itinPickLocation + itinPickupTime + itinPickUpLocation + "<br>" + this.componentText.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
+                    // Bold and italic tags are stripped from componentText; a null componentText
+                    // adds nothing.
+                    return itinPickPoint + itinPickLocation + itinPickupTime + itinPickUpLocation + "<br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
                     
 
                 }
@@ -437,7 +437,7 @@ namespace Mobility.Models.ItineraryPrice
                     }
                     string excPickUpLocation = string.IsNullOrEmpty(toPoint) ? toPlace + "<br>" : toPoint + "<br>";
 
-                    return excPickPoint + excPickLocation + excPickupTime + excPickUpLocation + "<br>" + this.componentText.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
+                    return excPickPoint + excPickLocation + excPickupTime + excPickUpLocation + "<br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
                     
 
                 }
@@ -445,7 +445,7 @@ namespace Mobility.Models.ItineraryPrice
                 {
                     // For stays, paragraph tags are also flattened: "<p>" is removed and "</p>"
                     // becomes a double line break.
-                    return this.RoomTypeWithDescHtml + "Meal included: " + this.mealBasis_Desc + "<br><br>" + this.componentText.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "").Replace("<p>","").Replace("</p>","<br><br>");
+                    return this.RoomTypeWithDescHtml + "Meal included: " + this.mealBasis_Desc + "<br><br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "").Replace("<p>","").Replace("</p>","<br><br>");
                 }
                 else if (string.Equals(cpntType, "DAIR") || string.Equals(cpntType, "ROAD") || string.Equals(cpntType, "RAIL") || string.Equals(cpntType, "BOAT"
                     ))
@@ -470,11 +470,11 @@ namespace Mobility.Models.ItineraryPrice
                 }                
                 else if (string.Equals(cpntType, "NOTE") || string.Equals(cpntType, "MLNT"))
                 {
-                    return this.componentText.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
+                    return this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "") ?? string.Empty;
                 }
                 else
                 {
-                    return this.componentText.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
+                    return this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "") ?? string.Empty;
                 }
             }
         }
