@@ -58,10 +58,9 @@ namespace Mobility.Models
         /// <summary>
         /// Strips anything between angle brackets and every "&amp;nbsp;", for example
         /// "&lt;p&gt;Safari&amp;nbsp;drive&lt;/p&gt;" gives "Safaridrive". It throws when
-        /// cpntDescription is null. String.Format treats the stripped text as a format string, so a
-        /// lone brace in it throws FormatException.
+        /// cpntDescription is null. Braces in the text are shown as they are.
         /// </summary>
-        public string cpntDesc => String.Format(Regex.Replace(cpntDescription, "<[^>]*>|&nbsp;", string.Empty));
+        public string cpntDesc => Regex.Replace(cpntDescription, "<[^>]*>|&nbsp;", string.Empty);
         /// <summary>
         /// The type comparisons are ordinal and case-sensitive, so "iflt" matches no visibility
         /// flag. Both international and domestic flight codes show the flight layout.

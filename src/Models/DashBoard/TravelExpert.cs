@@ -30,13 +30,13 @@ namespace Mobility.Models.DashBoard
         public bool IsOwner { get; set; }
         /// <summary>
         /// The first name is shown with only its first letter capitalized, so "jOHN" becomes
-        /// "John". An empty name gives an empty string.
+        /// "John". An empty or missing name gives an empty string.
         /// </summary>
         public string ExpNm
         {
             get
             {
-                if (ExpertFName.Length > 0)
+                if (!string.IsNullOrEmpty(ExpertFName))
                 {
                     return char.ToUpper(ExpertFName[0]) + ExpertFName.Substring(1).ToLower();
                 }

@@ -161,7 +161,7 @@ namespace Mobility.Models.DashBoard
             Seconds = _countdown.RemainTime.Seconds;
         }
         /// <summary>
-        /// CountdownVisibility is left as it was, and as an auto-property it raises no change.
+        /// Hides the countdown; CountdownVisibility is an auto-property, so the change is raised here.
         /// </summary>
         private void OnCountdownCompleted()
         {
@@ -169,6 +169,8 @@ namespace Mobility.Models.DashBoard
             Hours = 0;
             Minutes = 0;
             Seconds = 0;
+            CountdownVisibility = false;
+            OnPropertyChanged(nameof(CountdownVisibility));
         }
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

@@ -72,7 +72,7 @@ namespace Mobility.Models.Flight
                 // This uses TimeSpan.Days, which truncates toward zero. A departure on the 3rd and
                 // an arrival on the 5th give 2. An arrival before departure gives a negative value
                 // and shows nothing.
-                var days = (arrDate - depDate).Days;
+                var days = (arrDate.Date - depDate.Date).Days;
                 if (days > 0)
                     return $"+{days.ToString() + "d"}";
                 else

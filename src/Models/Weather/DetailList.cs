@@ -31,9 +31,9 @@ namespace Mobility.Models.Weather
                 try
                 {
                     String[] dtSplit = dt_txt.Split(' ');
-                    // Convert.ToDateTime uses the current culture, and the "tt" designator is
-                    // culture-dependent too.
-                    dt_time = Convert.ToDateTime(dtSplit[1]).ToString("hh:mm tt");
+                    // Convert.ToDateTime uses the current culture; the time is written with the
+                    // invariant culture's "AM"/"PM", so an afternoon time keeps its "PM".
+                    dt_time = Convert.ToDateTime(dtSplit[1]).ToString("hh:mm tt", CultureInfo.InvariantCulture);
                     date = DateTime.ParseExact(dtSplit[0], "yyyy-MM-dd", CultureInfo.InvariantCulture);
                     return date;
                 }
