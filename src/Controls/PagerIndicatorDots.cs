@@ -57,6 +57,7 @@ namespace Mobility.Controls
 
         private void ItemsSourceChanged()
         {
+            Children.Clear();
           	if (ItemsSource == null)
                 return;
 

@@ -20,13 +20,13 @@ namespace Mobility.Controls
             get
             {
 
-                return GetValue(TimeInTextProperty).ToString();
+                return (string)GetValue(TimeInTextProperty) ?? string.Empty;
             }
             set
             {
                
                 SetValue(TimeInTextProperty, value);
-                thisTimeInText = value.ToString();
+                thisTimeInText = value;
                 
                 InvalidateSurface();
                
@@ -39,7 +39,7 @@ namespace Mobility.Controls
                                 declaringType: typeof(RoundTimeView),
                                 defaultValue: "09:00 AM",
                                 defaultBindingMode: BindingMode.OneWay,
-                              propertyChanged: (currentControl, oldValue, newValue) => { var ctrl = currentControl as RoundTimeView; ctrl.TimeInText = newValue.ToString(); });
+                              propertyChanged: (currentControl, oldValue, newValue) => { var ctrl = currentControl as RoundTimeView; ctrl.TimeInText = (string)newValue; });
 
 
 

@@ -28,7 +28,7 @@ namespace Mobility.Services.Navigation
 			{
 				double theta = lng1 - lng2;
 				double dist = Math.Sin(ToRadian(lat1)) * Math.Sin(ToRadian(lat2)) + Math.Cos(ToRadian(lat1)) * Math.Cos(ToRadian(lat2)) * Math.Cos(ToRadian(theta));
-				dist = Math.Acos(dist);
+				dist = Math.Acos(Math.Min(1, dist));
 				dist = dist * 180 / Math.PI;
 				dist = dist * 60 * 1.1515;
 				switch (m)
