@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Mobility.Custom;
 using Mobility.ViewModels;
@@ -148,9 +149,9 @@ namespace Mobility.Views
                                                 "Apple Maps", "Google Maps");
                         if (Option == "Google Maps")
                         {
-                            // The coordinates are concatenated with the current culture, so a
-                            // comma decimal separator changes the query.
-                            await Xamarin.Essentials.Launcher.OpenAsync("comgooglemaps://?q=" + e.Pin.Position.Latitude + "," + e.Pin.Position.Longitude + "(" + e.Pin.Label + ")");
+                            // The coordinates are written culture-invariant and the label escaped,
+                            // so a comma decimal separator or a symbol cannot change the query.
+                            await Xamarin.Essentials.Launcher.OpenAsync("comgooglemaps://?q=" + e.Pin.Position.Latitude.ToString(CultureInfo.InvariantCulture) + "," + e.Pin.Position.Longitude.ToString(CultureInfo.InvariantCulture) + "(" + Uri.EscapeDataString(e.Pin.Label) + ")");
                             return;
                         }
                         else if (Option == "Cancel")
@@ -162,8 +163,8 @@ namespace Mobility.Views
                 }
                 else
                 {
-                    // Non-iOS platforms get a geo: URI with the label as the search query.
-                    await Xamarin.Essentials.Launcher.OpenAsync("geo:" + e.Pin.Position.Latitude + "," + e.Pin.Position.Longitude + "?q=" + e.Pin.Label);
+                    // Non-iOS platforms get a geo: URI with the escaped label as the search query.
+                    await Xamarin.Essentials.Launcher.OpenAsync("geo:" + e.Pin.Position.Latitude.ToString(CultureInfo.InvariantCulture) + "," + e.Pin.Position.Longitude.ToString(CultureInfo.InvariantCulture) + "?q=" + Uri.EscapeDataString(e.Pin.Label));
                 }
             }
             catch (Exception ex)

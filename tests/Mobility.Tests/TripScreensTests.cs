@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reactive.Linq;
 using Akavache;
 using Mobility.Models.Accomodation;
@@ -104,7 +105,16 @@ namespace Mobility.Tests
             Assert.Contains("pin: Gornergrat Railway return ticket", screen);
             Assert.DoesNotContain("pin: British Airways", screen);
 
-            Assert.Contains("[launcher] geo:45.9836,7.7847?q=Gornergrat Railway return ticket", app.Run("tap Gornergrat"));
+            Assert.Contains("[launcher] geo:45.9836,7.7847?q=Gornergrat%20Railway%20return%20ticket", app.Run("tap Gornergrat"));
+        }
+
+        [Fact]
+        public void OnACommaDecimalPhoneAPinHandsItsPositionWithDecimalPoints()
+        {
+            using var app = OpenTrip(out _);
+            app.Phone.OnMainThread(() => CultureInfo.CurrentCulture = new CultureInfo("de-DE"));
+            app.Run("tap Map");
+            Assert.Contains("[launcher] geo:45.9836,7.7847?q=Gornergrat%20Railway%20return%20ticket", app.Run("tap Gornergrat"));
         }
 
         [Fact]
