@@ -65,7 +65,14 @@ namespace Mobility.Views
             SKImageInfo info = e.Info;
             SKSurface surface = e.Surface;
             SKCanvas canvas = surface.Canvas;
-            SKBitmap target = new SKBitmap(rotatedBitmap.Width, rotatedBitmap.Height);
+            // The target swaps width and height and receives the image turned 90 degrees clockwise.
+            SKBitmap target = new SKBitmap(rotatedBitmap.Height, rotatedBitmap.Width);
+            using (SKCanvas rotateCanvas = new SKCanvas(target))
+            {
+                rotateCanvas.Translate(target.Width, 0);
+                rotateCanvas.RotateDegrees(90);
+                rotateCanvas.DrawBitmap(rotatedBitmap, 0, 0);
+            }
 
             canvas.Clear();
 
