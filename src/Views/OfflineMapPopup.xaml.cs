@@ -6,6 +6,7 @@ using Xamarin.CommunityToolkit.Extensions;
 
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Extensions;
 
 namespace Mobility.Views
 {
@@ -42,9 +43,9 @@ namespace Mobility.Views
             this.offlinemaplist.IsVisible = true;
         }
 
-        void Menu_Button_Clicked3(System.Object sender, System.EventArgs e)
+        async void Menu_Button_Clicked3(System.Object sender, System.EventArgs e)
         {
-            Navigation.PopAsync();
+            await Navigation.PopPopupAsync();
         }
     }
 }
