@@ -182,6 +182,7 @@ namespace Mobility.Views
         {
             AppSettings.SearchFlightPage = 3;
 
+            historyScrollview.IsVisible = true;
             selectedDist.Text = string.Empty;
             AppSettings.ShowHistory = true;
             // The state updates above and this reload run on every tap. The early return below
