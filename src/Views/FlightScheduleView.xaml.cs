@@ -89,6 +89,8 @@ namespace Mobility.Views
 
         private void Passenger_Clicked(object sender, EventArgs e)
         {
+            PassengerPnrInfolitst.Opacity = 1;
+            PassengerPnrInfolitst.TranslationX = 0;
             PassengerPnrInfolitst.IsVisible = true;
             FlightListView.IsVisible = false;
         }
