@@ -13,7 +13,7 @@ public partial class WeatherView : ContentPage
         // BottomIndicatorView that the next lines use.
         InitializeComponent();
 
-        BindingContext = viewmodel ?? new WeatherViewModel();
+        BindingContext = viewmodel ??= new WeatherViewModel();
 
         // The indicator row takes the collection object directly, not through a binding, so it
         // stays tied to this instance even if BindingContext changes later.
