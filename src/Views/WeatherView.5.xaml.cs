@@ -13,6 +13,7 @@ namespace Mobility.Views
     {
         public WeatherView(Position position)
         {
+            InitializeComponent();
             // Child bindings resolve against this view model built for the chosen position.
             BindingContext = new WeatherViewModel(position);
         }
