@@ -21,7 +21,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ItineraryView : ContentPage
     {
         /// <summary>

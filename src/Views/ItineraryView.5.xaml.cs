@@ -1,4 +1,5 @@
 using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
 using Mobility.Helpers;
 using Mobility.Models;
 using Mobility.Modules.FirebaseDynamicLink;
@@ -15,7 +16,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mobility.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ItineraryView : ContentPage
     {
         private decimal netCost, totalPrice;
@@ -28,8 +28,9 @@ namespace Mobility.Views
                 InitializeComponent();
                 this.BindingContext = new HotelVm(this);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Crashes.TrackError(ex);
             }
         }
 
