@@ -13,7 +13,6 @@ using Mobility.Popups;
 
 namespace Mobility.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DocumentUploadView : ContentPage
     {
         public DocumentUploadView(List<DocumentDetail> empdockname, List<DocumentDetail> Uploadedemployee)
