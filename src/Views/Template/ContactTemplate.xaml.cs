@@ -8,6 +8,7 @@ namespace Mobility.Views.Template
     {
         public ContactTemplate()
         {
+            InitializeComponent();
         }
     }
 }

@@ -9,6 +9,7 @@ namespace Mobility.Views.Template
     {
         public DaywiseWithcpntName()
         {
+            InitializeComponent();
         }
     }
 }

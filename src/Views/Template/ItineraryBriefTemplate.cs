@@ -9,6 +9,7 @@ namespace Mobility.Views.Template
         /// </summary>
         public ItineraryBriefTemplate()
         {
+            InitializeComponent();
         }
     }
 }

@@ -4,11 +4,13 @@ using Xamarin.Forms.Xaml;
 namespace Mobility.Views.Template {
     public partial class PnrHeaderTemplte : ContentView {
         public PnrHeaderTemplte() {
+            InitializeComponent();
         }
     }
 
     public partial class Price_priceTemplate : ContentView {
         public Price_priceTemplate() {
+            InitializeComponent();
         }
     }
 }
