@@ -71,7 +71,10 @@ namespace Mobility.ViewModels
                 {
                     var response = await ApiService.GetContactInformation(SettingsService.Accountcode, SettingsService.BkgNo);
                     if (response == null)
+                    {
+                        IsBusy = false;
                         return;
+                    }
 
                     ContactInfo = response.ContactInfo;
                     // Stored under the same cache key that PassengerDetailsViewModel uses for the

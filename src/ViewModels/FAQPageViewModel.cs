@@ -76,7 +76,8 @@ namespace Mobility.ViewModels
 
                     IBlobCache blob = cache;
                     // The completion callback clears IsBusy. A null cached value triggers the alert;
-                    // any other is shown.
+                    // any other is shown. With nothing cached yet, the error callback shows the
+                    // same alert and clears IsBusy.
                     blob.GetObject<ObservableCollection<FAQItem>>("FAQData").Subscribe((data) => {
                         if (data == null)
                         {
@@ -84,6 +85,9 @@ namespace Mobility.ViewModels
                             return;
                         }
                         FAQList = data;
+                    }, (ex) => {
+                        App.Current.MainPage.DisplayAlert("Check your internet connection or Try again.", "No data found", "Ok");
+                        Device.BeginInvokeOnMainThread(() => { IsBusy = false; });
                     }, () => { Device.BeginInvokeOnMainThread(() => { IsBusy = false; }); });
                     // Runs as soon as the subscription is set up, without waiting for the cache
                     // read.

@@ -117,6 +117,16 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AFailedContactInformationLoadEndsTheBusyState()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.FailServer();
+            app.Run("tap Next");
+            Assert.False(app.Phone.OnMainThread(() => ((ContactInformationViewModel)((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext).IsBusy));
+        }
+
+        [Fact]
         public void TravelRequirementsComeFromTheServerAndDashboardReturnsToTheTrips()
         {
             using var app = new AppSession();
@@ -338,6 +348,15 @@ namespace Mobility.Tests
             app.Run("menu", "tap FAQ");
             app.StopServer();
             Assert.Contains("- How do I pay my balance?", app.Run("menu", "tap FAQ"));
+        }
+
+        [Fact]
+        public void OfflineFaqWithoutAnEarlierVisitAsksForAConnection()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.StopServer();
+            Assert.Contains("ALERT Check your internet connection or Try again.", app.Run("menu", "tap FAQ"));
         }
 
         [Fact]
