@@ -164,9 +164,9 @@ namespace Mobility.ViewModels
         public Command ShowStatusCommand => new Command(async () =>
         {
             var provider = CultureInfo.InvariantCulture;
-            var FlightInfo = await ApiService.GetFlightInfoAsynch("");
-            // ElementAt(0) throws if the response contains no flights.
-            ScheduleFlightInfo = FlightInfo.FlightInfoStatusResult.flights.ElementAt(0);
+            var FlightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
+            // A failed reply or one without flights keeps the status shown.
+            ScheduleFlightInfo = FlightInfo?.FlightInfoStatusResult?.flights?.FirstOrDefault() ?? ScheduleFlightInfo;
         });
     }
 }

@@ -201,6 +201,7 @@ namespace Mobility.ViewModels
                         Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
 
                         IsBusy = false;
+                        IsRefreshing = false;
 
                         return;
                     }
@@ -303,6 +304,7 @@ namespace Mobility.ViewModels
                                else
                                    showPassengers(response);
                            },
+                            (ex) => { IsBusy = false; },
                             () => { IsBusy = false; });
                 }
                 else

@@ -68,6 +68,22 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void ShowStatusAsksForTheFlightShown()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Run("tap Flight", "tap LX 358");
+            var viewModel = app.Phone.OnMainThread(() =>
+            {
+                var vm = (FlightInfoViewModel)((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext;
+                vm.ShowStatusCommand.Execute(null);
+                return vm;
+            });
+            Assert.DoesNotContain("[unhandled]", app.Run("screen"));
+            Assert.Equal("358", viewModel.ScheduleFlightInfo?.flightnumber);
+        }
+
+        [Fact]
         public void WeatherListsEachTourCityWithTodaysMinMaxAndIcon()
         {
             using var app = new AppSession();
@@ -91,6 +107,17 @@ namespace Mobility.Tests
             Assert.Contains("No flight found", app.Run("tap Past", "tap Itinerary", "tap More", "tap Flight"));
             // Pull to refresh ends though the server has no flights.
             Assert.DoesNotContain("(refreshing...)", app.Run("refresh"));
+        }
+
+        [Fact]
+        public void OfflineWithoutCachedFlightsPullToRefreshEnds()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("tap Past", "tap Itinerary", "tap More");
+            app.StopServer();
+            Assert.Contains("ALERT Check your internet connection and try again.", app.Run("tap Flight"));
+            Assert.DoesNotContain("(refreshing...)", app.Run("answer Ok", "refresh", "answer Ok"));
         }
 
         [Fact]
