@@ -330,7 +330,7 @@ namespace Mobility.ViewModels
                 intcurrentDay = Convert.ToInt32(navigationData);
                 // The cached list is read asynchronously. Everything below runs in the callback,
                 // after this method has already returned. It uses the same cache key as the
-                // at-a-glance screen.
+                // at-a-glance screen; a missing key only clears IsBusy.
                 App.cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo).Subscribe((List<ListObject> response) =>
                 {
                     var itineraryList = response;
@@ -341,10 +341,11 @@ namespace Mobility.ViewModels
                     // all later previous/next stepping.
                     ListObject SelectedDay = ItinInBreif.FirstOrDefault(i => i.dayNo == intcurrentDay);
                     cindex = ItinInBreif.IndexOf(SelectedDay);
-                    // Leaves without filling the screen when the entry has no activities. In that
-                    // case IsBusy is not cleared by this callback.
+                    // Leaves without filling the screen when the entry has no activities, clearing
+                    // IsBusy.
                     if (SelectedDay.dayWiseItinerary == null || SelectedDay.dayWiseItinerary.Count == 0 || cindex > itineraryList.Count)
                     {
+                        Device.BeginInvokeOnMainThread(() => IsBusy = false);
                         return;
                     }
                     // The last activity of the day is explicitly marked as not last. This mutates
@@ -431,9 +432,9 @@ namespace Mobility.ViewModels
                         ShowNextNavigation = false;
                     }
 
-                    // Previous visibility is decided by the day number, not the position. An
-                    // itinerary starting at day 1 hides the button on its first entry.
-                    if (intcurrentDay > 1)
+                    // Previous visibility is decided by the position, so the first entry hides the
+                    // button whatever its day number.
+                    if (cindex > 0)
                     {
                         ShowPreviousNavigation = true;
                     }
@@ -451,7 +452,7 @@ namespace Mobility.ViewModels
                         ShowNextNavigation = false;
                     }
                     Device.BeginInvokeOnMainThread(() => IsBusy = false);
-                });
+                }, (ex) => Device.BeginInvokeOnMainThread(() => IsBusy = false));
             }
             catch (Exception ex)
             {
@@ -495,7 +496,7 @@ namespace Mobility.ViewModels
                 // caught in this method.
                 ListObject SelectedDay = ItinInBreif.SingleOrDefault(i => i.dayNo == intcurrentDay);
 
-                SelectedDay.dayWiseItinerary.LastOrDefault().IsLast = false;
+                SelectedDay.dayWiseItinerary.LastOrDefault()?.IsLast = false;
                 ItineraryDetailsSelectedItem = SelectedDay.dayWiseItinerary.ToObservableCollection();
 
                 // Looks up the same entry a second time by day number. The title and image come
@@ -549,9 +550,8 @@ namespace Mobility.ViewModels
                 ShowPreviousNavigation = false;
 
             }
-            // When there was no earlier entry, intcurrentDay stays 0, so the previous button is
-            // hidden.
-            if (intcurrentDay > 1)
+            // At the first entry the previous button is hidden.
+            if (cindex > 0)
             {
                 ShowPreviousNavigation = true;
             }
@@ -603,7 +603,7 @@ namespace Mobility.ViewModels
 
 
                     ListObject SelectedDay = ItinInBreif.FirstOrDefault(i => i.dayNo == intcurrentDay);
-                    SelectedDay.dayWiseItinerary.LastOrDefault().IsLast = false;
+                    SelectedDay.dayWiseItinerary.LastOrDefault()?.IsLast = false;
 
 
                     ItineraryDetailsSelectedItem = SelectedDay.dayWiseItinerary.ToObservableCollection();
@@ -673,7 +673,7 @@ namespace Mobility.ViewModels
                     ShowNextNavigation = false;
                 }
 
-                if (intcurrentDay > 1)
+                if (cindex > 0)
                 {
                     ShowPreviousNavigation = true;
                 }

@@ -108,6 +108,25 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void DayByDayHidesPreviousOnTheFirstEntryAndStepsOntoADayWithoutActivities()
+        {
+            using var app = OpenTrip(out _);
+            // The entries start at day 2, and day 3 has no activities.
+            app.Phone.OnMainThread(() =>
+            {
+                var key = "Itinerary" + ViewModelLocator.Resolve<ISettingsService>().ItineraryNo;
+                var days = App.cache.GetObject<List<ListObject>>(key).Wait().Where(d => d.dayNo > 1).ToList();
+                days[1].dayWiseItinerary = new List<DayWiseItinerary>();
+                return App.cache.InsertObject(key, days);
+            });
+            Assert.DoesNotContain("(Previous", app.Run("tap Itinerary", "tap Day 2"));
+            Assert.Contains("Paris to Geneva by TGV", app.Run("tap Next"));
+            var screen = app.Run("back", "tap Day 4", "tap Previous");
+            Assert.DoesNotContain("[unhandled]", screen);
+            Assert.Contains("Paris to Geneva by TGV", screen);
+        }
+
+        [Fact]
         public void ReturningToTheMapShowsEachPinOnce()
         {
             using var app = OpenTrip(out _);
