@@ -181,7 +181,7 @@ namespace Mobility.ViewModels
                     if (keys.FirstOrDefault(x => x == "Document" + SettingsService.ItineraryNo) == null)
                     {
                         Device.BeginInvokeOnMainThread(() => UserDialogs.Instance.HideLoading());
-                        await Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
+                        await Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok"));
                         IsBusy = false;
                         return;
                     }
@@ -661,7 +661,7 @@ namespace Mobility.ViewModels
                 if (fileData != null)
                 {
                     // This is a substring test, not an extension test, so "a.pdf.txt" passes. The
-                    // PDF test below is case-sensitive, so "A.PDF" goes to the crop view.
+                    // PDF test below ignores case as this one does, so "A.PDF" is uploaded as is.
                     if (fileData.FileName.ToLower().Contains(".jpg") ||
                         fileData.FileName.ToLower().Contains(".jpeg") ||
                         fileData.FileName.ToLower().Contains(".png") ||
@@ -671,7 +671,7 @@ namespace Mobility.ViewModels
 
                         uploadingfileName = fileData.FileName;
 
-                        if (fileData.FileName.Contains(".pdf"))
+                        if (fileData.FileName.ToLower().Contains(".pdf"))
                         {
                             UploadDocument(stream, uploadingfileName, "Documents");
                         }
@@ -736,7 +736,7 @@ namespace Mobility.ViewModels
                 }
 
                 // The server returns the full refreshed list, which replaces the gallery. An empty
-                // list leaves the current gallery in place.
+                // list leaves the current gallery in place, closes the dialog and brings back the button.
                 if (resDoc.listObject.Count > 0)
                 {
                     if (currentDocType == ("UD"))
@@ -744,10 +744,17 @@ namespace Mobility.ViewModels
                     else if (currentDocType == ("UP"))
                         ShowPhotos(resDoc.listObject);
                 }
+                else
+                {
+                    UserDialogs.Instance.HideLoading();
+                    UploadButtonVisibility = GalleryDocuments?.Count == 0;
+                }
 
             }
             catch (Exception ex)
             {
+                UserDialogs.Instance.HideLoading();
+                UploadButtonVisibility = GalleryDocuments?.Count == 0;
                 Crashes.TrackError(ex, new Dictionary<string, string>{
                 {"Account Code", SettingsService.Accountcode },
                 {"Booking number" ,  SettingsService.BkgNo.ToString() },
@@ -883,6 +890,7 @@ namespace Mobility.ViewModels
             }
             catch (Exception ex)
             {
+                UserDialogs.Instance.HideLoading();
                 Crashes.TrackError(ex, new Dictionary<string, string>{
                 {"Account Code", SettingsService.Accountcode },
                 {"Booking number" ,  SettingsService.BkgNo.ToString() },

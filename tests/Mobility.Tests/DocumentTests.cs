@@ -76,6 +76,17 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AnUpperCasePdfIsUploadedWithoutCropping()
+        {
+            using var app = new AppSession();
+            OpenDocuments(app);
+            app.Run("tap Upload Document");
+            Pick(app, "tap icon f067", WriteFile("SCAN.PDF", "%PDF-1.4\n%%EOF\n"u8.ToArray()));
+            Assert.Contains("SCAN", app.Run("pick Select a document type = PP", "tap Save"));
+            Assert.Matches("\"docDesc\":\"SCAN\"[^}]*\"documentType\":\"Documents\"", app.Get("/api/getdocument?ItineraryNo=24501"));
+        }
+
+        [Fact]
         public void CroppedPhotoJoinsThePhotos()
         {
             using var app = new AppSession();
