@@ -156,14 +156,27 @@ namespace Mobility.ViewModels
 
         /// <summary>
         /// Does nothing when the contact has no first telephone number; the message body is left
-        /// empty for the user to write.
+        /// empty for the user to write. A device without SMS is reported to Crashes.
         /// </summary>
         private async void SendSmsAsync(object obj)
         {
-          var contno = ((EmergContactDetail)obj).Contact_Telephone1;
-            if (string.IsNullOrEmpty(contno))
-                return;
-            await Xamarin.Essentials.Sms.ComposeAsync(new Xamarin.Essentials.SmsMessage(string.Empty, contno));
+            try
+            {
+                var contno = ((EmergContactDetail)obj).Contact_Telephone1;
+                if (string.IsNullOrEmpty(contno))
+                    return;
+                await Xamarin.Essentials.Sms.ComposeAsync(new Xamarin.Essentials.SmsMessage(string.Empty, contno));
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex, new Dictionary<string, string>
+            {
+                {"Account Code",SettingsService.Accountcode },
+                    {"Booking number",SettingsService.BkgNo.ToString() },
+            {"Last name",SettingsService.LoginLastName }
+            });
+
+            }
         }
 
         /// <summary>
@@ -213,8 +226,8 @@ namespace Mobility.ViewModels
                 // The contact type passed by the previous page must be a string, or the cast
                 // throws and is reported to Crashes.
                 var contactType = (string)navigationData;
-                // Guards against a second initialisation while one is running; IsBusy is only
-                // cleared on the no-cache offline path.
+                // Guards against a second initialisation while one is running; IsBusy is cleared
+                // wherever the loading dialog is hidden.
                 if (IsBusy) return;
                 IsBusy = true;
                 UserDialogs.Instance.ShowLoading();
@@ -253,6 +266,7 @@ namespace Mobility.ViewModels
                     });
                     data = null;
                     r = null;
+                    IsBusy = false;
                     UserDialogs.Instance.HideLoading();
                     return;
                 }
@@ -260,6 +274,7 @@ namespace Mobility.ViewModels
                 var responseResult = await GetContactsAsync();
                 if (responseResult == null)
                 {
+                    IsBusy = false;
                     UserDialogs.Instance.HideLoading();
                     return;
                 }
@@ -268,12 +283,14 @@ namespace Mobility.ViewModels
                     cache.InsertObject("EmergContact" + SettingsService.ItineraryNo, responseResult);
                     ShowData(responseResult);
                 }
+                IsBusy = false;
                 UserDialogs.Instance.HideLoading();
                
 
             }
             catch (Exception e)
             {
+                IsBusy = false;
                 UserDialogs.Instance.HideLoading();
                 Crashes.TrackError(e, new Dictionary<string, string>
             {
@@ -311,14 +328,13 @@ namespace Mobility.ViewModels
             public string ContactNumber { get; set; }
 
             /// <summary>
-            /// Reading this getter overwrites ContactNumber whenever it is not null, so the number
-            /// is lost after the first read.
+            /// A contact without a number shows "Not Avilable" in its place and no call option.
             /// </summary>
             public bool IsCallVisible
             {
                 get
                 {
-                    if (ContactNumber != null)
+                    if (ContactNumber == null || ContactNumber == "Not Avilable")
                     {
                         ContactNumber = "Not Avilable";
                         return false;
@@ -327,14 +343,13 @@ namespace Mobility.ViewModels
                 }
             }
             /// <summary>
-            /// Same getter side effect as IsCallVisible: a non-null ContactNumber is replaced on
-            /// read.
+            /// Same rule as IsCallVisible: no SMS option for a contact without a number.
             /// </summary>
             public bool IsSmsVisible
             {
                 get
                 {
-                    if (ContactNumber != null)
+                    if (ContactNumber == null || ContactNumber == "Not Avilable")
                     {
                         ContactNumber = "Not Avilable";
                         return false;

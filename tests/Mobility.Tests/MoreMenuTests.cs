@@ -96,6 +96,15 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void ContactDetailsAreNoLongerBusyOnceShown()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            app.Run("tap Emergency Contact", "tap Belleno Travel");
+            Assert.False(app.Phone.OnMainThread(() => ((ContactDetailsViewModel)((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext).IsBusy));
+        }
+
+        [Fact]
         public void AFailedContactLoadKeepsTheOfflineCopy()
         {
             using var app = new AppSession();
