@@ -140,11 +140,10 @@ namespace Mobility.ViewModels
         public Command StartCommand => new Command(StartBookingForm);
         public Command TermsAcceptedCommand => new Command(() => TermsAccepted = !TermsAccepted);
         /// <summary>
-        /// Throws if BookingSummary has not loaded yet, since the command reads its URL with no
-        /// null check.
+        /// The links open nothing until BookingSummary has loaded.
         /// </summary>
-        public Command DataProtectionPolicyURLCommand => new Command(async () => await Browser.OpenAsync(BookingSummary.DataProtectionPolicyUrl));
-        public Command BookingTermsURLCommand => new Command(async () => await Browser.OpenAsync(BookingSummary.TermsandconditionUrl));
+        public Command DataProtectionPolicyURLCommand => new Command(async () => { if (BookingSummary != null) await Browser.OpenAsync(BookingSummary.DataProtectionPolicyUrl); });
+        public Command BookingTermsURLCommand => new Command(async () => { if (BookingSummary != null) await Browser.OpenAsync(BookingSummary.TermsandconditionUrl); });
         public Command SubmitCommand => new Command(OnSubmit);
         public Command GoToPassengerCommand => new Command<PassengerList>(GoToPassenger);
         public Command LetsStartCommand => new Command(() => { IsBRGLandingView = false;  });
@@ -179,10 +178,12 @@ namespace Mobility.ViewModels
                 using (UserDialogs.Instance.Loading())
                 {
                     var response = await ApiService.GetDALVEVEXDetails(SettingsService.BkgNo,SettingsService.IsConsultantLogin);
-                    // Returning from inside the using still disposes the loading dialog, but
-                    // IsBusy stays true on this path.
+                    // Returning from inside the using still disposes the loading dialog.
                     if (response == null)
+                    {
+                        IsBusy = false;
                         return;
+                    }
 
                     // Pads the passenger list with blank entries up to the booked head count, e.g.
                     // 1 listed of 3 booked gives 2 empty PassengerList items to fill in.
@@ -221,7 +222,10 @@ namespace Mobility.ViewModels
                 {
                     var response = await ApiService.GetBookingSummary(SettingsService.BkgNo, SettingsService.IsConsultantLogin);
                     if (response == null)
+                    {
+                        IsBusy = false;
                         return;
+                    }
 
                     BookingSummary = response.BookingSummary;
                     App.cache.InsertObject("BookingSummary", response.BookingSummary);

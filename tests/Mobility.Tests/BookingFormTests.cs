@@ -46,6 +46,19 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AFailedBookingFormLoadLeavesTheLinksHarmlessAndTheFormNotBusy()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("tap Itinerary", "tap More");
+            app.FailServer();
+            Assert.Contains("== Booking Form ==", app.Run("tap Booking Form"));
+            Assert.DoesNotContain("[unhandled]", app.Run("tap Booking terms and conditions"));
+            Assert.DoesNotContain("[unhandled]", app.Run("tap Data protection policy"));
+            Assert.False(app.Phone.OnMainThread(() => ((BookingFormViewModel)((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext).IsBusy));
+        }
+
+        [Fact]
         public void PassengersOfTheBookingAreListedAndOpenToTheirDetails()
         {
             using var app = new AppSession();
