@@ -284,7 +284,7 @@ namespace Mobility.ViewModels
                     if (response == null || !response.Result||response.Data==null)
                     {
                         // On a failed load the alert is awaited before the form is closed.
-                        await Application.Current.MainPage.DisplayAlert("Error", response.Message, "OK");
+                        await Application.Current.MainPage.DisplayAlert("Error", response?.Message, "OK");
                         await OnBack();
                         return;
                     }
@@ -392,7 +392,7 @@ namespace Mobility.ViewModels
                 }
                 MealTypeData = new ObservableCollection<MealType>(response.AllMealType.Where(x => x.Disabled == false));
                 PassangerDetail.AdditionalDetail.SelectedMealType = MealTypeData.FirstOrDefault(x => x.Text.ToLower() == PassangerDetail.AdditionalDetail.Dietaryrequ?.ToLower() && !x.Disabled);
-                App.cache.InsertObject("GenderList", response.AllMealType);
+                App.cache.InsertObject("MealTypeList", response.AllMealType);
             }
             catch (Exception ex)
             {
@@ -472,9 +472,11 @@ namespace Mobility.ViewModels
                 using (UserDialogs.Instance.Loading())
                 {
                     // The four saves run concurrently, and each catches its own exceptions, so
-                    // WhenAll finishes after all of them whatever their results. The form closes
-                    // next, even if a save showed an error or was skipped by gender validation.
-                    await Task.WhenAll(SavePassengerDetail(), SavePassportDetail(), SaveAdditionalDetail(), SaveFrequentflyerDetails());
+                    // WhenAll finishes after all of them whatever their results. The form stays
+                    // open when a save failed or was skipped by validation.
+                    var saved = await Task.WhenAll(SavePassengerDetail(), SavePassportDetail(), SaveAdditionalDetail(), SaveFrequentflyerDetails());
+                    if (saved.Contains(false))
+                        return;
                 }
                 // The passenger list below shows what was just saved.
                 (NavigationService.PreviousPageViewModel as PassengerDetailsViewModel)?.LoadBookingClients();
@@ -514,29 +516,33 @@ namespace Mobility.ViewModels
         #endregion
 
         #region --Api Call--
-        async Task SavePassengerDetail()
+        async Task<bool> SavePassengerDetail()
         {
             try
             {
-                // Gender is required. Returning here skips only this save; the passport,
+                // Gender and title are required. Returning here skips only this save; the passport,
                 // additional and frequent flyer saves still run.
                 if (PassangerDetail.PassangerDetails.SelectedGender == null)
                 {
                     Application.Current.MainPage.DisplayAlert("Error", "Please select gender", "OK");
-                    return;
+                    return false;
+                }
+                if (PassangerDetail.PassangerDetails.SelectedTitle == null)
+                {
+                    Application.Current.MainPage.DisplayAlert("Error", "Please select title", "OK");
+                    return false;
                 }
 
                 // The picker's Value, not its display text, is what gets sent to the server.
                 PassangerDetail.PassangerDetails.Gender = PassangerDetail.PassangerDetails.SelectedGender.Value;
-                // A title selection is expected here; a null SelectedTitle throws and the error is
-                // logged by the catch below.
                 PassangerDetail.PassangerDetails.Title = PassangerDetail.PassangerDetails.SelectedTitle.Value;
                 var response = await ApiService.SavePassengerDetail(PassangerDetail.PassangerDetails);
                 if (response == null || !response.Result)
                 {
-                    Application.Current.MainPage.DisplayAlert("Error", response.Message, "OK");
-                    return;
+                    Application.Current.MainPage.DisplayAlert("Error", response?.Message, "OK");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
@@ -546,9 +552,10 @@ namespace Mobility.ViewModels
                     { "Booking number", SettingsService.BkgNo.ToString()},
                     { "Last name", SettingsService.LoginLastName}
                 });
+                return false;
             }
         }
-        async Task SavePassportDetail()
+        async Task<bool> SavePassportDetail()
         {
             try
             {
@@ -557,9 +564,10 @@ namespace Mobility.ViewModels
                     var response = await ApiService.SavePassportDetails(PassangerDetail.PassportDetail);
                     if (response == null || !response.Result)
                     {
-                        Application.Current.MainPage.DisplayAlert("Error", response.Message, "OK");
-                        return;
+                        Application.Current.MainPage.DisplayAlert("Error", response?.Message, "OK");
+                        return false;
                     }
+                    return true;
             }
             catch (Exception ex)
             {
@@ -569,9 +577,10 @@ namespace Mobility.ViewModels
                     { "Booking number", SettingsService.BkgNo.ToString()},
                     { "Last name", SettingsService.LoginLastName}
                 });
+                return false;
             }
         }
-        async Task SaveAdditionalDetail()
+        async Task<bool> SaveAdditionalDetail()
         {
             try
             {
@@ -581,8 +590,9 @@ namespace Mobility.ViewModels
                 var response = await ApiService.SaveAdditionalDetails(PassangerDetail.AdditionalDetail);
                 if (response == null || !response.Result)
                 {
-                    return;
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
@@ -592,9 +602,10 @@ namespace Mobility.ViewModels
                     { "Booking number", SettingsService.BkgNo.ToString()},
                     { "Last name", SettingsService.LoginLastName}
                 });
+                return false;
             }
         }
-        async Task SaveFrequentflyerDetails()
+        async Task<bool> SaveFrequentflyerDetails()
         {
             try
             {
@@ -603,9 +614,10 @@ namespace Mobility.ViewModels
                     var response = await ApiService.SaveFrequentflyerDetails(PassangerDetail.FrequencyFlyerDetail);
                     if (response == null || !response.Result)
                     {
-                        Application.Current.MainPage.DisplayAlert("Error", response.Message, "OK");
-                        return;
+                        Application.Current.MainPage.DisplayAlert("Error", response?.Message, "OK");
+                        return false;
                     }
+                    return true;
             }
             catch (Exception ex)
             {
@@ -615,6 +627,7 @@ namespace Mobility.ViewModels
                     { "Booking number", SettingsService.BkgNo.ToString()},
                     { "Last name", SettingsService.LoginLastName}
                 });
+                return false;
             }
         }
         #endregion

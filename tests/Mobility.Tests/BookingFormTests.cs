@@ -118,6 +118,29 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void SaveWithoutGenderOrTitleKeepsTheFormOpen()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.Run("tap Add passenger", "pick Title = Mrs", "type First name = Jane");
+            Assert.Contains("ALERT Error: Please select gender", app.Run("tap Save"));
+            Assert.Contains("[First name: Jane]", app.Run("answer OK"));
+            app.Run("back", "tap Add passenger", "pick Gender = Female", "type First name = Joan");
+            Assert.Contains("ALERT Error: Please select title", app.Run("tap Save"));
+            Assert.Contains("[First name: Joan]", app.Run("answer OK"));
+        }
+
+        [Fact]
+        public void AFailedPassengerLoadShowsAnErrorAndClosesTheForm()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.FailServer();
+            Assert.Contains("ALERT Error", app.Run("tap [image: edit]"));
+            Assert.Contains("== Passenger Details ==", app.Run("answer OK"));
+        }
+
+        [Fact]
         public void NextShowsTheBookingsContactInformation()
         {
             using var app = new AppSession();
