@@ -58,7 +58,8 @@ namespace Mobility.ViewModels
                 if (!isRefresh || !await CheckNetwork.NetConnectedAsync())
                 {
                     // The completion callback, not the value callback, clears the busy state, so
-                    // the loader hides only once the cache observable completes.
+                    // the loader hides only once the cache observable completes or fails, for
+                    // example with nothing cached yet.
                     cache.GetObject<BankDetails>("bankdetails").Subscribe(response =>
                     {
                         if (response == null)
@@ -68,7 +69,12 @@ namespace Mobility.ViewModels
                             return;
                         }
                         BankDetails = response;
+                        IsBankDetailsAvailable = true;
 
+                    }, ex =>
+                    {
+                        Device.BeginInvokeOnMainThread(() => { IsBusy = false; UserDialogs.Instance.HideLoading(); });
+                        Crashes.TrackError(ex);
                     }, () =>
                     {
                         Device.BeginInvokeOnMainThread(() => { IsBusy = false; UserDialogs.Instance.HideLoading(); });
@@ -86,6 +92,7 @@ namespace Mobility.ViewModels
                         return;
                     }
                     BankDetails = response;
+                    IsBankDetailsAvailable = true;
                     // Storing under the same "bankdetails" key that the offline branch reads lets
                     // a later offline load show this copy.
                     cache.InsertObject("bankdetails", response);
