@@ -140,7 +140,7 @@ namespace Mobility.ViewModels
                     else
                     {
                         var details = App.cache.GetObject<List<AccommodationDetail>>("stay" + SettingsService.ItineraryNo)
-                    .Subscribe(response =>
+                    .Subscribe(response => Device.BeginInvokeOnMainThread(() =>
                     {
                         if (response == null || response.Count == 0)
                         {
@@ -149,7 +149,12 @@ namespace Mobility.ViewModels
                         }
                         else
                             ShowData(response);
-                    }, async () =>
+                    }), ex => Device.BeginInvokeOnMainThread(() =>
+                    {
+                        // An entry that cannot be read is treated as an empty one.
+                        Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
+                        IsBusy = false;
+                    }), async () =>
                     {
                         // Sync time is read only after the cached list observable completes, so it
                         // describes the data just shown.
@@ -234,6 +239,7 @@ namespace Mobility.ViewModels
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 Crashes.TrackError(ex, new Dictionary<string, string>()
                 {
                     {"Account Code", SettingsService.Accountcode},
