@@ -212,6 +212,7 @@ namespace Mobility.ViewModels
                 }else
                 { 
                     FacilityItems = CurrentAccomadationItem.Stay_Facility.ToObservableCollection();
+                    FacilityVisibility = true;
                 }
 
             }catch(Exception ex)
@@ -258,9 +259,12 @@ namespace Mobility.ViewModels
                         })
                             .Subscribe(response =>
                             {
-                                // IsBusy is cleared only on a successful response; a null or
-                                // failed result leaves the busy indicator on.
-                                if (response == null) return;
+                                // A null or failed result only clears IsBusy.
+                                if (response == null || !response.Result)
+                                {
+                                    Device.BeginInvokeOnMainThread(() => { IsBusy = false; });
+                                    return;
+                                }
                                 if (response.Result)
                                 {
 
