@@ -154,12 +154,12 @@ namespace Mobility.ViewModels
                         // An entry that cannot be read is treated as an empty one.
                         Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
                         IsBusy = false;
-                    }), async () =>
+                    }), () => Device.BeginInvokeOnMainThread(async () =>
                     {
                         // Sync time is read only after the cached list observable completes, so it
                         // describes the data just shown.
                         SyncTime = await App.cache.GetObject<string>("stay" + SettingsService.ItineraryNo + "_LastSynch");
-                    });
+                    }));
                     }
                 }
                 else
