@@ -46,6 +46,19 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AFailedBookingFormLoadLeavesTheLinksHarmlessAndTheFormNotBusy()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            app.Run("tap Itinerary", "tap More");
+            app.FailServer();
+            Assert.Contains("== Booking Form ==", app.Run("tap Booking Form"));
+            Assert.DoesNotContain("[unhandled]", app.Run("tap Booking terms and conditions"));
+            Assert.DoesNotContain("[unhandled]", app.Run("tap Data protection policy"));
+            Assert.False(app.Phone.OnMainThread(() => ((BookingFormViewModel)((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.BindingContext).IsBusy));
+        }
+
+        [Fact]
         public void PassengersOfTheBookingAreListedAndOpenToTheirDetails()
         {
             using var app = new AppSession();
@@ -102,6 +115,29 @@ namespace Mobility.Tests
             Assert.Contains("[Middle name: Paul]", screen);
             Assert.Contains("[Passport number: 599900011]", screen);
             Assert.Contains("{Meal type: Vegan}", screen);
+        }
+
+        [Fact]
+        public void SaveWithoutGenderOrTitleKeepsTheFormOpen()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.Run("tap Add passenger", "pick Title = Mrs", "type First name = Jane");
+            Assert.Contains("ALERT Error: Please select gender", app.Run("tap Save"));
+            Assert.Contains("[First name: Jane]", app.Run("answer OK"));
+            app.Run("back", "tap Add passenger", "pick Gender = Female", "type First name = Joan");
+            Assert.Contains("ALERT Error: Please select title", app.Run("tap Save"));
+            Assert.Contains("[First name: Joan]", app.Run("answer OK"));
+        }
+
+        [Fact]
+        public void AFailedPassengerLoadShowsAnErrorAndClosesTheForm()
+        {
+            using var app = new AppSession();
+            OpenPassengers(app);
+            app.FailServer();
+            Assert.Contains("ALERT Error", app.Run("tap [image: edit]"));
+            Assert.Contains("== Passenger Details ==", app.Run("answer OK"));
         }
 
         [Fact]
