@@ -86,21 +86,23 @@ namespace Mobility.ViewModels
 
         }
         /// <summary>
-        /// Opens the day screen with the first ItineraryItems element as navigation data, rather
-        /// than a day number.
+        /// Opens the day screen with the day number of the first listed entry; does nothing while
+        /// the list is empty.
         /// </summary>
         private void headertab(object obj)
         {
-            NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(
-                 ItineraryItems.FirstOrDefault());
+            if (Itinerarybrief?.Count > 0)
+                NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(
+                     Itinerarybrief.First().dayNo);
         }
         /// <summary>
-        /// Opens the day screen with the last ItineraryItems element as navigation data.
+        /// Opens the day screen with the day number of the last listed entry.
         /// </summary>
         private void footertab(object obj)
         {
-            NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(
-                 ItineraryItems.LastOrDefault());
+            if (Itinerarybrief?.Count > 0)
+                NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(
+                     Itinerarybrief.Last().dayNo);
         }
         public override void InitializeAsync(object navigationData)
         {
@@ -121,7 +123,8 @@ namespace Mobility.ViewModels
             {
             Device.BeginInvokeOnMainThread(() => IsBusy = true);
             // Same cache key as the day screen, so both screens see the same list objects.
-            App.cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo).Subscribe((List<ListObject> response) =>
+            // The callbacks change bound properties, so they run on the main thread.
+            App.cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo).Subscribe((List<ListObject> response) => Device.BeginInvokeOnMainThread(() =>
             {
                 // A missing or empty cached list shows an alert. IsVisibility switches on the
                 // empty-state view instead of the list.
@@ -140,7 +143,12 @@ namespace Mobility.ViewModels
                     response.LastOrDefault().RemainVisibility = false;
                     Itinerarybrief = response.ToObservableCollection();
                 }
-            });
+            }), ex => Device.BeginInvokeOnMainThread(() =>
+            {
+                // No cached list under the key: the same alert and empty-state view.
+                Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
+                IsVisibility = true;
+            }));
             // Runs right after subscribing, not after the callback, so the busy indicator can
             // clear before the data arrives.
             Device.BeginInvokeOnMainThread(() => IsBusy = false);

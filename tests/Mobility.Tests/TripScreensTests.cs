@@ -3,6 +3,7 @@ using Akavache;
 using Mobility.Models.Accomodation;
 using Mobility.Models.ItineraryPrice;
 using Mobility.Settings;
+using Mobility.ViewModels;
 using Mobility.ViewModels.Base;
 
 namespace Mobility.Tests
@@ -51,6 +52,30 @@ namespace Mobility.Tests
             Assert.Contains("Zermatt to Geneva and home", screen);
 
             Assert.Contains("== Day by day ==", app.Run("tap Day 3"));
+        }
+
+        [Fact]
+        public void WithoutACachedItineraryTheTabShowsItsEmptyState()
+        {
+            using var app = OpenTrip(out _);
+            app.Phone.OnMainThread(() => App.cache.InvalidateObjects<object>(new[] { "Itinerary" + ViewModelLocator.Resolve<ISettingsService>().ItineraryNo }));
+            var screen = app.Run("tap Itinerary");
+            Assert.Contains("ALERT Check your internet connection and try again.", screen);
+            Assert.Contains("Content Not Found", app.Run("answer Ok"));
+        }
+
+        [Fact]
+        public void TheListsHeaderAndFooterOpenTheFirstAndTheLastDay()
+        {
+            using var app = OpenTrip(out _);
+            var vm = app.Phone.OnMainThread(() => new ItineraryViewModel());
+            vm.LoadItineraryDetails();
+            app.Run("screen");
+            app.Phone.OnMainThread(() => { vm.HeaderTabCommand.Execute(null); return 0; });
+            Assert.Contains("London to Paris", app.Run("screen"));
+            app.Run("back");
+            app.Phone.OnMainThread(() => { vm.FooterTabCommand.Execute(null); return 0; });
+            Assert.Contains("Zermatt to Geneva and home", app.Run("screen"));
         }
 
         [Fact]
