@@ -142,26 +142,23 @@ namespace Mobility.ViewModels
                         return;
                     }
 
-                    // The subscription runs asynchronously, so the indicator and flag lines after
-                    // this block can run before PriceDetails is set from the cache.
-                    App.cache.GetObject<PriceDetail>("PriceDetail" + SettingsService.ItineraryNo)
-                    .Subscribe(response =>
+                    // The cached copy is awaited, so PriceDetails is set before the indicator and
+                    // flag lines after this block run.
+                    var response = await App.cache.GetObject<PriceDetail>("PriceDetail" + SettingsService.ItineraryNo);
+                    if (response == null)
                     {
-                        if (response == null)
-                        {
-                            UserDialogs.Instance.HideLoading();
-                            // DisplayAlert is not awaited inside the subscription callback.
-                            Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
-                        }
-                        else
-                        {
-                            // Only the first include entry is rendered; FirstOrDefault gives null
-                            // for an empty list, and a null Includes list throws.
-                            var include = response.Includes.FirstOrDefault();
-                            IncludeExclude = new HtmlWebViewSource { Html = include };
-                            PriceDetails = response;
-                        }
-                    });
+                        UserDialogs.Instance.HideLoading();
+                        // DisplayAlert is not awaited here.
+                        Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
+                    }
+                    else
+                    {
+                        // Only the first include entry is rendered; FirstOrDefault gives null
+                        // for an empty list, and a null Includes list throws.
+                        var include = response.Includes.FirstOrDefault();
+                        IncludeExclude = new HtmlWebViewSource { Html = include };
+                        PriceDetails = response;
+                    }
                     keys = null;
                 }
                 #endregion
