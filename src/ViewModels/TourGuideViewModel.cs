@@ -68,7 +68,7 @@ namespace Mobility.ViewModels
             try
             {
                 // Offline, the list comes only from the cache under "TourGuide" plus the itinerary
-                // number, and is set when the observable emits.
+                // number, and is set when the observable emits; a missing key is only reported.
                 if (!await CheckNetwork.NetConnectedAsync())
                 {
                     App.cache.GetObject<ObservableCollection<TourLeaderDetails>>("TourGuide" + SettingsService.ItineraryNo).Subscribe(response =>
@@ -77,7 +77,7 @@ namespace Mobility.ViewModels
                             return;
 
                         TourLeaderItem = response;
-                    });
+                    }, ex => Crashes.TrackError(ex));
                 }
                 else
                 {

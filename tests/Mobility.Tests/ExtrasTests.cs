@@ -1,3 +1,6 @@
+using Mobility.Settings;
+using Mobility.ViewModels.Base;
+
 namespace Mobility.Tests
 {
     /// <summary>Jobs 31-33 and 44: loyalty club, tour guides, travel journal, notification token.</summary>
@@ -60,6 +63,19 @@ namespace Mobility.Tests
             // Days the server has no entry for stay empty.
             app.Run("back");
             Assert.Contains("[Notes: ]", app.Run("tap Day 4"));
+        }
+
+        [Fact]
+        public void AJournalDayBeyondTheTripsDaysIsSkipped()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            // The server holds notes for days 1 to 3.
+            app.Phone.OnMainThread(() => ViewModelLocator.Resolve<ISettingsService>().TotalDays = 2);
+            var screen = app.Run("tap Travel Journal");
+            Assert.DoesNotContain("[unhandled]", screen);
+            Assert.DoesNotContain("Day 3", screen);
+            Assert.Contains("[Notes: The Mona Lisa is smaller than we expected!]", app.Run("tap Day 2"));
         }
 
         [Fact]

@@ -60,9 +60,10 @@ namespace Mobility.ViewModels.TravelJournal
                     return;
                 foreach (var item in TravelJournalList)
                 {
-                    // A server day number outside 1 to TotalDays finds no slot and makes the next
-                    // line throw.
+                    // A server day number outside 1 to TotalDays finds no slot and is skipped.
                     var dayJournal = TravelJournal.FirstOrDefault(x => x.DayNo == item.DayNo);
+                    if (dayJournal == null)
+                        continue;
                     dayJournal.Note = item.Note;
                     dayJournal.Files = item.Files;
                 }
