@@ -144,6 +144,9 @@ namespace Mobility.ViewModels
                     }
                 }
                 LoadingText = "Loading your tour citites";
+                // A load on the same view model starts from empty city and row lists.
+                cityList.Clear();
+                CityList.Clear();
                 // The itinerary is read from the cache and never fetched here, so the city list
                 // comes from whatever the booking screens stored under this key.
                 cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo)
@@ -221,11 +224,14 @@ namespace Mobility.ViewModels
                 foreach (var item in cityList)
                 {
                     // A position counts as missing only when both latitude and longitude are
-                    // exactly zero. The first geocoding match is taken.
+                    // exactly zero. The first geocoding match is taken; a city with no match is
+                    // left without a location id.
                     if (item.CityPosition.Latitude == 0.0 && item.CityPosition.Longitude == 0.0)
                     {
-                        var position = await Geocoding.GetLocationsAsync(item.CityName);
-                        item.CityPosition = new Position(position.FirstOrDefault().Latitude, position.FirstOrDefault().Longitude);
+                        var position = (await Geocoding.GetLocationsAsync(item.CityName)).FirstOrDefault();
+                        if (position == null)
+                            continue;
+                        item.CityPosition = new Position(position.Latitude, position.Longitude);
                     }
                     // The forecast API works with a location id, so every city needs its position
                     // resolved into an id first.
@@ -280,7 +286,7 @@ namespace Mobility.ViewModels
                                 {
                                     var weatherData = await ApiService.GetAccuWeather5Days(item.CityId);
                                     if (weatherData == null)
-                                        return;
+                                        continue;
                                     // Any older window stored for this city is found by name
                                     // containment and removed before the new one is inserted.
                                     var itemsToRemove = keys.Where(i => i.Contains(item.CityName));
@@ -290,10 +296,10 @@ namespace Mobility.ViewModels
                                     }
                                     App.cache.InsertObject(cityName, weatherData);
                                     SyncTime = DateTime.Now.ToString();
-                                    // Reading back through the cache keeps one path that turns
-                                    // forecasts into today's rows.
-                                    LoadDataFromCacheAsync(item);
                                 }
+                                // Reading back through the cache keeps one path that turns
+                                // forecasts into today's rows.
+                                LoadDataFromCacheAsync(item);
                             }
                         }
                     }
@@ -309,20 +315,20 @@ namespace Mobility.ViewModels
                             {
                                 var weatherData = await ApiService.GetAccuWeather5Days(item.CityId);
                                 if (weatherData == null)
-                                    return;
+                                    continue;
                                 App.cache.InsertObject(cityName, weatherData);
                             }
                             LoadDataFromCacheAsync(item);
                         }
-                        // When no city has a location id, nothing can be shown, so the loading
-                        // state is cleared and an alert is raised.
-                        var cityWeatherData = items.Where(i => !string.IsNullOrEmpty(i.CityId))?.ToList();
-                        if (cityWeatherData?.Count == 0)
-                        {
-                            Device.BeginInvokeOnMainThread(() => UserDialogs.Instance.HideLoading());
-                            Xamarin.Forms.Application.Current.MainPage.DisplayAlert("AccuWeather not provided weather info", "Alert", "Ok");
-                            Device.BeginInvokeOnMainThread(() => IsBusy = false);
-                        }
+                    }
+                    // When no city has a location id, nothing can be shown, so the loading
+                    // state is cleared and an alert is raised.
+                    var cityWeatherData = items.Where(i => !string.IsNullOrEmpty(i.CityId))?.ToList();
+                    if (cityWeatherData?.Count == 0)
+                    {
+                        Device.BeginInvokeOnMainThread(() => UserDialogs.Instance.HideLoading());
+                        Xamarin.Forms.Application.Current.MainPage.DisplayAlert("AccuWeather not provided weather info", "Alert", "Ok");
+                        Device.BeginInvokeOnMainThread(() => IsBusy = false);
                     }
                 });
 
@@ -340,7 +346,7 @@ namespace Mobility.ViewModels
 
         /// <summary>
         /// Builds today's row for one city from its cached five-day forecast. Cities without a
-        /// location id are skipped.
+        /// location id or a stored forecast are skipped.
         /// </summary>
         public void LoadDataFromCacheAsync(AccuCity item)
         {
@@ -400,7 +406,7 @@ namespace Mobility.ViewModels
                         Device.BeginInvokeOnMainThread(() => IsBusy = false);
                     }
                     UserDialogs.Instance.HideLoading();
-                });
+                }, ex => Device.BeginInvokeOnMainThread(() => IsBusy = false));
             }
             catch (Exception ex)
             {

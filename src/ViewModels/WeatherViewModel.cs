@@ -211,10 +211,10 @@ namespace Mobility.ViewModels
             try
             {
                 // The cached object is assumed to hold a forecast in the AccuWeather shape; a
-                // missing key makes this observable fail, and no error handler is passed to
-                // Subscribe.
+                // missing key makes this observable fail, which only clears IsBusy. The bound
+                // properties are set on the main thread.
                 var respose = App.cache.GetObject<AccuWeatherBase>(cachekeyforweek);
-                respose.Subscribe((response) =>
+                respose.Subscribe((response) => Device.BeginInvokeOnMainThread(() =>
                {
 
                try
@@ -299,7 +299,7 @@ namespace Mobility.ViewModels
                    // Runs whether or not building succeeded, so the busy indicator is always
                    // cleared once data arrives.
                    Device.BeginInvokeOnMainThread(() => IsBusy = false);
-               });
+               }), ex => Device.BeginInvokeOnMainThread(() => IsBusy = false));
 
             }
             catch (Exception ex)

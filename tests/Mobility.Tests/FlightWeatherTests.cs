@@ -223,6 +223,67 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void ACityTheGeocoderCannotFindLeavesTheLaterCitiesTheirWeather()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                Settings.ItineraryNo = "T3";
+                App.cache.InsertObject("ItineraryT3", new object[]
+                {
+                    new { dayNo = 1, city = "Atlantis" },
+                    new { dayNo = 2, city = "Paris", Latitude = 48.86, Longitude = 2.35 },
+                });
+                var model = new WeatherCitiesViewModel();
+                model.GetCitiesDataAsync();
+                return model;
+            });
+            app.Run("screen");
+            Assert.Equal(new[] { "Paris 12 °C/21 °C" }, vm.CitiesList.Select(c => c.cityName + " " + c.tempText));
+        }
+
+        [Fact]
+        public void WithoutALocatedCityTheLoadEndsWithAnAlert()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips();
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                Settings.ItineraryNo = "T4";
+                App.cache.InsertObject("ItineraryT4", new object[] { new { dayNo = 1, city = "Atlantis" } });
+                var model = new WeatherCitiesViewModel();
+                model.GetCitiesDataAsync();
+                return model;
+            });
+            Assert.Contains("ALERT AccuWeather not provided weather info", app.Run("screen"));
+            Assert.False(vm.IsBusy);
+        }
+
+        [Fact]
+        public void ASecondLoadOnANewDayListsEachCityOnce()
+        {
+            using var app = new AppSession();
+            OpenMore(app);
+            var vm = app.Phone.OnMainThread(() =>
+            {
+                var model = new WeatherCitiesViewModel();
+                model.GetCitiesDataAsync();
+                return model;
+            });
+            app.Run("screen");
+            // The next day, today's stored list is gone.
+            app.Phone.OnMainThread(() =>
+            {
+                App.cache.InvalidateObjects<object>(new[] { "CityWeather" + Settings.ItineraryNo + "_" + DateTime.Today.ToString() });
+                vm.GetCitiesDataAsync();
+                return 0;
+            });
+            app.Run("screen");
+            Assert.Equal(new[] { "Paris", "Geneva", "Zermatt" }, vm.CitiesList.Select(c => c.cityName));
+        }
+
+        [Fact]
         public void ACityShowsTheForecastDatedToday()
         {
             using var app = new AppSession();
