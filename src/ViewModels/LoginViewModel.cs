@@ -185,8 +185,7 @@ namespace Mobility.ViewModels
                     if (response.Result)
                     {
                         // int.Parse throws on a non-numeric booking number; the catch below
-                        // records the exception but shows no message, so the user sees nothing
-                        // happen.
+                        // records the exception and shows the sign-in failure.
                         SettingsService.LoginBookingNumber = int.Parse(BookingNumber.Value);
                         SettingsService.LoginLastName = response.LName;
                         SettingsService.Accountcode = response.AccountCode;
@@ -220,6 +219,7 @@ namespace Mobility.ViewModels
             catch (Exception ex)
             {
                 MSAppCrashes.TrackError(ex, new Dictionary<string, string> { { "Booking number", this.BookingNumber.Value }, { "Last name", this.Lastname.Value }, });
+                await Application.Current.MainPage.DisplayAlert("Login failed", "Unable to sign in. Please try again.", "OK");
             }
         }
 
