@@ -162,8 +162,7 @@ namespace Mobility.ViewModels
                         IsEditable = (UserData.FutureBkgCount == 0) ? true : false;
                         return;
                     }
-                    // The cached object is shown as stored. The gender selector is not set on this
-                    // path, so SelectedGender keeps its current value.
+                    // The cached object is shown as stored.
                     cache.GetObject<UserData>("UserData").Subscribe(response =>
                     {
                         if (response == null)
@@ -172,7 +171,12 @@ namespace Mobility.ViewModels
                             Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
                             return;
                         }
+                        // Kept as the object that UpdateUserData posts, with the gender selector and
+                        // the editing lock set from it, as on the server path.
+                        userData = response;
                         UserData = response;
+                        SelectedGender = response.Gender == "M" ? 1 : response.Gender == "F" ? 2 : response.Gender == "O" ? 3 : 0;
+                        IsEditable = (UserData.FutureBkgCount == 0) ? true : false;
                         UserDialogs.Instance.HideLoading();
                     });
                 }

@@ -160,6 +160,22 @@ namespace Mobility.Tests
         }
 
         [Fact]
+        public void AProfileOpenedOfflineIsSavedOnceOnline()
+        {
+            using var app = new AppSession();
+            app.LogInToTrips("300400", "Jones");
+            app.Run("menu", "tap Profile");
+            app.StopServer();
+            Assert.Contains("[City: Edinburgh]", app.Run("menu", "tap Dashboard", "menu", "tap Profile"));
+            app.StartServer();
+            app.Run("type City = Leeds", "tap Submit");
+            var saved = app.Get("/api/Client/GetUserDataAsync?accountCode=500201").Replace(" ", "");
+            Assert.Contains("\"city\":\"Leeds\"", saved, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("\"title\":\"Mrs\"", saved, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("\"gender\":\"F\"", saved, StringComparison.OrdinalIgnoreCase);
+        }
+
+        [Fact]
         public void ProfileSaveOfflineShowsTheCodesMessage()
         {
             using var app = new AppSession();
