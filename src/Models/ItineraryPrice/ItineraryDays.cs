@@ -42,15 +42,14 @@ namespace Mobility.Models.ItineraryPrice
             {
                 // DateTime.Parse uses the current culture and throws when fromDate is null or
                 // unparsable. Any time part is ignored by the format below.
-                DateTime DateBreak = DateTime.Parse(fromDate);
+                DateTime date = DateTime.Parse(fromDate);
                 // English ordinal suffix. The 11, 12 and 13 exclusions give "11th", "12th" and
                 // "13th", while 21, 22 and 23 give "21st", "22nd" and "23rd". Every other day gets
                 // "th".
-                string Format = (DateBreak.Day % 10 == 1 && DateBreak.Day != 11) ? "st" : ((DateBreak.Day % 10 == 2 && DateBreak.Day != 12) ? "nd" : ((DateBreak.Day % 10 == 3 && DateBreak.Day != 13) ? "rd" : "th"));
+                string suffix = (date.Day % 10 == 1 && date.Day != 11) ? "st" : ((date.Day % 10 == 2 && date.Day != 12) ? "nd" : ((date.Day % 10 == 3 && date.Day != 13) ? "rd" : "th"));
                 // The suffix is placed between the day number and the month, e.g. day 22 gives
                 // "... 22nd ...". Day and month names follow the current culture.
-                string stringDate = string.Format("{0:ddd d}{1} {0:MMM yyyy}", DateBreak, Format);
-                return stringDate;
+                return string.Format("{0:ddd d}{1} {0:MMM yyyy}", date, suffix);
             }
         }
 
