@@ -26,8 +26,7 @@ namespace Mobility.Models.Accomodation
         /// 11 to 13 get "th", other days ending in 1, 2 or 3 get "st", "nd" or "rd".
         /// </summary>
         public string depDateFormat { get {
-                DateTime date = depDate;
-                var day = date.Day;
+                var day = depDate.Day;
 
                 string suffix = (day % 10 == 1 && day != 11) ? "st" :
                                 (day % 10 == 2 && day != 12) ? "nd" :

@@ -70,8 +70,7 @@ namespace Mobility.Models.DashBoard
         public string StartDate {
             get
             {
-                DateTime date = fromDate;
-                var day = date.Day;
+                var day = fromDate.Day;
 
                 // Ordinal suffix rule: days 1, 21 and 31 get "st", 2 and 22 get "nd", 3 and 23 get
                 // "rd", and 11, 12 and 13 get "th". ddd and MMM use the current culture's names.
@@ -85,8 +84,7 @@ namespace Mobility.Models.DashBoard
         public string EndDate {
             get
             {
-                DateTime date = toDate;
-                var day = date.Day;
+                var day = toDate.Day;
 
                 string suffix = (day % 10 == 1 && day != 11) ? "st" :
                                 (day % 10 == 2 && day != 12) ? "nd" :
@@ -195,10 +193,8 @@ namespace Mobility.Models.DashBoard
             // Reading TripType here also resets CountdownVisibility before the checks below.
             if (TripType == "CONF")
             {
-                TimeSpan timeSpan = fromDate - DateTime.Now;
-                double totalSeconds = timeSpan.TotalSeconds;
                 // Matches Countdown's own cut-off, which treats one second or less as finished.
-                if (totalSeconds > 1)
+                if ((fromDate - DateTime.Now).TotalSeconds > 1)
                 {
                     CountdownVisibility = true;
                     _countdown.EndDate = fromDate;
