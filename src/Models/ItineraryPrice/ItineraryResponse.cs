@@ -387,10 +387,10 @@ namespace Mobility.Models.ItineraryPrice
                     // unset DateTime prints its default date.
                     return this.airline_Name + iFlightNo +
                         "<br><br>Departs<br>" + this.depDate.ToString("dd MMMM yyyy") + " " +
-                        (depTime > new TimeSpan(0, 0, 0) ? depTime.ToString(@"hh\:mm") : "") +
+                        (depTime > TimeSpan.Zero ? depTime.ToString(@"hh\:mm") : "") +
                         frAirport +
                         "<br><br>Arrive" + (arrDate == depDate ? "" : string.Format(" (+{0} {1})", addDays, addDays == 1 ? "Day" : "Days")) + "<br>" + this.arrDate.ToString("dd MMMM yyyy") + " " +
-                        (arrTime > new TimeSpan(0, 0, 0) ? arrTime.ToString(@"hh\:mm") : "") +
+                        (arrTime > TimeSpan.Zero ? arrTime.ToString(@"hh\:mm") : "") +
                         toAirport;
 
                 }
@@ -399,23 +399,23 @@ namespace Mobility.Models.ItineraryPrice
                     string itinPickPoint = "";
                     // A pick-up block appears only when a departure time is set, even if fromPlace
                     // has a value.
-                    if (!string.IsNullOrEmpty(fromPlace) || depTime != new TimeSpan(0, 0, 0))
+                    if (!string.IsNullOrEmpty(fromPlace) || depTime != TimeSpan.Zero)
                     {
-                        if (depTime > new TimeSpan(0, 0, 0))
+                        if (depTime > TimeSpan.Zero)
                             itinPickPoint = "<br>Pick up<br>" + new DateTime().Add(depTime).ToString("hh\\:mm tt") + "<br>";
                     }
                     string itinPickLocation = string.IsNullOrEmpty(fromPlace) ? "" : fromPlace + "<br>";
 
-                    string itinPickupTime = "";
-                    if (!string.IsNullOrEmpty(toPlace) || arrTime != new TimeSpan(0, 0, 0))
+                    string itinDropOffPoint = "";
+                    if (!string.IsNullOrEmpty(toPlace) || arrTime != TimeSpan.Zero)
                     {
-                        itinPickupTime = "<br>Drop off<br>" + (arrTime > new TimeSpan(0, 0, 0) ? new DateTime().Add(arrTime).ToString("hh\\:mm tt") + "<br>" : "");
+                        itinDropOffPoint = "<br>Drop off<br>" + (arrTime > TimeSpan.Zero ? new DateTime().Add(arrTime).ToString("hh\\:mm tt") + "<br>" : "");
                     }
-                    string itinPickUpLocation = string.IsNullOrEmpty(toPlace) ? "" : toPlace + "<br>";
+                    string itinDropOffLocation = string.IsNullOrEmpty(toPlace) ? "" : toPlace + "<br>";
 
                     // Bold and italic tags are stripped from componentText; a null componentText
                     // adds nothing.
-                    return itinPickPoint + itinPickLocation + itinPickupTime + itinPickUpLocation + "<br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
+                    return itinPickPoint + itinPickLocation + itinDropOffPoint + itinDropOffLocation + "<br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
                     
 
                 }
@@ -424,20 +424,20 @@ namespace Mobility.Models.ItineraryPrice
                     string excPickPoint = "";
                     // The pick-up heading is shown when either point or place is given or a time
                     // is set; the location falls back from frPoint to fromPlace.
-                    if (!(string.IsNullOrEmpty(frPoint) && string.IsNullOrEmpty(fromPlace)) || depTime != new TimeSpan(0, 0, 0))
+                    if (!(string.IsNullOrEmpty(frPoint) && string.IsNullOrEmpty(fromPlace)) || depTime != TimeSpan.Zero)
                     {
-                        excPickPoint = "<br>Pick up<br>" + (depTime > new TimeSpan(0, 0, 0) ? new DateTime().Add(depTime).ToString("hh\\:mm tt") + "<br>" : "");
+                        excPickPoint = "<br>Pick up<br>" + (depTime > TimeSpan.Zero ? new DateTime().Add(depTime).ToString("hh\\:mm tt") + "<br>" : "");
                     }
                     string excPickLocation = string.IsNullOrEmpty(frPoint) ? fromPlace + "<br>" : frPoint + "<br>";
 
-                    string excPickupTime = "";
-                    if (!(string.IsNullOrEmpty(toPoint) && string.IsNullOrEmpty(toPlace)) || arrTime != new TimeSpan(0, 0, 0))
+                    string excDropOffPoint = "";
+                    if (!(string.IsNullOrEmpty(toPoint) && string.IsNullOrEmpty(toPlace)) || arrTime != TimeSpan.Zero)
                     {
-                        excPickupTime = "<br>Drop off<br>" + (arrTime > new TimeSpan(0, 0, 0) ? new DateTime().Add(arrTime).ToString("hh\\:mm tt") + "<br>" : "");
+                        excDropOffPoint = "<br>Drop off<br>" + (arrTime > TimeSpan.Zero ? new DateTime().Add(arrTime).ToString("hh\\:mm tt") + "<br>" : "");
                     }
-                    string excPickUpLocation = string.IsNullOrEmpty(toPoint) ? toPlace + "<br>" : toPoint + "<br>";
+                    string excDropOffLocation = string.IsNullOrEmpty(toPoint) ? toPlace + "<br>" : toPoint + "<br>";
 
-                    return excPickPoint + excPickLocation + excPickupTime + excPickUpLocation + "<br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
+                    return excPickPoint + excPickLocation + excDropOffPoint + excDropOffLocation + "<br>" + this.componentText?.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "");
                     
 
                 }
@@ -451,15 +451,13 @@ namespace Mobility.Models.ItineraryPrice
                     ))
                 {
                     string cpntJourney = (!string.IsNullOrEmpty(this.frCityName) || !string.IsNullOrEmpty(this.frCityName)) ? this.frCityName + " - " + this.toCityName : "";
-                    // This local shadows the cpntType property for the rest of the block; it holds
-                    // the ", X Journey" text.
-                    string cpntType = !string.IsNullOrEmpty(cpnt_Type_Desc) ? ", " + cpnt_Type_Desc + " Journey" : "";
+                    string cpntJourneyType = !string.IsNullOrEmpty(cpnt_Type_Desc) ? ", " + cpnt_Type_Desc + " Journey" : "";
                     // The time range is shown when either time is non-zero, so a missing one
                     // prints as "00:00".
-                    string cpntDuration = (new TimeSpan(0, 0, 0) < this.depTime || new TimeSpan(0, 0, 0) < this.arrTime) ? " (" + this.depTime.ToString(@"hh':'mm") + " - " + this.arrTime.ToString(@"hh':'mm") + ")" : "";
-                    string cpntVechile = !string.IsNullOrEmpty(this.vehicle) ? " By: " + this.vehicle : "";
+                    string cpntDuration = (TimeSpan.Zero < this.depTime || TimeSpan.Zero < this.arrTime) ? " (" + this.depTime.ToString(@"hh':'mm") + " - " + this.arrTime.ToString(@"hh':'mm") + ")" : "";
+                    string cpntVehicle = !string.IsNullOrEmpty(this.vehicle) ? " By: " + this.vehicle : "";
                     string cpntText = !string.IsNullOrEmpty(this.componentText) ? "<br><br>" + this.componentText.Replace("<strong>", "").Replace("</strong>", "").Replace("<em>", "").Replace("</em>", "") : "";
-                    return cpntJourney + cpntType + cpntDuration + cpntVechile + cpntText;
+                    return cpntJourney + cpntJourneyType + cpntDuration + cpntVehicle + cpntText;
                    
                 }
                 else if (string.Equals(cpntType, "CARH"))
