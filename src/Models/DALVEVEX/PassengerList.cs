@@ -20,7 +20,7 @@ namespace Mobility.Models.DALVEVEX
         [JsonProperty("lName")]
         public string LName { get; set; }
         /// <summary>
-        /// Gender is read as an DALVEVEXDetailGender, while the picker selection uses the separate
+        /// Gender is read as a DALVEVEXDetailGender, while the picker selection uses the separate
         /// Gender type below. The two are not linked here.
         /// </summary>
         [JsonProperty("gender")]

@@ -79,7 +79,7 @@ namespace Mobility.Models.DashBoard
                     return null;
             }
         }
-        public bool AccmodVisibility
+        public bool ItinAccomVisibility
         {
             get
             {

@@ -32,7 +32,7 @@ namespace Mobility.Models.DashBoard
         /// The first name is shown with only its first letter capitalized, so "jOHN" becomes
         /// "John". An empty or missing name gives an empty string.
         /// </summary>
-        public string ExpNm
+        public string CapitalizedFirstName
         {
             get
             {
