@@ -126,7 +126,8 @@ namespace Mobility.Models
                 _depDate = value;
                 OnPropertyChanged("depDate");
             }
-        }        public string depTime { get; set; }
+        }
+        public string depTime { get; set; }
         public string vehicle { get; set; }
         public string classOfTravelCode { get; set; }
         public string classOfTravelDesc { get; set; }
