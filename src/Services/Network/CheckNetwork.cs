@@ -16,16 +16,7 @@ namespace Mobility.Services.Network
             {
                 try
                 {
-                    bool remoteReachable = await CrossConnectivity.Current.IsRemoteReachable(TravellerAppConfig.Instance.ReachabilityHost, 80, 5000);
-                    if (remoteReachable == true)
-                    {
-                        return true;
-                    }
-                        
-                    else
-                    {
-                        return false;
-                    }
+                    return await CrossConnectivity.Current.IsRemoteReachable(TravellerAppConfig.Instance.ReachabilityHost, 80, 5000);
                 }
                 catch (Exception)
                 {
