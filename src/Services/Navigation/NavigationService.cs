@@ -17,11 +17,9 @@ namespace Mobility.Services.Navigation
 		{
 			get
 			{
-				var navigationService = (Application.Current.MainPage as CustomNavigationView);
+				var navigationPage = Application.Current.MainPage as CustomNavigationView;
 				// The page just below the top of the stack; at least two pages must be on it.
-				var mainPage = navigationService.Navigation.NavigationStack[navigationService.Navigation.NavigationStack.Count - 2].BindingContext;
-
-				return (mainPage as ViewModelBase);
+				return navigationPage.Navigation.NavigationStack[navigationPage.Navigation.NavigationStack.Count - 2].BindingContext as ViewModelBase;
 			}
 		}
 
@@ -85,8 +83,7 @@ namespace Mobility.Services.Navigation
 
 		public async Task RemoveBackStackAsync(object parameter = null)
 		{
-			var mainpage = Application.Current.MainPage;
-			var navigationPage = mainpage as CustomNavigationView;
+			var navigationPage = Application.Current.MainPage as CustomNavigationView;
 			if (navigationPage != null)
 				await navigationPage.PopToRootAsync();
 		}
@@ -148,7 +145,7 @@ namespace Mobility.Services.Navigation
 
 				// Not awaited: navigation returns before the view model finishes loading, and its
 				// exceptions are not caught here.
-				(page.BindingContext as Mobility.ViewModels.Base.ViewModelBase).InitializeAsync(parameter);
+				(page.BindingContext as ViewModelBase).InitializeAsync(parameter);
 			}
 			catch (Exception ex)
 			{
@@ -168,8 +165,7 @@ namespace Mobility.Services.Navigation
 				var viewName = viewModelType.FullName.Replace("Model", string.Empty);
 				var viewAssemblyName = viewModelType.GetTypeInfo().Assembly.FullName;
 				var viewAssemblyQualifiedName = string.Format(CultureInfo.InvariantCulture, "{0}, {1}", viewName, viewAssemblyName);
-				Type viewType = Type.GetType(viewAssemblyQualifiedName);
-				return viewType;
+				return Type.GetType(viewAssemblyQualifiedName);
 			}
 			catch (Exception ex)
 			{
@@ -192,8 +188,7 @@ namespace Mobility.Services.Navigation
 					throw new Exception($"Cannot locate page type for {viewModelType}");
 				}
 
-				Page page = Activator.CreateInstance(pageType) as Page;
-				return page;
+				return Activator.CreateInstance(pageType) as Page;
 			}
 			catch (Exception ex)
 			{
