@@ -22,7 +22,7 @@ namespace Mobility.Settings
 
         string StatusCode { get; set; }
 
-        int itinaraySeqNo { get; set; }
+        int ItinerarySeqNo { get; set; }
 
         string ItineraryNo { get; set; }
 
@@ -90,6 +90,6 @@ namespace Mobility.Settings
 
         bool ImportantInformationShowInd { get; set; }
 
-        string ImporantInformationLabel { get; set; }
+        string ImportantInformationLabel { get; set; }
     }
 }

@@ -107,7 +107,10 @@ namespace Mobility.Settings
             set => Xamarin.Essentials.Preferences.Set("AllowGpsLocation", value);
         }
 
-        public int itinaraySeqNo
+        /// <summary>
+        /// The key keeps its stored spelling.
+        /// </summary>
+        public int ItinerarySeqNo
         {
             get => Xamarin.Essentials.Preferences.Get("itinaraySeqNo", 0);
             set => Xamarin.Essentials.Preferences.Set("itinaraySeqNo", value);
@@ -123,9 +126,9 @@ namespace Mobility.Settings
         /// When unset, returns the default below, which is a date string rather than an empty
         /// string.
         /// </summary>
-        public string  WeatherEndDate
+        public string WeatherEndDate
         {
-            get => Xamarin.Essentials.Preferences.Get("WeatherEndDate", WeatherLastDateDefault);
+            get => Xamarin.Essentials.Preferences.Get("WeatherEndDate", WeatherEndDateDefault);
             set => Xamarin.Essentials.Preferences.Set("WeatherEndDate", value);
         }
 
@@ -139,7 +142,7 @@ namespace Mobility.Settings
         /// ToString() formats in the current culture, so this default must be parsed with that same
         /// culture. Both weather defaults share the same point in time.
         /// </summary>
-        private readonly string WeatherLastDateDefault = new DateTime(2000, 1, 1, 12, 0, 0).ToString();
+        private readonly string WeatherEndDateDefault = new DateTime(2000, 1, 1, 12, 0, 0).ToString();
         private readonly string WeatherStartDateDefault = new DateTime(2000, 1, 1, 12, 0, 0).ToString();
 
         public bool IsConsultantLogin
@@ -212,7 +215,7 @@ namespace Mobility.Settings
         /// <summary>
         /// The key keeps this spelling; changing it orphans values already saved.
         /// </summary>
-        public string ImporantInformationLabel
+        public string ImportantInformationLabel
         {
             get => Xamarin.Essentials.Preferences.Get("ImporantInformationLabel", string.Empty);
             set => Xamarin.Essentials.Preferences.Set("ImporantInformationLabel", value);

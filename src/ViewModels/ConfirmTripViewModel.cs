@@ -834,7 +834,7 @@ namespace Mobility.ViewModels
                     SettingsService.EssentialInformationShowInd = data.EssentialInformationShowInd ;
                     SettingsService.EssentialInformationLabel= data.EssentialInformationLabel;
                     SettingsService.ImportantInformationShowInd = data.ImportantInformationShowInd;
-                    SettingsService.ImporantInformationLabel = data.ImporantInformationLabel;
+                    SettingsService.ImportantInformationLabel = data.ImporantInformationLabel;
                     
 
 
