@@ -812,7 +812,7 @@ namespace Mobility.ViewModels
                         if (docitem.ImageDocVisibility)
                         {
                             downloader.OnFileDownloaded += OnFileDownloaded;
-                            downloader.DownlodDocInBckg(docURL, filename);
+                            downloader.DownloadDocumentInBackground(docURL, filename);
                             return;
                         }
 

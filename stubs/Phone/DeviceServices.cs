@@ -76,7 +76,7 @@ namespace PhoneStandIn
         public string GetPath() { return AppData.Directory; }
 
         /// <summary>Downloads in the background, then raises OnFileDownloaded on the main thread.</summary>
-        public void DownlodDocInBckg(string fileurl, string filename)
+        public void DownloadDocumentInBackground(string fileurl, string filename)
         {
             Task.Run(async () =>
             {

@@ -12,14 +12,14 @@ namespace Mobility.Services.Share
         Task<bool> SaveDocumentAsync(byte[] data, string filename);
 
         /// <summary>
-        /// Raised when a download started by DownlodDocInBckg finishes.
+        /// Raised when a download started by DownloadDocumentInBackground finishes.
         /// </summary>
         event EventHandler<Mobility.Service.DownloadEventArgs> OnFileDownloaded;
 
         /// <summary>
         /// Returns at once, and completion is reported only through OnFileDownloaded.
         /// </summary>
-        void DownlodDocInBckg(string fileurl, string filename);
+        void DownloadDocumentInBackground(string fileurl, string filename);
 
         string GetPath();
 
