@@ -53,13 +53,13 @@ namespace Mobility.Services.RequestProviderService
                         {
                             // Identifier format "|booking|lastname", e.g. booking 12345 and
                             // "Smith" give "|12345|Smith".
-                            var LoginInput = new Models.LoginInputModel { EmailId = string.Format("|{0}|{1}", SettingsService.LoginBookingNumber, SettingsService.LoginLastName) };
+                            var loginInput = new Models.LoginInputModel { EmailId = string.Format("|{0}|{1}", SettingsService.LoginBookingNumber, SettingsService.LoginLastName) };
 
                             var authRequest = new HttpRequestMessage
                             {
                                 Method = HttpMethod.Post,
                                 RequestUri = new Uri(TravellerAppConfig.Instance.APIUrl + "/api/Authentication/authclient"),
-                                Content = new StringContent(JsonConvert.SerializeObject(LoginInput), System.Text.Encoding.UTF8, "application/json"),
+                                Content = new StringContent(JsonConvert.SerializeObject(loginInput), System.Text.Encoding.UTF8, "application/json"),
                             };
 
 
