@@ -142,8 +142,7 @@ namespace Mobility.Services.CallApiService
                 });
                 // Refit throws on a non-success status. That exception lands in the catch below,
                 // so a rejected login arrives as Result = false rather than as an exception.
-                var response = await prirelorLoginApi.AuthenticateUser(Request);
-                return response;
+                return await prirelorLoginApi.AuthenticateUser(Request);
             }
             catch (Exception ex)
             {
@@ -158,8 +157,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBriefItineraries(ItineraryNo);
-                return response;
+                return await ObneRexApi.GetBriefItineraries(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -171,8 +169,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var model = await ObneRexApi.GetDayWiseItinerary(ItineraryNo, dayno);
-                return model;
+                return await ObneRexApi.GetDayWiseItinerary(ItineraryNo, dayno);
             }
             catch (Exception ex)
             {
@@ -185,8 +182,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var model = await ObneRexApi.GetCompleteItinerary(ItineraryNo);
-                return model;
+                return await ObneRexApi.GetCompleteItinerary(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -200,8 +196,7 @@ namespace Mobility.Services.CallApiService
             try
             {
                 // The branch code always comes from the app config, not from the caller.
-                var tripsresponse = await ObneRexApi.GetTrips(accountCode, TravellerAppConfig.Instance.BranchCode);
-                return tripsresponse;
+                return await ObneRexApi.GetTrips(accountCode, TravellerAppConfig.Instance.BranchCode);
             }
             catch (Exception ex)
             {
@@ -214,8 +209,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var expert = await ObneRexApi.GetTravelExpert(ItineraryNo);
-                return expert;
+                return await ObneRexApi.GetTravelExpert(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -229,8 +223,7 @@ namespace Mobility.Services.CallApiService
             
             try
             {
-                var stays = await ObneRexApi.GetStayList(ItineraryNo);
-                return stays;
+                return await ObneRexApi.GetStayList(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -243,8 +236,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.GetCompleteItinerary(itineraryno);
-                return time;
+                return await ObneRexApi.GetCompleteItinerary(itineraryno);
             }
             catch (Exception ex)
             {
@@ -257,8 +249,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var flight = await ObneRexApi.GetFlightList(ItineraryNo);
-                return flight;
+                return await ObneRexApi.GetFlightList(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -271,8 +262,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetPassengerInfo(ItineraryNo);
-                return response;
+                return await ObneRexApi.GetPassengerInfo(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -328,8 +318,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var countryresponse = await ObneRexApi.GetCountryList(ItineraryNo);
-                return countryresponse;
+                return await ObneRexApi.GetCountryList(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -343,8 +332,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var document = await ObneRexApi.GetAllDocuments(itineraryNo);
-                return document;
+                return await ObneRexApi.GetAllDocuments(itineraryNo);
             }
             catch (Exception ex)
             {
@@ -361,8 +349,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.RegisterUserForFCM(id, token);
-                return response;
+                return await ObneRexApi.RegisterUserForFCM(id, token);
             }
             catch (Exception ex)
             {
@@ -375,8 +362,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var document = await ObneRexApi.DeleteDocument(seqNo, itineraryno);
-                return document;
+                return await ObneRexApi.DeleteDocument(seqNo, itineraryno);
             }
             catch (Exception ex)
             {
@@ -389,8 +375,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var flightinfo = await ObneRexApi.GetLiveFlightData(flightno);
-                return flightinfo;
+                return await ObneRexApi.GetLiveFlightData(flightno);
             }
             catch (Exception ex)
             {
@@ -435,8 +420,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var tourguide = await ObneRexApi.GetTourGuide(ItineraryNo);
-                return tourguide;
+                return await ObneRexApi.GetTourGuide(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -449,8 +433,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var imp = await ObneRexApi.GetImportantInfo(ItineraryNo);
-                return imp;
+                return await ObneRexApi.GetImportantInfo(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -462,8 +445,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var facility = await ObneRexApi.GetStayFacility(hotelcode);
-                return facility;
+                return await ObneRexApi.GetStayFacility(hotelcode);
             }
             catch (Exception ex)
             {
@@ -507,8 +489,7 @@ namespace Mobility.Services.CallApiService
                 HttpResponseMessage response = await httpClient.GetAsync(url);
                 if (response.IsSuccessStatusCode)
                 {
-                    var bytearray = await response.Content.ReadAsByteArrayAsync();
-                    return bytearray;
+                    return await response.Content.ReadAsByteArrayAsync();
                 }
                 else
                 {
@@ -528,8 +509,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var emergcontac = await ObneRexApi.GetTourEmergContacts(itineraryno);
-                return emergcontac;
+                return await ObneRexApi.GetTourEmergContacts(itineraryno);
             }
             catch (Exception ex)
             {
@@ -569,8 +549,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var AccuWeather = await WeatherApi.GetAccuWeather5Days(cityid, TravellerAppConfig.Instance.WeatherApiKey);
-                return AccuWeather;
+                return await WeatherApi.GetAccuWeather5Days(cityid, TravellerAppConfig.Instance.WeatherApiKey);
             }
             catch (Exception ex)
             {
@@ -583,8 +562,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var Supplier = await ObneRexApi.GetSupplierContact(itineraryno);
-                return Supplier;
+                return await ObneRexApi.GetSupplierContact(itineraryno);
             }
             catch (Exception ex)
             {
@@ -597,8 +575,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var faqs = await ObneRexApi.GetFAQs();
-                return faqs;
+                return await ObneRexApi.GetFAQs();
             }
             catch (Exception ex)
             {
@@ -611,8 +588,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetUserDataAsync(accountCode);
-                return response;
+                return await ObneRexApi.GetUserDataAsync(accountCode);
             }
             catch (Exception ex)
             {
@@ -625,8 +601,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveUserDataAsync(accountCode, user);
-                return response;
+                return await ObneRexApi.SaveUserDataAsync(accountCode, user);
             }
             catch (Exception ex)
             {
@@ -639,8 +614,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetLoyaltyData(accountCode);
-                return response;
+                return await ObneRexApi.GetLoyaltyData(accountCode);
             }
             catch (Exception ex)
             {
@@ -682,8 +656,7 @@ namespace Mobility.Services.CallApiService
             {
                 // The account code comes from SettingsService, so it must be set before this is
                 // called.
-                var response = await ObneRexApi.GetTravelJournal(itineraryNo, SettingsService.Accountcode);
-                return response;
+                return await ObneRexApi.GetTravelJournal(itineraryNo, SettingsService.Accountcode);
             }
             catch (Exception ex)
             {
@@ -706,8 +679,7 @@ namespace Mobility.Services.CallApiService
                     if (file.LocalImage != null)
                         photos.Add(new StreamPart(await file.LocalImage.OpenReadAsync(), file.LocalImage.FileName));
                 }
-                var response = await ObneRexApi.SaveTravelJournal(journal, photos);
-                return response;
+                return await ObneRexApi.SaveTravelJournal(journal, photos);
             }
             catch (Exception ex)
             {
@@ -725,8 +697,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBookingSummary(bookingNumber, isconsultantlogin);
-                return response;
+                return await ObneRexApi.GetBookingSummary(bookingNumber, isconsultantlogin);
             }
             catch (Exception ex)
             {
@@ -739,8 +710,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetDALVEVEXDetails(bookingNumber, isconsultantlogin);
-                return response;
+                return await ObneRexApi.GetDALVEVEXDetails(bookingNumber, isconsultantlogin);
             }
             catch (Exception ex)
             {
@@ -757,8 +727,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveDALVEVEXDetails(bookingNumber, DALVEVEXDetailInput);
-                return response;
+                return await ObneRexApi.SaveDALVEVEXDetails(bookingNumber, DALVEVEXDetailInput);
             }
             catch (Exception ex)
             {
@@ -771,8 +740,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBookingClients(bookingNumber, isconsultantlogin);
-                return response;
+                return await ObneRexApi.GetBookingClients(bookingNumber, isconsultantlogin);
             }
             catch (Exception ex)
             {
@@ -785,8 +753,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetPassengerDetails(bookingNumber, accountCode);
-                return response;
+                return await ObneRexApi.GetPassengerDetails(bookingNumber, accountCode);
             }
             catch (Exception ex)
             {
@@ -799,8 +766,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetTitleList();
-                return response;
+                return await ObneRexApi.GetTitleList();
             }
             catch (Exception ex)
             {
@@ -813,8 +779,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetGenderList();
-                return response;
+                return await ObneRexApi.GetGenderList();
             }
             catch (Exception ex)
             {
@@ -827,8 +792,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetCountryList();
-                return response;
+                return await ObneRexApi.GetCountryList();
             }
             catch (Exception ex)
             {
@@ -841,8 +805,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetNationalityList();
-                return response;
+                return await ObneRexApi.GetNationalityList();
             }
             catch (Exception ex)
             {
@@ -855,8 +818,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetMealtTypeList();
-                return response;
+                return await ObneRexApi.GetMealtTypeList();
             }
             catch (Exception ex)
             {
@@ -869,8 +831,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SavePassengerDetail(passanger);
-                return response;
+                return await ObneRexApi.SavePassengerDetail(passanger);
             }
             catch (Exception ex)
             {
@@ -883,8 +844,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SavePassportDetails(passport);
-                return response;
+                return await ObneRexApi.SavePassportDetails(passport);
             }
             catch (Exception ex)
             {
@@ -897,8 +857,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveAdditionalDetails(additionalDetailList);
-                return response;
+                return await ObneRexApi.SaveAdditionalDetails(additionalDetailList);
             }
             catch (Exception ex)
             {
@@ -914,8 +873,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveFrequentflyerDetails(frequencyFlyerDetailList);
-                return response;
+                return await ObneRexApi.SaveFrequentflyerDetails(frequencyFlyerDetailList);
             }
             catch (Exception ex)
             {
@@ -928,8 +886,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetContactInformation(accountCode, bookingNumber);
-                return response;
+                return await ObneRexApi.GetContactInformation(accountCode, bookingNumber);
             }
             catch (Exception ex)
             {
@@ -942,8 +899,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetTravelRequirements(accountCode, bookingNumber);
-                return response;
+                return await ObneRexApi.GetTravelRequirements(accountCode, bookingNumber);
             }
             catch (Exception ex)
             {
@@ -956,8 +912,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBankDetails();
-                return response;
+                return await ObneRexApi.GetBankDetails();
             }
             catch (Exception ex)
             {
@@ -997,8 +952,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.GetIncludeExcludePriceData(itineraryno);
-                return time;
+                return await ObneRexApi.GetIncludeExcludePriceData(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1013,8 +967,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.GetEssentialInformation(itineraryno);
-                return time;
+                return await ObneRexApi.GetEssentialInformation(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1026,8 +979,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.GetImpotantInformation(itineraryno);
-                return time;
+                return await ObneRexApi.GetImpotantInformation(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1044,8 +996,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.ImportantInformation(itineraryno);
-                return time;
+                return await ObneRexApi.ImportantInformation(itineraryno);
             }
             catch (Exception ex)
             {
