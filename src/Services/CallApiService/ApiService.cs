@@ -130,7 +130,7 @@ namespace Mobility.Services.CallApiService
                     AllowAutoRedirect = false
                 });
                 httpClient.BaseAddress = new Uri(TravellerAppConfig.Instance.APIUrl);
-                var prirelorLoginApi = RestService.For<IObneRexApi>(httpClient, new RefitSettings()
+                var loginApi = RestService.For<IObneRexApi>(httpClient, new RefitSettings()
                 {
                     ContentSerializer = new NewtonsoftJsonContentSerializer(
                           new JsonSerializerSettings
@@ -142,14 +142,14 @@ namespace Mobility.Services.CallApiService
                 });
                 // Refit throws on a non-success status. That exception lands in the catch below,
                 // so a rejected login arrives as Result = false rather than as an exception.
-                return await prirelorLoginApi.AuthenticateUser(Request);
+                return await loginApi.AuthenticateUser(Request);
             }
             catch (Exception ex)
             {
                 Crashes.TrackError(ex);
                 // This method never returns null. On failure the caller gets Result = false, with
                 // the exception text as Message.
-                return new LoginResponseModel { Result = false, Message = ex.Message.ToString() };
+                return new LoginResponseModel { Result = false, Message = ex.Message };
             }
         }
 
@@ -286,9 +286,9 @@ namespace Mobility.Services.CallApiService
                 };
 
                 //To pass json data
-                string documntjson = JsonConvert.SerializeObject(document);
-                StringContent documnetcontent = new StringContent(documntjson);
-                content.Add(documnetcontent, "documentData");
+                string documentJson = JsonConvert.SerializeObject(document);
+                StringContent documentContent = new StringContent(documentJson);
+                content.Add(documentContent, "documentData");
                 HttpClient httpClient = new HttpClient();
                 // The token is read from SettingsService at the moment of the call, not from the
                 // token given to CreateRefit. It must be stored there before uploading.
@@ -300,8 +300,7 @@ namespace Mobility.Services.CallApiService
                 if (response.IsSuccessStatusCode)
                 {
                     string responsedoc = await response.Content.ReadAsStringAsync();
-                    Document resDoc = JsonConvert.DeserializeObject<Document>(responsedoc);
-                    return resDoc;
+                    return JsonConvert.DeserializeObject<Document>(responsedoc);
                 }
                 else
                     return new Document { Result = false, Message = "failed to uploaded document" };
@@ -403,9 +402,8 @@ namespace Mobility.Services.CallApiService
                 // Spaces are removed from the flight number, so "BA 123" is sent as "BA123".
                 // howMany=3 asks for up to three matching flights. A null flightno throws here,
                 // and the method then returns null.
-                var streamTask = await client.GetStringAsync(TravellerAppConfig.Instance.FlightStatusURL + "/json/FlightXML3/FlightInfoStatus?ident=" + flightno.Replace(" ", "") + "&howMany=3");
-                var flightinfo = JsonConvert.DeserializeObject<FlightInfo>(streamTask);
-                return flightinfo;
+                var json = await client.GetStringAsync(TravellerAppConfig.Instance.FlightStatusURL + "/json/FlightXML3/FlightInfoStatus?ident=" + flightno.Replace(" ", "") + "&howMany=3");
+                return JsonConvert.DeserializeObject<FlightInfo>(json);
 
             }
             catch (Exception ex)
@@ -467,8 +465,7 @@ namespace Mobility.Services.CallApiService
                 var response = await ObneRexApi.GetDocExistorNot(countrycode);
                 // The Contains check depends on the response type: on a string it matches a
                 // substring, on a collection it matches a whole element.
-                bool result = response.Contains(countrycode) ? true : false;
-                return result;
+                return response.Contains(countrycode);
             }
             catch (Exception ex)
             {
@@ -636,9 +633,8 @@ namespace Mobility.Services.CallApiService
                 HttpResponseMessage response = await httpClient.GetAsync("https://updates-mock.example/api/Itinerary/GetUpdateAlerts");
                 if (response.IsSuccessStatusCode)
                 {
-                    string ResponseString = await response.Content.ReadAsStringAsync();
-                    UpdatesResponseModel responsemodel = JsonConvert.DeserializeObject<UpdatesResponseModel>(ResponseString);
-                    return responsemodel;
+                    string responseString = await response.Content.ReadAsStringAsync();
+                    return JsonConvert.DeserializeObject<UpdatesResponseModel>(responseString);
                 }
                 return null;
             }
@@ -937,9 +933,8 @@ namespace Mobility.Services.CallApiService
                 };
                 // GetStringAsync throws on a non-success status, so an unknown postcode or a
                 // rejected key yields null rather than an empty list.
-                var streamTask = await client.GetStringAsync(TravellerAppConfig.Instance.PostCodeURL + "/pcw/" + apiKey + "/address/" + countryCode + "/" + postCode);
-                var AddressInfo = JsonConvert.DeserializeObject<ObservableCollection<AddressModel>>(streamTask);
-                return AddressInfo;
+                var json = await client.GetStringAsync(TravellerAppConfig.Instance.PostCodeURL + "/pcw/" + apiKey + "/address/" + countryCode + "/" + postCode);
+                return JsonConvert.DeserializeObject<ObservableCollection<AddressModel>>(json);
 
             }
             catch (Exception ex)
