@@ -251,7 +251,7 @@ namespace Mobility.ViewModels
         
         public async Task<Accommodation> GetTourAccommodationAsync()
         {
-            return await ApiService.GetAccomadation(SettingsService.ItineraryNo);
+            return await ApiService.GetAccommodation(SettingsService.ItineraryNo);
         }
     }
 }

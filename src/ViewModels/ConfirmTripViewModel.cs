@@ -452,7 +452,7 @@ namespace Mobility.ViewModels
             try
             {
 
-                Accommodation response =await ApiService.GetAccomadation(itineraryNo);
+                Accommodation response =await ApiService.GetAccommodation(itineraryNo);
 
                 if (response != null && response.Result && response.listObject != null && response.listObject.Count != 0)
                 {
@@ -476,7 +476,7 @@ namespace Mobility.ViewModels
         {
             try
             {
-                Models.Flight.Flight flightlist = await ApiService.GetitineraryFlight(itineraryNo);
+                Models.Flight.Flight flightlist = await ApiService.GetItineraryFlight(itineraryNo);
                 if (flightlist != null)
                 {
                     // When flights are missing or not flagged Result, the method returns before
@@ -488,7 +488,7 @@ namespace Mobility.ViewModels
                     App.cache.InsertObject($"flight{itineraryNo}", flightlist.listObject);
                 }
 
-                flightpassanger psngrList = await ApiService.Getflightpassanger(itineraryNo, "");
+                flightpassanger psngrList = await ApiService.GetFlightPassengers(itineraryNo, "");
                 if (psngrList != null)
                 {
                     if (!(psngrList.Result && psngrList.listObject != null) || psngrList.listObject.Count == 0)
@@ -608,7 +608,7 @@ namespace Mobility.ViewModels
         {
             try
             {
-                ObservableCollection<DocumentDetail> documents = await ApiService.Getdocument(itineraryNo);
+                ObservableCollection<DocumentDetail> documents = await ApiService.GetAllDocuments(itineraryNo);
 
                 if (documents != null)
                 {

@@ -925,7 +925,7 @@ namespace Mobility.ViewModels
 
         async Task<ObservableCollection<DocumentDetail>> GetDocumentsAsync()
         {
-            return await ApiService.Getdocument(SettingsService.ItineraryNo);
+            return await ApiService.GetAllDocuments(SettingsService.ItineraryNo);
         }
 
         async Task<Mobility.Models.Document.Document> AddDocument(Stream stream, DocumentDetail document, string originfilename)

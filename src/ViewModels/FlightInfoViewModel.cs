@@ -114,7 +114,7 @@ namespace Mobility.ViewModels
             if (diff < 3 && diff > -1)
             {
                 IsBusy = true;
-                FlightInfo FlightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
+                FlightInfo FlightInfo = await ApiService.GetFlightInfoAsync(flightitem.Vehicle);
                 if (FlightInfo == null)
                 {
                     // With no live response, the page falls back to the stored schedule.
@@ -164,7 +164,7 @@ namespace Mobility.ViewModels
         public Command ShowStatusCommand => new Command(async () =>
         {
             var provider = CultureInfo.InvariantCulture;
-            var FlightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
+            var FlightInfo = await ApiService.GetFlightInfoAsync(flightitem.Vehicle);
             // A failed reply or one without flights keeps the status shown.
             ScheduleFlightInfo = FlightInfo?.FlightInfoStatusResult?.flights?.FirstOrDefault() ?? ScheduleFlightInfo;
         });

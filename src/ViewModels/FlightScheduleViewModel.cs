@@ -276,7 +276,7 @@ namespace Mobility.ViewModels
         private async Task<Flight> GetTourFlightAsync()
         {
 
-            return await ApiService.GetitineraryFlight(SettingsService.ItineraryNo);
+            return await ApiService.GetItineraryFlight(SettingsService.ItineraryNo);
 
         }
 
@@ -359,7 +359,7 @@ namespace Mobility.ViewModels
 
         private async Task<flightpassanger> GetPassengerAsync()
         {
-            return await ApiService.Getflightpassanger(SettingsService.ItineraryNo, string.Empty);
+            return await ApiService.GetFlightPassengers(SettingsService.ItineraryNo, string.Empty);
         }
 
 

@@ -218,7 +218,7 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<Accommodation> GetAccomadation(string ItineraryNo)
+        public async Task<Accommodation> GetAccommodation(string ItineraryNo)
         {
             
             try
@@ -245,7 +245,7 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<Models.Flight.Flight> GetitineraryFlight(string ItineraryNo)
+        public async Task<Models.Flight.Flight> GetItineraryFlight(string ItineraryNo)
         {
             try
             {
@@ -258,7 +258,7 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<flightpassanger> Getflightpassanger(string ItineraryNo, string AccountNo)
+        public async Task<flightpassanger> GetFlightPassengers(string ItineraryNo, string AccountNo)
         {
             try
             {
@@ -327,7 +327,7 @@ namespace Mobility.Services.CallApiService
         }
 
 
-        public async Task<ObservableCollection<DocumentDetail>> Getdocument(string itineraryNo)
+        public async Task<ObservableCollection<DocumentDetail>> GetAllDocuments(string itineraryNo)
         {
             try
             {
@@ -387,7 +387,7 @@ namespace Mobility.Services.CallApiService
         /// This goes straight to the FlightAware FlightXML3 service with Basic authentication,
         /// built as base64 of "username:apiKey". It does not use ObneRexApi.
         /// </summary>
-        public async Task<FlightInfo> GetFlightInfoAsynch(string flightno)
+        public async Task<FlightInfo> GetFlightInfoAsync(string flightno)
         {
             try
             {

@@ -36,11 +36,11 @@ namespace Mobility.Services.CallApiService
         /// <param name="Request">The require field is user id and password</param>
         Task<LoginResponseModel> AuthenticateUser(LoginInputModel Request);
         Task<TripResponseModel> GetTrip(string accountCode);
-        Task<Accommodation> GetAccomadation(string ItineraryNo);
+        Task<Accommodation> GetAccommodation(string ItineraryNo);
         Task<Facility> GetHotelFacilityAsync(string hotelcode);
-        Task<Models.Flight.Flight> GetitineraryFlight(string ItineraryNo);
-        Task<flightpassanger> Getflightpassanger(string ItineraryNo, string AccountNo);
-        Task<ObservableCollection<DocumentDetail>> Getdocument(string accItineraryNoNo);
+        Task<Models.Flight.Flight> GetItineraryFlight(string ItineraryNo);
+        Task<flightpassanger> GetFlightPassengers(string ItineraryNo, string AccountNo);
+        Task<ObservableCollection<DocumentDetail>> GetAllDocuments(string itineraryNo);
         /// <summary>
         /// Fully qualified because both the Document and DALVEVEX namespaces declare a
         /// CountryResponseModel and both are imported here.
@@ -53,7 +53,7 @@ namespace Mobility.Services.CallApiService
         Task<bool> DeleteDocument(int seqNo, string accountcode, int bkgno, int quoteno, string title,string itineraryno);
         Task<string> GetCityLocId(Position positions);
         Task<AccuWeatherBase> GetAccuWeather5Days(string cityid);
-        Task<FlightInfo> GetFlightInfoAsynch(string flightno);
+        Task<FlightInfo> GetFlightInfoAsync(string flightno);
         Task<FlightInfo> GetFlightLiveInfoAsync(string flightno);
         Task<Itinerary> GetCompleteItinerary(string itineraryno);
         Task<TravelExpert> GetTravelExpert(string ItineraryNo);
