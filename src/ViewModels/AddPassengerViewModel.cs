@@ -383,7 +383,7 @@ namespace Mobility.ViewModels
         {
             try
             {
-                var response = await ApiService.GetMealtTypeList();
+                var response = await ApiService.GetMealTypeList();
                 if (response == null || !response.Result||response.AllMealType==null)
                 {
                     Application.Current.MainPage.DisplayAlert("Error", response.Message, "OK");

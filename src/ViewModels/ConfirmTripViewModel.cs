@@ -562,7 +562,7 @@ namespace Mobility.ViewModels
         {
             try
             {
-                ImportantInfoResponseModel importantInfoList = await ApiService.GetImpotantInformation(itineraryNo);
+                ImportantInfoResponseModel importantInfoList = await ApiService.GetImportantInformation(itineraryNo);
                 if (importantInfoList != null)
                 {
 

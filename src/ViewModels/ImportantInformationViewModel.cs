@@ -147,7 +147,7 @@ namespace Mobility.ViewModels
 
         public async Task<ImportantInfoResponseModel> GetImpInfoTailoredForYou()
         {
-            return await ApiService.GetImpotantInformation(
+            return await ApiService.GetImportantInformation(
                                 SettingsService.ItineraryNo);
         }
 

@@ -396,10 +396,10 @@ namespace Refit.Implementation {
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.NationalityList>)func(Client, arguments);
                 return ret;
             }
-            public System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.MealTypeList> GetMealtTypeList()
+            public System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.MealTypeList> GetMealTypeList()
             {
                 var arguments = new object[] { };
-                var func = requestBuilder.BuildRestResultFuncForMethod("GetMealtTypeList", new global::System.Type[] {  } , null);
+                var func = requestBuilder.BuildRestResultFuncForMethod("GetMealTypeList", new global::System.Type[] {  } , null);
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.MealTypeList>)func(Client, arguments);
                 return ret;
             }
@@ -475,13 +475,13 @@ namespace Refit.Implementation {
                 return ret;
             }
             /// <summary>
-            /// "Impotant" is spelled as the interface spells it. The method-name string has to
-            /// match that spelling character for character.
+            /// The method-name string has to match the interface's spelling character for
+            /// character; only the route keeps the server's "Impotant".
             /// </summary>
-            public System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.ImportantInfoResponseModel> GetImpotantInformation(string itineraryno)
+            public System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.ImportantInfoResponseModel> GetImportantInformation(string itineraryno)
             {
                 var arguments = new object[] { itineraryno };
-                var func = requestBuilder.BuildRestResultFuncForMethod("GetImpotantInformation", new global::System.Type[] { typeof(string) } , null);
+                var func = requestBuilder.BuildRestResultFuncForMethod("GetImportantInformation", new global::System.Type[] { typeof(string) } , null);
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.ImportantInfoResponseModel>)func(Client, arguments);
                 return ret;
             }
@@ -782,10 +782,10 @@ namespace Refit.Implementation {
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.NationalityList>)func(Client, arguments);
                 return ret;
             }
-            System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.MealTypeList> global::Mobility.Services.CallApiService.IObneRexApi.GetMealtTypeList()
+            System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.MealTypeList> global::Mobility.Services.CallApiService.IObneRexApi.GetMealTypeList()
             {
                 var arguments = new object[] { };
-                var func = requestBuilder.BuildRestResultFuncForMethod("GetMealtTypeList", new global::System.Type[] {  } , null);
+                var func = requestBuilder.BuildRestResultFuncForMethod("GetMealTypeList", new global::System.Type[] {  } , null);
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DALVEVEX.MealTypeList>)func(Client, arguments);
                 return ret;
             }
@@ -852,10 +852,10 @@ namespace Refit.Implementation {
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.EssentialInfoResponseModel>)func(Client, arguments);
                 return ret;
             }
-            System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.ImportantInfoResponseModel> global::Mobility.Services.CallApiService.IObneRexApi.GetImpotantInformation(string itineraryno)
+            System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.ImportantInfoResponseModel> global::Mobility.Services.CallApiService.IObneRexApi.GetImportantInformation(string itineraryno)
             {
                 var arguments = new object[] { itineraryno };
-                var func = requestBuilder.BuildRestResultFuncForMethod("GetImpotantInformation", new global::System.Type[] { typeof(string) } , null);
+                var func = requestBuilder.BuildRestResultFuncForMethod("GetImportantInformation", new global::System.Type[] { typeof(string) } , null);
                 var ret = (global::System.Threading.Tasks.Task<global::Mobility.Models.DashBoard.ImportantInfoResponseModel>)func(Client, arguments);
                 return ret;
             }

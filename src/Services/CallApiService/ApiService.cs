@@ -810,11 +810,11 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<MealTypeList> GetMealtTypeList()
+        public async Task<MealTypeList> GetMealTypeList()
         {
             try
             {
-                return await ObneRexApi.GetMealtTypeList();
+                return await ObneRexApi.GetMealTypeList();
             }
             catch (Exception ex)
             {
@@ -970,11 +970,11 @@ namespace Mobility.Services.CallApiService
                 return null;
             }
         }
-        public async Task<ImportantInfoResponseModel> GetImpotantInformation(string itineraryno)
+        public async Task<ImportantInfoResponseModel> GetImportantInformation(string itineraryno)
         {
             try
             {
-                return await ObneRexApi.GetImpotantInformation(itineraryno);
+                return await ObneRexApi.GetImportantInformation(itineraryno);
             }
             catch (Exception ex)
             {

@@ -92,7 +92,7 @@ namespace Mobility.Services.CallApiService
         /// </summary>
         Task<Mobility.Models.DALVEVEX.CountryResponseModel> GetCountryList();
         Task<NationalityList> GetNationalityList();
-        Task<MealTypeList> GetMealtTypeList();
+        Task<MealTypeList> GetMealTypeList();
         Task<BaseResponseModel> SavePassengerDetail(PassangerDetails passanger);
         Task<BaseResponseModel> SavePassportDetails(PassportDetail passport);
         Task<BaseResponseModel> SaveAdditionalDetails(AdditionalDetail additionalDetailList);
@@ -109,7 +109,7 @@ namespace Mobility.Services.CallApiService
         Task<ObservableCollection<AddressModel>> GetAddressFromPostCode(string countryCode, string postCode);
         Task<PriceReponseModel> GetIncludeExcludePriceData(string itineraryno);
         Task<EssentialInfoResponseModel> GetEssentialInformation(string itineraryno);
-        Task<ImportantInfoResponseModel> GetImpotantInformation(string itineraryno);
+        Task<ImportantInfoResponseModel> GetImportantInformation(string itineraryno);
         Task<ImportantInformation> ImportantInformation(string itineraryno);
     }
 }

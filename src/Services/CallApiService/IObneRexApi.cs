@@ -254,7 +254,7 @@ namespace Mobility.Services.CallApiService
 
         [Get("/api/v2/dalvevex/getmealtypelist")]
         [Headers("Authorization: Bearer")]
-        Task<MealTypeList> GetMealtTypeList();
+        Task<MealTypeList> GetMealTypeList();
 
         [Post("/api/v2/dalvevex/savepassengerdetail")]
         [Headers("Authorization: Bearer")]
@@ -308,7 +308,7 @@ namespace Mobility.Services.CallApiService
         /// </summary>
         [Get("/api/tour/GetImpotantInformation?itineraryno={itineraryno}")]
         [Headers("Authorization: Bearer")]
-        Task<ImportantInfoResponseModel> GetImpotantInformation(
+        Task<ImportantInfoResponseModel> GetImportantInformation(
                     string itineraryno);
 
         /// <summary>
