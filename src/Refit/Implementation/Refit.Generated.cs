@@ -629,7 +629,7 @@ namespace Refit.Implementation {
             }
             /// <summary>
             /// This explicit version of the itinerary-based GetCountryList returns the Document
-            /// model. It is told apart from the overload at 943 only by its parameter list.
+            /// model. It is told apart from the parameterless overload only by its parameter list.
             /// </summary>
             System.Threading.Tasks.Task<global::Mobility.Models.Document.CountryResponseModel> global::Mobility.Services.CallApiService.IObneRexApi.GetCountryList(string itineraryno)
             {

@@ -955,8 +955,6 @@ namespace Mobility.Services.CallApiService
                 return null;
             }
         }
-        
-        #region Newly Added        
 
         public async Task<EssentialInfoResponseModel> GetEssentialInformation(string itineraryno)
         {
@@ -999,7 +997,5 @@ namespace Mobility.Services.CallApiService
                 return null;
             }
         }
-        #endregion 
-
     }
 }

@@ -5,6 +5,6 @@ namespace Mobility.Services.Share
         /// <summary>
         /// Takes only an event name, with no properties attached.
         /// </summary>
-        void TrackEvent(string s);
+        void TrackEvent(string eventName);
     }
 }
