@@ -130,7 +130,7 @@ namespace Mobility.Services.CallApiService
                     AllowAutoRedirect = false
                 });
                 httpClient.BaseAddress = new Uri(TravellerAppConfig.Instance.APIUrl);
-                var prirelorLoginApi = RestService.For<IObneRexApi>(httpClient, new RefitSettings()
+                var loginApi = RestService.For<IObneRexApi>(httpClient, new RefitSettings()
                 {
                     ContentSerializer = new NewtonsoftJsonContentSerializer(
                           new JsonSerializerSettings
@@ -142,15 +142,14 @@ namespace Mobility.Services.CallApiService
                 });
                 // Refit throws on a non-success status. That exception lands in the catch below,
                 // so a rejected login arrives as Result = false rather than as an exception.
-                var response = await prirelorLoginApi.AuthenticateUser(Request);
-                return response;
+                return await loginApi.AuthenticateUser(Request);
             }
             catch (Exception ex)
             {
                 Crashes.TrackError(ex);
                 // This method never returns null. On failure the caller gets Result = false, with
                 // the exception text as Message.
-                return new LoginResponseModel { Result = false, Message = ex.Message.ToString() };
+                return new LoginResponseModel { Result = false, Message = ex.Message };
             }
         }
 
@@ -158,8 +157,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBriefItineraries(ItineraryNo);
-                return response;
+                return await ObneRexApi.GetBriefItineraries(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -171,8 +169,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var model = await ObneRexApi.GetDayWiseItinerary(ItineraryNo, dayno);
-                return model;
+                return await ObneRexApi.GetDayWiseItinerary(ItineraryNo, dayno);
             }
             catch (Exception ex)
             {
@@ -185,8 +182,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var model = await ObneRexApi.GetCompleteItinerary(ItineraryNo);
-                return model;
+                return await ObneRexApi.GetCompleteItinerary(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -200,8 +196,7 @@ namespace Mobility.Services.CallApiService
             try
             {
                 // The branch code always comes from the app config, not from the caller.
-                var tripsresponse = await ObneRexApi.GetTrips(accountCode, TravellerAppConfig.Instance.BranchCode);
-                return tripsresponse;
+                return await ObneRexApi.GetTrips(accountCode, TravellerAppConfig.Instance.BranchCode);
             }
             catch (Exception ex)
             {
@@ -214,8 +209,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var expert = await ObneRexApi.GetTravelExpert(ItineraryNo);
-                return expert;
+                return await ObneRexApi.GetTravelExpert(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -224,13 +218,12 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<Accommodation> GetAccomadation(string ItineraryNo)
+        public async Task<Accommodation> GetAccommodation(string ItineraryNo)
         {
             
             try
             {
-                var stays = await ObneRexApi.GetStayList(ItineraryNo);
-                return stays;
+                return await ObneRexApi.GetStayList(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -243,8 +236,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.GetCompleteItinerary(itineraryno);
-                return time;
+                return await ObneRexApi.GetCompleteItinerary(itineraryno);
             }
             catch (Exception ex)
             {
@@ -253,12 +245,11 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<Models.Flight.Flight> GetitineraryFlight(string ItineraryNo)
+        public async Task<Models.Flight.Flight> GetItineraryFlight(string ItineraryNo)
         {
             try
             {
-                var flight = await ObneRexApi.GetFlightList(ItineraryNo);
-                return flight;
+                return await ObneRexApi.GetFlightList(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -267,12 +258,11 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<flightpassanger> Getflightpassanger(string ItineraryNo, string AccountNo)
+        public async Task<flightpassanger> GetFlightPassengers(string ItineraryNo, string AccountNo)
         {
             try
             {
-                var response = await ObneRexApi.GetPassengerInfo(ItineraryNo);
-                return response;
+                return await ObneRexApi.GetPassengerInfo(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -296,9 +286,9 @@ namespace Mobility.Services.CallApiService
                 };
 
                 //To pass json data
-                string documntjson = JsonConvert.SerializeObject(document);
-                StringContent documnetcontent = new StringContent(documntjson);
-                content.Add(documnetcontent, "documentData");
+                string documentJson = JsonConvert.SerializeObject(document);
+                StringContent documentContent = new StringContent(documentJson);
+                content.Add(documentContent, "documentData");
                 HttpClient httpClient = new HttpClient();
                 // The token is read from SettingsService at the moment of the call, not from the
                 // token given to CreateRefit. It must be stored there before uploading.
@@ -310,8 +300,7 @@ namespace Mobility.Services.CallApiService
                 if (response.IsSuccessStatusCode)
                 {
                     string responsedoc = await response.Content.ReadAsStringAsync();
-                    Document resDoc = JsonConvert.DeserializeObject<Document>(responsedoc);
-                    return resDoc;
+                    return JsonConvert.DeserializeObject<Document>(responsedoc);
                 }
                 else
                     return new Document { Result = false, Message = "failed to uploaded document" };
@@ -328,8 +317,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var countryresponse = await ObneRexApi.GetCountryList(ItineraryNo);
-                return countryresponse;
+                return await ObneRexApi.GetCountryList(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -339,12 +327,11 @@ namespace Mobility.Services.CallApiService
         }
 
 
-        public async Task<ObservableCollection<DocumentDetail>> Getdocument(string itineraryNo)
+        public async Task<ObservableCollection<DocumentDetail>> GetAllDocuments(string itineraryNo)
         {
             try
             {
-                var document = await ObneRexApi.GetAllDocuments(itineraryNo);
-                return document;
+                return await ObneRexApi.GetAllDocuments(itineraryNo);
             }
             catch (Exception ex)
             {
@@ -361,8 +348,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.RegisterUserForFCM(id, token);
-                return response;
+                return await ObneRexApi.RegisterUserForFCM(id, token);
             }
             catch (Exception ex)
             {
@@ -375,8 +361,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var document = await ObneRexApi.DeleteDocument(seqNo, itineraryno);
-                return document;
+                return await ObneRexApi.DeleteDocument(seqNo, itineraryno);
             }
             catch (Exception ex)
             {
@@ -389,8 +374,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var flightinfo = await ObneRexApi.GetLiveFlightData(flightno);
-                return flightinfo;
+                return await ObneRexApi.GetLiveFlightData(flightno);
             }
             catch (Exception ex)
             {
@@ -403,7 +387,7 @@ namespace Mobility.Services.CallApiService
         /// This goes straight to the FlightAware FlightXML3 service with Basic authentication,
         /// built as base64 of "username:apiKey". It does not use ObneRexApi.
         /// </summary>
-        public async Task<FlightInfo> GetFlightInfoAsynch(string flightno)
+        public async Task<FlightInfo> GetFlightInfoAsync(string flightno)
         {
             try
             {
@@ -418,9 +402,8 @@ namespace Mobility.Services.CallApiService
                 // Spaces are removed from the flight number, so "BA 123" is sent as "BA123".
                 // howMany=3 asks for up to three matching flights. A null flightno throws here,
                 // and the method then returns null.
-                var streamTask = await client.GetStringAsync(TravellerAppConfig.Instance.FlightStatusURL + "/json/FlightXML3/FlightInfoStatus?ident=" + flightno.Replace(" ", "") + "&howMany=3");
-                var flightinfo = JsonConvert.DeserializeObject<FlightInfo>(streamTask);
-                return flightinfo;
+                var json = await client.GetStringAsync(TravellerAppConfig.Instance.FlightStatusURL + "/json/FlightXML3/FlightInfoStatus?ident=" + flightno.Replace(" ", "") + "&howMany=3");
+                return JsonConvert.DeserializeObject<FlightInfo>(json);
 
             }
             catch (Exception ex)
@@ -435,8 +418,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var tourguide = await ObneRexApi.GetTourGuide(ItineraryNo);
-                return tourguide;
+                return await ObneRexApi.GetTourGuide(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -449,8 +431,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var imp = await ObneRexApi.GetImportantInfo(ItineraryNo);
-                return imp;
+                return await ObneRexApi.GetImportantInfo(ItineraryNo);
             }
             catch (Exception ex)
             {
@@ -462,8 +443,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var facility = await ObneRexApi.GetStayFacility(hotelcode);
-                return facility;
+                return await ObneRexApi.GetStayFacility(hotelcode);
             }
             catch (Exception ex)
             {
@@ -485,8 +465,7 @@ namespace Mobility.Services.CallApiService
                 var response = await ObneRexApi.GetDocExistorNot(countrycode);
                 // The Contains check depends on the response type: on a string it matches a
                 // substring, on a collection it matches a whole element.
-                bool result = response.Contains(countrycode) ? true : false;
-                return result;
+                return response.Contains(countrycode);
             }
             catch (Exception ex)
             {
@@ -507,8 +486,7 @@ namespace Mobility.Services.CallApiService
                 HttpResponseMessage response = await httpClient.GetAsync(url);
                 if (response.IsSuccessStatusCode)
                 {
-                    var bytearray = await response.Content.ReadAsByteArrayAsync();
-                    return bytearray;
+                    return await response.Content.ReadAsByteArrayAsync();
                 }
                 else
                 {
@@ -528,8 +506,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var emergcontac = await ObneRexApi.GetTourEmergContacts(itineraryno);
-                return emergcontac;
+                return await ObneRexApi.GetTourEmergContacts(itineraryno);
             }
             catch (Exception ex)
             {
@@ -569,8 +546,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var AccuWeather = await WeatherApi.GetAccuWeather5Days(cityid, TravellerAppConfig.Instance.WeatherApiKey);
-                return AccuWeather;
+                return await WeatherApi.GetAccuWeather5Days(cityid, TravellerAppConfig.Instance.WeatherApiKey);
             }
             catch (Exception ex)
             {
@@ -583,8 +559,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var Supplier = await ObneRexApi.GetSupplierContact(itineraryno);
-                return Supplier;
+                return await ObneRexApi.GetSupplierContact(itineraryno);
             }
             catch (Exception ex)
             {
@@ -597,8 +572,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var faqs = await ObneRexApi.GetFAQs();
-                return faqs;
+                return await ObneRexApi.GetFAQs();
             }
             catch (Exception ex)
             {
@@ -611,8 +585,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetUserDataAsync(accountCode);
-                return response;
+                return await ObneRexApi.GetUserDataAsync(accountCode);
             }
             catch (Exception ex)
             {
@@ -625,8 +598,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveUserDataAsync(accountCode, user);
-                return response;
+                return await ObneRexApi.SaveUserDataAsync(accountCode, user);
             }
             catch (Exception ex)
             {
@@ -639,8 +611,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetLoyaltyData(accountCode);
-                return response;
+                return await ObneRexApi.GetLoyaltyData(accountCode);
             }
             catch (Exception ex)
             {
@@ -662,9 +633,8 @@ namespace Mobility.Services.CallApiService
                 HttpResponseMessage response = await httpClient.GetAsync("https://updates-mock.example/api/Itinerary/GetUpdateAlerts");
                 if (response.IsSuccessStatusCode)
                 {
-                    string ResponseString = await response.Content.ReadAsStringAsync();
-                    UpdatesResponseModel responsemodel = JsonConvert.DeserializeObject<UpdatesResponseModel>(ResponseString);
-                    return responsemodel;
+                    string responseString = await response.Content.ReadAsStringAsync();
+                    return JsonConvert.DeserializeObject<UpdatesResponseModel>(responseString);
                 }
                 return null;
             }
@@ -682,8 +652,7 @@ namespace Mobility.Services.CallApiService
             {
                 // The account code comes from SettingsService, so it must be set before this is
                 // called.
-                var response = await ObneRexApi.GetTravelJournal(itineraryNo, SettingsService.Accountcode);
-                return response;
+                return await ObneRexApi.GetTravelJournal(itineraryNo, SettingsService.Accountcode);
             }
             catch (Exception ex)
             {
@@ -706,8 +675,7 @@ namespace Mobility.Services.CallApiService
                     if (file.LocalImage != null)
                         photos.Add(new StreamPart(await file.LocalImage.OpenReadAsync(), file.LocalImage.FileName));
                 }
-                var response = await ObneRexApi.SaveTravelJournal(journal, photos);
-                return response;
+                return await ObneRexApi.SaveTravelJournal(journal, photos);
             }
             catch (Exception ex)
             {
@@ -725,8 +693,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBookingSummary(bookingNumber, isconsultantlogin);
-                return response;
+                return await ObneRexApi.GetBookingSummary(bookingNumber, isconsultantlogin);
             }
             catch (Exception ex)
             {
@@ -739,8 +706,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetDALVEVEXDetails(bookingNumber, isconsultantlogin);
-                return response;
+                return await ObneRexApi.GetDALVEVEXDetails(bookingNumber, isconsultantlogin);
             }
             catch (Exception ex)
             {
@@ -757,8 +723,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveDALVEVEXDetails(bookingNumber, DALVEVEXDetailInput);
-                return response;
+                return await ObneRexApi.SaveDALVEVEXDetails(bookingNumber, DALVEVEXDetailInput);
             }
             catch (Exception ex)
             {
@@ -771,8 +736,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBookingClients(bookingNumber, isconsultantlogin);
-                return response;
+                return await ObneRexApi.GetBookingClients(bookingNumber, isconsultantlogin);
             }
             catch (Exception ex)
             {
@@ -785,8 +749,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetPassengerDetails(bookingNumber, accountCode);
-                return response;
+                return await ObneRexApi.GetPassengerDetails(bookingNumber, accountCode);
             }
             catch (Exception ex)
             {
@@ -799,8 +762,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetTitleList();
-                return response;
+                return await ObneRexApi.GetTitleList();
             }
             catch (Exception ex)
             {
@@ -813,8 +775,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetGenderList();
-                return response;
+                return await ObneRexApi.GetGenderList();
             }
             catch (Exception ex)
             {
@@ -827,8 +788,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetCountryList();
-                return response;
+                return await ObneRexApi.GetCountryList();
             }
             catch (Exception ex)
             {
@@ -841,8 +801,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetNationalityList();
-                return response;
+                return await ObneRexApi.GetNationalityList();
             }
             catch (Exception ex)
             {
@@ -851,12 +810,11 @@ namespace Mobility.Services.CallApiService
             }
         }
 
-        public async Task<MealTypeList> GetMealtTypeList()
+        public async Task<MealTypeList> GetMealTypeList()
         {
             try
             {
-                var response = await ObneRexApi.GetMealtTypeList();
-                return response;
+                return await ObneRexApi.GetMealTypeList();
             }
             catch (Exception ex)
             {
@@ -869,8 +827,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SavePassengerDetail(passanger);
-                return response;
+                return await ObneRexApi.SavePassengerDetail(passanger);
             }
             catch (Exception ex)
             {
@@ -883,8 +840,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SavePassportDetails(passport);
-                return response;
+                return await ObneRexApi.SavePassportDetails(passport);
             }
             catch (Exception ex)
             {
@@ -897,8 +853,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveAdditionalDetails(additionalDetailList);
-                return response;
+                return await ObneRexApi.SaveAdditionalDetails(additionalDetailList);
             }
             catch (Exception ex)
             {
@@ -914,8 +869,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.SaveFrequentflyerDetails(frequencyFlyerDetailList);
-                return response;
+                return await ObneRexApi.SaveFrequentflyerDetails(frequencyFlyerDetailList);
             }
             catch (Exception ex)
             {
@@ -928,8 +882,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetContactInformation(accountCode, bookingNumber);
-                return response;
+                return await ObneRexApi.GetContactInformation(accountCode, bookingNumber);
             }
             catch (Exception ex)
             {
@@ -942,8 +895,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetTravelRequirements(accountCode, bookingNumber);
-                return response;
+                return await ObneRexApi.GetTravelRequirements(accountCode, bookingNumber);
             }
             catch (Exception ex)
             {
@@ -956,8 +908,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var response = await ObneRexApi.GetBankDetails();
-                return response;
+                return await ObneRexApi.GetBankDetails();
             }
             catch (Exception ex)
             {
@@ -982,9 +933,8 @@ namespace Mobility.Services.CallApiService
                 };
                 // GetStringAsync throws on a non-success status, so an unknown postcode or a
                 // rejected key yields null rather than an empty list.
-                var streamTask = await client.GetStringAsync(TravellerAppConfig.Instance.PostCodeURL + "/pcw/" + apiKey + "/address/" + countryCode + "/" + postCode);
-                var AddressInfo = JsonConvert.DeserializeObject<ObservableCollection<AddressModel>>(streamTask);
-                return AddressInfo;
+                var json = await client.GetStringAsync(TravellerAppConfig.Instance.PostCodeURL + "/pcw/" + apiKey + "/address/" + countryCode + "/" + postCode);
+                return JsonConvert.DeserializeObject<ObservableCollection<AddressModel>>(json);
 
             }
             catch (Exception ex)
@@ -997,8 +947,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.GetIncludeExcludePriceData(itineraryno);
-                return time;
+                return await ObneRexApi.GetIncludeExcludePriceData(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1006,15 +955,12 @@ namespace Mobility.Services.CallApiService
                 return null;
             }
         }
-        
-        #region Newly Added        
 
         public async Task<EssentialInfoResponseModel> GetEssentialInformation(string itineraryno)
         {
             try
             {
-                var time = await ObneRexApi.GetEssentialInformation(itineraryno);
-                return time;
+                return await ObneRexApi.GetEssentialInformation(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1022,12 +968,11 @@ namespace Mobility.Services.CallApiService
                 return null;
             }
         }
-        public async Task<ImportantInfoResponseModel> GetImpotantInformation(string itineraryno)
+        public async Task<ImportantInfoResponseModel> GetImportantInformation(string itineraryno)
         {
             try
             {
-                var time = await ObneRexApi.GetImpotantInformation(itineraryno);
-                return time;
+                return await ObneRexApi.GetImportantInformation(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1044,8 +989,7 @@ namespace Mobility.Services.CallApiService
         {
             try
             {
-                var time = await ObneRexApi.ImportantInformation(itineraryno);
-                return time;
+                return await ObneRexApi.ImportantInformation(itineraryno);
             }
             catch (Exception ex)
             {
@@ -1053,7 +997,5 @@ namespace Mobility.Services.CallApiService
                 return null;
             }
         }
-        #endregion 
-
     }
 }
