@@ -9,7 +9,7 @@ namespace Mobility.Views
         {
             // Builds the XAML-declared controls before they are used.
             InitializeComponent();
-            // The facilities template is built in code (.3).
+            // The facilities template is built in code (AccommodationDetailView.FacilityTemplate.cs).
             BindableLayout.SetItemTemplate(facilityList, CreateFacilityTemplate());
         }
 

@@ -19,7 +19,7 @@ namespace Mobility.Views
         public DocumentUploadView()
         {
             InitializeComponent();
-            // The rows are built in code (.2, .3): the XAML's own templates bound members the models lack.
+            // The rows are built in code (CountryTemplate, DocumentTemplate): the XAML's own templates bound members the models lack.
             ItemsListView.ItemTemplate = CreateDocumentItemTemplate();
             docgallery.ItemTemplate = new DataTemplate(LoadDocumentTemplate);
         }

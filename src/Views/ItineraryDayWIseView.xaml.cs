@@ -16,7 +16,7 @@ namespace Mobility.Views
             try
             {
                 InitializeComponent();
-                // The image and component templates are built in code (.2 and .3).
+                // The image and component templates are built in code (DayImageTemplate, ComponentTemplate).
                 dayImages.ItemTemplate = CreateDayImageTemplate();
                 BindableLayout.SetItemTemplate(dayComponents, LoadDataTemplate);
             }

@@ -10,7 +10,7 @@ namespace Mobility.Views
         public ItineraryView()
         {
             InitializeComponent();
-            // The day template is built in code (ItineraryView.g.cs), as it binds ListObject's own
+            // The day template is built in code (ItineraryView.DayTemplate.cs), as it binds ListObject's own
             // members.
             ItemsListView.ItemTemplate = new DataTemplate(LoadItineraryItemTemplate);
         }
