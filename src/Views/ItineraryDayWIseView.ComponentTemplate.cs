@@ -9,7 +9,7 @@ namespace Mobility.Views
         /// The getter builds a new DataTemplate on every read, so each access yields a separate
         /// template instance.
         /// </summary>
-        DataTemplate LoadDataTemplate => new DataTemplate(() =>
+        DataTemplate ComponentTemplate => new DataTemplate(() =>
         {
             var fontIcon = new Label()
             {
@@ -27,7 +27,7 @@ namespace Mobility.Views
             // and is hidden otherwise.
             verticalLine.SetBinding(VisualElement.IsVisibleProperty, "IsLast");
 
-            var stackLayout = new StackLayout()
+            var timelineStack = new StackLayout()
             {
                 BackgroundColor = (Color)Application.Current.Resources["WhiteColor"],
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["VertTimeLineStck"],
@@ -48,17 +48,17 @@ namespace Mobility.Views
                 },
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            Grid.SetColumn(stackLayout, 0);
-            grid.Children.Add(stackLayout);
+            Grid.SetColumn(timelineStack, 0);
+            grid.Children.Add(timelineStack);
 
-            var stackLayout1 = new StackLayout()
+            var detailsStack = new StackLayout()
             {
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["ItinDetailStck"]
             };
-            Grid.SetColumn(stackLayout1, 1);
-            stackLayout1.VerticalOptions = LayoutOptions.FillAndExpand;
+            Grid.SetColumn(detailsStack, 1);
+            detailsStack.VerticalOptions = LayoutOptions.FillAndExpand;
 
-            var labell = new Label()
+            var titleLabel = new Label()
             {
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntTitle"],
                 Triggers =
@@ -86,20 +86,20 @@ namespace Mobility.Views
                         }
                     }
             };
-            labell.SetBinding(Label.TextProperty, "cpntTitle");
-            stackLayout1.Children.Add(labell);
+            titleLabel.SetBinding(Label.TextProperty, "cpntTitle");
+            detailsStack.Children.Add(titleLabel);
 
-            var ctrName = new LabelHtml.Forms.Plugin.Abstractions.HtmlLabel()
+            var descriptionLabel = new LabelHtml.Forms.Plugin.Abstractions.HtmlLabel()
             {
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"]
             };
             // The HtmlLabel is bound through Label.TextProperty, so cpntDesc is rendered as HTML
             // markup rather than plain text.
-            ctrName.SetBinding(Label.TextProperty, "cpntDesc");
-            ctrName.VerticalOptions = LayoutOptions.FillAndExpand;
-            stackLayout1.Children.Add(ctrName);
+            descriptionLabel.SetBinding(Label.TextProperty, "cpntDesc");
+            descriptionLabel.VerticalOptions = LayoutOptions.FillAndExpand;
+            detailsStack.Children.Add(descriptionLabel);
 
-            var suppliernotes = new Label()
+            var supplierNotesLabel = new Label()
             {
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"],
                 IsVisible = false,
@@ -120,33 +120,33 @@ namespace Mobility.Views
                         }
                     }
             };
-            suppliernotes.SetBinding(Label.TextProperty, "suppl_Notes");
-            stackLayout1.Children.Add(suppliernotes);
+            supplierNotesLabel.SetBinding(Label.TextProperty, "suppl_Notes");
+            detailsStack.Children.Add(supplierNotesLabel);
 
-            var label1 = new Label()
+            var classOfTravelLabel = new Label()
             {
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"]
             };
             // The converter is looked up by key in application resources; the cast throws at
             // template creation if the key is missing or the resource is not an IValueConverter.
-            label1.SetBinding(Label.TextProperty, new Binding("classOfTravel_Desc", converter: (IValueConverter)Application.Current.Resources["XXXXValueToEmptyConverter"]));
+            classOfTravelLabel.SetBinding(Label.TextProperty, new Binding("classOfTravel_Desc", converter: (IValueConverter)Application.Current.Resources["XXXXValueToEmptyConverter"]));
             // Visibility comes from its own flag, independent of whether the converted text is
             // empty.
-            label1.SetBinding(VisualElement.IsVisibleProperty, "classOfTravelDescVisible");
-            stackLayout1.Children.Add(label1);
+            classOfTravelLabel.SetBinding(VisualElement.IsVisibleProperty, "classOfTravelDescVisible");
+            detailsStack.Children.Add(classOfTravelLabel);
 
-            var label2 = new Label()
+            var ownArrangementLabel = new Label()
             {
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["CpntDesc"],
                 Text = "Under your own arrangements.",
                 TextColor = (Color)Application.Current.Resources["Primary"]
             };
             // The fixed text shows only while OwnArrangementInd is true.
-            label2.SetBinding(VisualElement.IsVisibleProperty, "OwnArrangementInd");
-            stackLayout1.Children.Add(label2);
+            ownArrangementLabel.SetBinding(VisualElement.IsVisibleProperty, "OwnArrangementInd");
+            detailsStack.Children.Add(ownArrangementLabel);
 
             // The details stack is added last, after its column was set.
-            grid.Children.Add(stackLayout1);
+            grid.Children.Add(detailsStack);
         
             return grid;
         });

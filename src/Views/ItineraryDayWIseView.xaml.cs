@@ -18,7 +18,7 @@ namespace Mobility.Views
                 InitializeComponent();
                 // The image and component templates are built in code (DayImageTemplate, ComponentTemplate).
                 dayImages.ItemTemplate = CreateDayImageTemplate();
-                BindableLayout.SetItemTemplate(dayComponents, LoadDataTemplate);
+                BindableLayout.SetItemTemplate(dayComponents, ComponentTemplate);
             }
             catch (Exception e)
             {
