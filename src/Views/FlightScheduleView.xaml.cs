@@ -22,7 +22,7 @@ namespace Mobility.Views
             navigationService = new NavigationService(new SettingsService());
             // The passenger cards and flight headers are built in code; a ListView needs them in cells.
             PassengerPnrInfolitst.ItemTemplate = new DataTemplate(() => new ViewCell { View = (View)CreatePassengerInfoTemplate().CreateContent() });
-            PassengerPnrInfolitst.GroupHeaderTemplate = new DataTemplate(() => new ViewCell { View = (View)new FlightHeaderTemplateLoader().LoadDataTemplate() });
+            PassengerPnrInfolitst.GroupHeaderTemplate = new DataTemplate(() => new ViewCell { View = (View)LoadFlightHeaderTemplate() });
         }
         private void FlightPage_SizeChanged(object sender, EventArgs e)
         {
