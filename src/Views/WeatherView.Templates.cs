@@ -8,185 +8,152 @@ namespace Mobility.Views
 {
     public partial class WeatherView : ContentPage
     {
-        private sealed partial class WeatherCategoryTemplate
+        /// <summary>
+        /// Builds one category row: name on row 0, value on row 1, icon on the right.
+        /// </summary>
+        private object LoadWeatherCategoryTemplate()
         {
-            internal object[] parentValues;
-            internal WeatherView root;
-
-            /// <summary>
-            /// Builds one category row: name on row 0, value on row 1, icon on the right.
-            /// </summary>
-            internal object LoadDataTemplate()
+            var grid = new Grid
             {
-                var grid = new Grid
+                Margin = new Thickness(0),
+                Padding = new Thickness(0),
+                ColumnDefinitions =
                 {
-                    Margin = new Thickness(0),
-                    Padding = new Thickness(0),
-                    ColumnDefinitions =
-                    {
-                        new ColumnDefinition { Width = GridLength.Star },
-                        new ColumnDefinition { Width = GridLength.Auto }
-                    },
-                    RowDefinitions =
-                    {
-                        new RowDefinition { Height = GridLength.Auto },
-                        new RowDefinition { Height = GridLength.Auto }
-                    },
-                    VerticalOptions = LayoutOptions.Center
-                };
-
-                var icon = new FontImageSource { Size = 25 };
-                // The font family is a dynamic resource, so it follows later theme changes, while
-                // the colour below is read once when the row is built.
-                icon.SetDynamicResource(FontImageSource.FontFamilyProperty, "FontAwesomeSolid");
-                // The converter resolves at build time, so a missing "codetofontimage" key throws
-                // here before any binding runs.
-                icon.SetBinding(FontImageSource.GlyphProperty, new Binding("WeatherTypeIcon", converter: (IValueConverter)FindResource("codetofontimage")));
-                icon.Color = (Color)FindResource("Primary");
-
-                var image = new Image
+                    new ColumnDefinition { Width = GridLength.Star },
+                    new ColumnDefinition { Width = GridLength.Auto }
+                },
+                RowDefinitions =
                 {
-                    Aspect = Aspect.AspectFit,
-                    HeightRequest = 40,
-                    WidthRequest = 40,
-                    HorizontalOptions = LayoutOptions.CenterAndExpand,
-                    VerticalOptions = LayoutOptions.CenterAndExpand,
-                    Source = icon
-                };
-                // The icon spans both rows in the Auto-width column, so the name and value share
-                // the star column to its left.
-                Grid.SetRowSpan(image, 2);
-                Grid.SetColumn(image, 1);
-                grid.Children.Add(image);
+                    new RowDefinition { Height = GridLength.Auto },
+                    new RowDefinition { Height = GridLength.Auto }
+                },
+                VerticalOptions = LayoutOptions.Center
+            };
 
-                var nameLabel = new Label
-                {
-                    FontFamily = (string)FindResource("TitleRegular"),
-                    HorizontalOptions = LayoutOptions.StartAndExpand,
-                    HorizontalTextAlignment = TextAlignment.Start,
-                    TextColor = new Color(0.26274511218070984, 0.27450981736183167, 0.30980393290519714, 1d),
-                    VerticalOptions = LayoutOptions.CenterAndExpand
-                };
-                nameLabel.SetBinding(Label.TextProperty, "WeatherTypeName");
-                // Only iOS and Android sizes are set, so other platforms fall back to the default
-                // of double, which is 0.
-                nameLabel.FontSize = new OnPlatform<double>
-                {
-                    Platforms =
-                    {
-                        new On { Platform = new List<string> { "iOS" }, Value = 18d },
-                        new On { Platform = new List<string> { "Android" }, Value = 14d }
-                    }
-                };
-                Grid.SetRow(nameLabel, 0);
-                Grid.SetColumn(nameLabel, 0);
-                grid.Children.Add(nameLabel);
+            var icon = new FontImageSource { Size = 25 };
+            // The font family is a dynamic resource, so it follows later theme changes, while
+            // the colour below is read once when the row is built.
+            icon.SetDynamicResource(FontImageSource.FontFamilyProperty, "FontAwesomeSolid");
+            // The converter resolves at build time, so a missing "codetofontimage" key throws
+            // here before any binding runs.
+            icon.SetBinding(FontImageSource.GlyphProperty, new Binding("WeatherTypeIcon", converter: (IValueConverter)FindStaticResource("codetofontimage")));
+            icon.Color = (Color)FindStaticResource("Primary");
 
-                var valueLabel = new Label
-                {
-                    FontFamily = (string)root.FindStaticResource("TextRegular"),
-                    HorizontalOptions = LayoutOptions.StartAndExpand,
-                    HorizontalTextAlignment = TextAlignment.Start,
-                    TextColor = (Color)FindResource("TextColor"),
-                    VerticalOptions = LayoutOptions.CenterAndExpand
-                };
-                valueLabel.SetBinding(Label.TextProperty, "WeatherTypeValue");
-                valueLabel.FontSize = new OnPlatform<double>
-                {
-                    Platforms =
-                    {
-                        new On { Platform = new List<string> { "iOS" }, Value = 25d },
-                        new On { Platform = new List<string> { "Android" }, Value = 20d }
-                    }
-                };
-                Grid.SetRow(valueLabel, 1);
-                Grid.SetColumn(valueLabel, 0);
-                grid.Children.Add(valueLabel);
-
-                return grid;
-            }
-
-            /// <summary>
-            /// Resolves a resource key by checking each element in parentValues first, so a value
-            /// defined nearer the page overrides the application-wide one. Falls back to
-            /// Application.Current.Resources, whose indexer throws KeyNotFoundException when the
-            /// key is absent everywhere.
-            /// </summary>
-            private object FindResource(string key)
+            var image = new Image
             {
-                if (parentValues != null)
+                Aspect = Aspect.AspectFit,
+                HeightRequest = 40,
+                WidthRequest = 40,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                Source = icon
+            };
+            // The icon spans both rows in the Auto-width column, so the name and value share
+            // the star column to its left.
+            Grid.SetRowSpan(image, 2);
+            Grid.SetColumn(image, 1);
+            grid.Children.Add(image);
+
+            var nameLabel = new Label
+            {
+                FontFamily = (string)FindStaticResource("TitleRegular"),
+                HorizontalOptions = LayoutOptions.StartAndExpand,
+                HorizontalTextAlignment = TextAlignment.Start,
+                TextColor = WeatherTextColor,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            nameLabel.SetBinding(Label.TextProperty, "WeatherTypeName");
+            // Only iOS and Android sizes are set, so other platforms fall back to the default
+            // of double, which is 0.
+            nameLabel.FontSize = new OnPlatform<double>
+            {
+                Platforms =
                 {
-                    foreach (var parent in parentValues)
-                    {
-                        // Non-visual entries and elements without a resource dictionary are
-                        // skipped rather than failing the lookup.
-                        if (parent is VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
-                            return value;
-                    }
+                    new On { Platform = new List<string> { "iOS" }, Value = 18d },
+                    new On { Platform = new List<string> { "Android" }, Value = 14d }
                 }
-                return PlatformValue(Application.Current.Resources[key]);
-            }
+            };
+            Grid.SetRow(nameLabel, 0);
+            Grid.SetColumn(nameLabel, 0);
+            grid.Children.Add(nameLabel);
+
+            var valueLabel = new Label
+            {
+                FontFamily = (string)FindStaticResource("TextRegular"),
+                HorizontalOptions = LayoutOptions.StartAndExpand,
+                HorizontalTextAlignment = TextAlignment.Start,
+                TextColor = (Color)FindStaticResource("TextColor"),
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            valueLabel.SetBinding(Label.TextProperty, "WeatherTypeValue");
+            valueLabel.FontSize = new OnPlatform<double>
+            {
+                Platforms =
+                {
+                    new On { Platform = new List<string> { "iOS" }, Value = 25d },
+                    new On { Platform = new List<string> { "Android" }, Value = 20d }
+                }
+            };
+            Grid.SetRow(valueLabel, 1);
+            Grid.SetColumn(valueLabel, 0);
+            grid.Children.Add(valueLabel);
+
+            return grid;
         }
 
         /// <summary>
         /// One day of the weekly strip: icon, min/max and day name in a card that takes the
         /// page's MainFrame style and squares its corners for the same client codes as the page.
         /// </summary>
-        private sealed partial class WeeklyWeatherTemplate
+        private object LoadWeeklyWeatherTemplate()
         {
-            internal object[] parentValues;
-            internal WeatherView root;
-
-            internal object LoadDataTemplate()
+            var icon = new SvgCachedImage
             {
-                var icon = new SvgCachedImage
+                Aspect = Aspect.AspectFill,
+                HeightRequest = new OnIdiom<double> { Phone = 60, Tablet = 120 },
+                HorizontalOptions = LayoutOptions.Center
+            };
+            icon.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, "WeatherIcon");
+
+            var minMaxLabel = CreateDayLabel();
+            minMaxLabel.SetBinding(Label.TextProperty, "MinMaxTemp");
+            var dayNameLabel = CreateDayLabel();
+            dayNameLabel.SetBinding(Label.TextProperty, "DayName");
+
+            var stack = new StackLayout { VerticalOptions = LayoutOptions.Start };
+            stack.Children.Add(icon);
+            stack.Children.Add(minMaxLabel);
+            stack.Children.Add(dayNameLabel);
+
+            var frame = new PancakeView
+            {
+                Style = (Xamarin.Forms.Style)FindStaticResource("MainFrame"),
+                WidthRequest = new OnIdiom<double> { Phone = 120, Tablet = 150 },
+                Content = stack
+            };
+            foreach (var clientCode in new[] { "SYVIDOR", "PRINEBEX" })
+            {
+                var trigger = new DataTrigger(typeof(PancakeView))
                 {
-                    Aspect = Aspect.AspectFill,
-                    HeightRequest = new OnIdiom<double> { Phone = 60, Tablet = 120 },
-                    HorizontalOptions = LayoutOptions.Center
+                    Binding = new Binding("BindingContext.ClientCode", source: this),
+                    Value = clientCode
                 };
-                icon.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, "WeatherIcon");
-
-                var minMaxLabel = CreateDayLabel();
-                minMaxLabel.SetBinding(Label.TextProperty, "MinMaxTemp");
-                var dayNameLabel = CreateDayLabel();
-                dayNameLabel.SetBinding(Label.TextProperty, "DayName");
-
-                var stack = new StackLayout { VerticalOptions = LayoutOptions.Start };
-                stack.Children.Add(icon);
-                stack.Children.Add(minMaxLabel);
-                stack.Children.Add(dayNameLabel);
-
-                var frame = new PancakeView
-                {
-                    Style = (Xamarin.Forms.Style)root.FindStaticResource("MainFrame"),
-                    WidthRequest = new OnIdiom<double> { Phone = 120, Tablet = 150 },
-                    Content = stack
-                };
-                foreach (var clientCode in new[] { "SYVIDOR", "PRINEBEX" })
-                {
-                    var trigger = new DataTrigger(typeof(PancakeView))
-                    {
-                        Binding = new Binding("BindingContext.ClientCode", source: root),
-                        Value = clientCode
-                    };
-                    trigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
-                    frame.Triggers.Add(trigger);
-                }
-
-                return new ContentView { Padding = new Thickness(0, 10), Content = frame };
+                trigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
+                frame.Triggers.Add(trigger);
             }
 
-            private Label CreateDayLabel()
+            return new ContentView { Padding = new Thickness(0, 10), Content = frame };
+        }
+
+        private Label CreateDayLabel()
+        {
+            return new Label
             {
-                return new Label
-                {
-                    FontFamily = (string)root.FindStaticResource("TextRegular"),
-                    FontSize = (double)root.FindStaticResource("LargeSize"),
-                    HorizontalTextAlignment = TextAlignment.Center,
-                    TextColor = Color.FromHex("#43464F")
-                };
-            }
+                FontFamily = (string)FindStaticResource("TextRegular"),
+                FontSize = (double)FindStaticResource("LargeSize"),
+                HorizontalTextAlignment = TextAlignment.Center,
+                TextColor = WeatherTextColor
+            };
         }
     }
 }

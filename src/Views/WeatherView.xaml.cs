@@ -160,10 +160,7 @@ namespace Mobility.Views
 
             var categoryStack = new StackLayout();
             categoryStack.SetBinding(BindableLayout.ItemsSourceProperty, nameof(WeatherViewModel.CurrentCategoryItems));
-            var categoryLoader = new WeatherCategoryTemplate { root = this };
-            var categoryTemplate = new DataTemplate(categoryLoader.LoadDataTemplate);
-            categoryLoader.parentValues = new object[] { categoryTemplate, categoryStack, categoryFrame, mainStack, weatherpage, this };
-            BindableLayout.SetItemTemplate(categoryStack, categoryTemplate);
+            BindableLayout.SetItemTemplate(categoryStack, new DataTemplate(LoadWeatherCategoryTemplate));
             categoryFrame.Content = categoryStack;
             mainStack.Children.Add(categoryFrame);
 
@@ -174,10 +171,7 @@ namespace Mobility.Views
             };
             var weeklyStack = new StackLayout { Orientation = StackOrientation.Horizontal };
             weeklyStack.SetBinding(BindableLayout.ItemsSourceProperty, nameof(WeatherViewModel.WeeklyWeatherItems));
-            var weeklyLoader = new WeeklyWeatherTemplate { root = this };
-            var weeklyTemplate = new DataTemplate(weeklyLoader.LoadDataTemplate);
-            weeklyLoader.parentValues = new object[] { weeklyTemplate, weeklyStack, weeklyScroll, mainStack, weatherpage, this };
-            BindableLayout.SetItemTemplate(weeklyStack, weeklyTemplate);
+            BindableLayout.SetItemTemplate(weeklyStack, new DataTemplate(LoadWeeklyWeatherTemplate));
             weeklyScroll.Content = weeklyStack;
             mainStack.Children.Add(weeklyScroll);
 
