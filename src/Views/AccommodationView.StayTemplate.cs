@@ -66,21 +66,21 @@ namespace Mobility.Views
             // The two triggers are identical apart from the client code they match. A third
             // square-cornered client would need its own trigger, because a DataTrigger matches
             // only one value.
-            var ukTrigger = new DataTrigger(typeof(PancakeView))
+            var syvidorTrigger = new DataTrigger(typeof(PancakeView))
             {
                 Binding = new Binding("BindingContext.ClientCode", source: accomodationListView),
                 Value = "SYVIDOR"
             };
-            ukTrigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
-            card.Triggers.Add(ukTrigger);
+            syvidorTrigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
+            card.Triggers.Add(syvidorTrigger);
 
-            var fiTrigger = new DataTrigger(typeof(PancakeView))
+            var prinebexTrigger = new DataTrigger(typeof(PancakeView))
             {
                 Binding = new Binding("BindingContext.ClientCode", source: accomodationListView),
                 Value = "PRINEBEX"
             };
-            fiTrigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
-            card.Triggers.Add(fiTrigger);
+            prinebexTrigger.Setters.Add(new Setter { Property = PancakeView.CornerRadiusProperty, Value = new CornerRadius(0) });
+            card.Triggers.Add(prinebexTrigger);
 
             content.RowSpacing = 8;
 

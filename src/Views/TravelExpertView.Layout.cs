@@ -26,13 +26,13 @@ namespace Mobility.Views
 			SetValue(ViewModelLocator.AutoWireViewModelProperty, true);
 			Visual = VisualMarker.Material;
 
-			var ukTrigger = new DataTrigger(typeof(ContentPage)) { Binding = new Binding("ClientCode"), Value = "SYVIDOR" };
-			ukTrigger.Setters.Add(new Setter { Property = Page.TitleProperty, Value = "Travel Designer" });
-			Triggers.Add(ukTrigger);
+			var syvidorTrigger = new DataTrigger(typeof(ContentPage)) { Binding = new Binding("ClientCode"), Value = "SYVIDOR" };
+			syvidorTrigger.Setters.Add(new Setter { Property = Page.TitleProperty, Value = "Travel Designer" });
+			Triggers.Add(syvidorTrigger);
 
-			var fiTrigger = new DataTrigger(typeof(ContentPage)) { Binding = new Binding("ClientCode"), Value = "PRINEBEX" };
-			fiTrigger.Setters.Add(new Setter { Property = Page.TitleProperty, Value = "Travel Designer" });
-			Triggers.Add(fiTrigger);
+			var prinebexTrigger = new DataTrigger(typeof(ContentPage)) { Binding = new Binding("ClientCode"), Value = "PRINEBEX" };
+			prinebexTrigger.Setters.Add(new Setter { Property = Page.TitleProperty, Value = "Travel Designer" });
+			Triggers.Add(prinebexTrigger);
 
 			Resources.Add("InverseBool", new InverseBoolConverter());
 
