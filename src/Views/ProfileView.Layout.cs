@@ -19,7 +19,7 @@ namespace Mobility.Views
                 ViewModelLocator.SetAutoWireViewModel(this, true);
                 InitializeComponent();
                 // Any theme other than Light, including Unspecified, counts as dark.
-                IsDarkTheme = (bool)(!(Application.Current.RequestedTheme == OSAppTheme.Light));
+                IsDarkTheme = Application.Current.RequestedTheme != OSAppTheme.Light;
                 BackgroundColor = !IsDarkTheme ? Color.FromRgb(250, 250, 250) : Color.Black;
             }
             catch(Exception e)

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 namespace Mobility.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views/WeatherView.xaml")]
     public partial class WeatherView : ContentPage
     {
         public WeatherView(Position position)
