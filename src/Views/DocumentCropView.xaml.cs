@@ -46,7 +46,7 @@ namespace Mobility.Views
         /// raises it.
         /// </summary>
         public event EventHandler<Object> CallbackEvent;
-        private void InvoceCallback(Object data)
+        private void InvokeCallback(Object data)
         {
             CallbackEvent?.Invoke(this, data);
         }
@@ -109,7 +109,7 @@ namespace Mobility.Views
             // The popup is closed before the callback runs, so the caller receives the bytes after
             // the popup has left the navigation stack.
             await Application.Current.MainPage.Navigation.PopPopupAsync(); //close popup view
-            InvoceCallback(data);
+            InvokeCallback(data);
 
         }
         void OnCanvasViewPaintSurface(object sender, SKPaintSurfaceEventArgs args)

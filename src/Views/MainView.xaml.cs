@@ -58,10 +58,11 @@ namespace Mobility.Views
                 {
                     // Clearing the selection lets the same item be chosen again, since
                     // ItemSelected fires only when the selection changes.
-                    MasterPage.ListView.SelectedItem = null; var CheckNetwork = ViewModelLocator.Resolve<ICheckNetwork>();
+                    MasterPage.ListView.SelectedItem = null;
+                    var checkNetwork = ViewModelLocator.Resolve<ICheckNetwork>();
                     if (item.TargetType == typeof(AboutPage))
                     {
-                        if (!await CheckNetwork.NetConnectedAsync())
+                        if (!await checkNetwork.NetConnectedAsync())
                         {
                             // This alert is not awaited, so the handler returns while it is still
                             // showing.
@@ -75,7 +76,7 @@ namespace Mobility.Views
                     }
                     else if (item.TargetType == typeof(PrivacyPolicyView))
                     {
-                        if (!await CheckNetwork.NetConnectedAsync())
+                        if (!await checkNetwork.NetConnectedAsync())
                         {
                             Application.Current.MainPage.DisplayAlert($"Check your internet connection and try again.", "", "Ok");
 
@@ -92,8 +93,7 @@ namespace Mobility.Views
                         var page = (Page)Activator.CreateInstance(item.TargetType);
                         if (page is LoginView)
                         {
-                            var Result = await DisplayAlert("Log out", "Are you sure, you want to log out?", "Ok", "Cancel");
-                            if (Result)
+                            if (await DisplayAlert("Log out", "Are you sure, you want to log out?", "Ok", "Cancel"))
                             {
                                 // Logging out resets the stored account, booking, quote and
                                 // group-trip values before navigation restarts, so the fresh start

@@ -244,11 +244,10 @@ namespace Mobility.Views
                     await navigationService.NavigateToAsync<TravelJournalViewModel>();
                     break;
                 case "Booking Form":
-                    ICheckNetwork CheckNetwork = ViewModelLocator.Resolve<ICheckNetwork>();
+                    var checkNetwork = ViewModelLocator.Resolve<ICheckNetwork>();
                     // The Booking Form entry checks the connection before going further. When
                     // offline, an alert asks the user to try again.
-                    var connetivity = await CheckNetwork.NetConnectedAsync();
-                    if (connetivity)
+                    if (await checkNetwork.NetConnectedAsync())
                     {
                         await navigationService.NavigateToAsync<BookingFormViewModel>();
                     }

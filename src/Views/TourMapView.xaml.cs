@@ -63,7 +63,7 @@ namespace Mobility.Views
                 var itineraryList = await App.cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo);
                 if (itineraryList != null)
                 {
-                    var Stayresponse = await App.cache.GetObject<List<AccommodationDetail>>("stay" + SettingsService.ItineraryNo);
+                    var stayResponse = await App.cache.GetObject<List<AccommodationDetail>>("stay" + SettingsService.ItineraryNo);
                     // Pins and custom pins are map views, so they are added on the main thread
                     // after both cache reads finish.
                     Device.BeginInvokeOnMainThread(() =>
@@ -101,7 +101,7 @@ namespace Mobility.Views
                                         custompin.Pin = pin;
                                         // The stay image is matched by component name; with no
                                         // stay cache or no match the custom pin has no image.
-                                        custompin.Image = Stayresponse?.FirstOrDefault(x => x.cpntName == daywiseitem.cpntName)?.imagePath;
+                                        custompin.Image = stayResponse?.FirstOrDefault(x => x.cpntName == daywiseitem.cpntName)?.imagePath;
                                         custompin.Position = pin.Position;
                                         TripMaps.CustomPins.Add(custompin);
                                     }
@@ -142,19 +142,19 @@ namespace Mobility.Views
                     bool supportsUri = await Xamarin.Essentials.Launcher.CanOpenAsync("comgooglemaps://");
                     if (supportsUri)
                     {
-                        var Option = await Xamarin.Forms.Application.Current.MainPage.DisplayActionSheet(
+                        var option = await Xamarin.Forms.Application.Current.MainPage.DisplayActionSheet(
                                                 "Choose application",
                                                 "Cancel",
                                                 null,
                                                 "Apple Maps", "Google Maps");
-                        if (Option == "Google Maps")
+                        if (option == "Google Maps")
                         {
                             // The coordinates are written culture-invariant and the label escaped,
                             // so a comma decimal separator or a symbol cannot change the query.
                             await Xamarin.Essentials.Launcher.OpenAsync("comgooglemaps://?q=" + e.Pin.Position.Latitude.ToString(CultureInfo.InvariantCulture) + "," + e.Pin.Position.Longitude.ToString(CultureInfo.InvariantCulture) + "(" + Uri.EscapeDataString(e.Pin.Label) + ")");
                             return;
                         }
-                        else if (Option == "Cancel")
+                        else if (option == "Cancel")
                         { return; }
                     }
                     var location = new Xamarin.Essentials.Location(e.Pin.Position.Latitude, e.Pin.Position.Longitude);
@@ -190,12 +190,12 @@ namespace Mobility.Views
                 double midLong = (lowestLong + highestLong) / 2;
                 Position centerofMap = new Position(midlat, midLong);
                 //optionnal : get distance between the two, so we double-check that the map will cover all pins
-                Xamarin.Essentials.Location loctaionmin = new Xamarin.Essentials.Location(lowestLat, lowestLong);
-                Xamarin.Essentials.Location loctaionmax = new Xamarin.Essentials.Location(highestLat, highestLong);
+                Xamarin.Essentials.Location locationMin = new Xamarin.Essentials.Location(lowestLat, lowestLong);
+                Xamarin.Essentials.Location locationMax = new Xamarin.Essentials.Location(highestLat, highestLong);
                 // The radius is the full corner-to-corner diagonal, about twice what the box
                 // needs, which leaves margin. Pins at (10,20) and (12,24) give centre (11,22) and
                 // a radius near 490 km.
-                double kms = Xamarin.Essentials.Location.CalculateDistance(loctaionmin, loctaionmax, Xamarin.Essentials.DistanceUnits.Kilometers);
+                double kms = Xamarin.Essentials.Location.CalculateDistance(locationMin, locationMax, Xamarin.Essentials.DistanceUnits.Kilometers);
                 Distance mapRadius = Distance.FromKilometers(kms);
                 TripMaps.MoveToRegion(MapSpan.FromCenterAndRadius(centerofMap, mapRadius));
             }
