@@ -22,7 +22,7 @@ namespace Mobility.Views
         }
         public event EventHandler<object> CallbackEvent;
 
-        private void InvoceCallback(object data)
+        private void InvokeCallback(object data)
         {
             // Subscribers receive null when Save is pressed with nothing picked, since
             // SelectedItem is then unset.
@@ -34,14 +34,14 @@ namespace Mobility.Views
             // which a later pop of the top popup would close instead of this one.
             await Application.Current.MainPage.Navigation.PopPopupAsync();
 
-            InvoceCallback(picker.SelectedItem);
+            InvokeCallback(picker.SelectedItem);
         }
 
         private async void Button_Cancel_Clicked(object sender, EventArgs e)
         {
             // Cancel reports the literal "cancel", so a handler tells it apart from a saved type
             // by value.
-            InvoceCallback("cancel");
+            InvokeCallback("cancel");
 
             await Application.Current.MainPage.Navigation.PopPopupAsync();
         }

@@ -29,7 +29,7 @@ namespace Mobility.Views
         }
         #region Callbacks
         public event EventHandler<object> CallbackEvent;
-        void InvoceCallback(object data)
+        void InvokeCallback(object data)
         {
             CallbackEvent?.Invoke(this, data);
         }
@@ -40,7 +40,7 @@ namespace Mobility.Views
         /// or a false result raises nothing.
         /// </summary>
         public event EventHandler<string> DeleteCallbackEvent;
-        void DeleteInvoceCallback(string data)
+        void InvokeDeleteCallback(string data)
         {
             DeleteCallbackEvent?.Invoke(this, data);
         }
@@ -61,7 +61,7 @@ namespace Mobility.Views
                     var deleteresult = await apiService.DeleteDocument(seqNo, settingService.Accountcode, settingService.BkgNo, settingService.QuoteNo, _title, settingService.ItineraryNo);
                     if (deleteresult)
                     {
-                        DeleteInvoceCallback("Refresh");
+                        InvokeDeleteCallback("Refresh");
                     }
                 }
                 // Runs whether the user answered Yes or No, and pops every open popup, not just

@@ -31,19 +31,19 @@ namespace Mobility.Views
         /// Only one panel is visible at a time: showing the naming form hides the saved-map list,
         /// and the next handler does the reverse.
         /// </summary>
-        void Menu_Button_Clicked1(System.Object sender, System.EventArgs e)
+        void DownloadOfflineMap_Clicked(System.Object sender, System.EventArgs e)
         {
             this.newmap.IsVisible = true;
             this.offlinemaplist.IsVisible = false;
         }
 
-        void Menu_Button_Clicked2(System.Object sender, System.EventArgs e)
+        void LoadOfflineMap_Clicked(System.Object sender, System.EventArgs e)
         {
             this.newmap.IsVisible = false;
             this.offlinemaplist.IsVisible = true;
         }
 
-        async void Menu_Button_Clicked3(System.Object sender, System.EventArgs e)
+        async void ClearAllOfflineMaps_Clicked(System.Object sender, System.EventArgs e)
         {
             await Navigation.PopPopupAsync();
         }

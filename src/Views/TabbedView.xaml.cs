@@ -53,14 +53,11 @@ namespace Mobility.Views
                 // Being offline only warns, and the map tab is still initialized above.
                 if (CurrentPage is TourMapView)
                 {
-                    var _checkNetwork = ViewModelLocator.Resolve<ICheckNetwork>();
-                    bool isconnected = await _checkNetwork.NetConnectedAsync();
-                    if (!isconnected)
+                    var checkNetwork = ViewModelLocator.Resolve<ICheckNetwork>();
+                    if (!await checkNetwork.NetConnectedAsync())
                     {
                         _ = Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
                     }
-
-                    _checkNetwork = null;
                 }
             }
             catch (Exception ex)
