@@ -7,10 +7,4 @@ namespace Mobility.Views.Template {
             InitializeComponent();
         }
     }
-
-    public partial class Price_priceTemplate : ContentView {
-        public Price_priceTemplate() {
-            InitializeComponent();
-        }
-    }
 }
