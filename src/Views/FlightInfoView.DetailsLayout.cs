@@ -4,9 +4,6 @@ namespace Mobility.Views
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    /// <summary>
-        /// FlightInfoView xaml.cs.
-        /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FlightInfoView : ContentPage
     {

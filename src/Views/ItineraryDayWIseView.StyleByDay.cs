@@ -7,9 +7,9 @@ namespace Mobility.Views
 {
     public partial class ItineraryDayWIseView : ContentPage
     {
-        private void SetItineraryStyleByDay(ItineraryPrice FlightDataList)
+        private void SetItineraryStyleByDay(ItineraryPrice itineraryPrice)
         {
-            var daywiseitenary = FlightDataList.DayWiseItinerary?.ToList();
+            var daywiseitenary = itineraryPrice.DayWiseItinerary?.ToList();
             if (null != daywiseitenary)
             {
                 daywiseitenary.ForEach(dayitem => { if (null !=(dayitem?.SubComponents?.FirstOrDefault(x => x.SupplCmpntNotesInd == "Y"))) { dayitem.suppl_Notes = dayitem.SubComponents.FirstOrDefault(x => x.SupplCmpntNotesInd == "Y")?.suppl_Notes ?? ""; } });

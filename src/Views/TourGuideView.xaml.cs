@@ -18,13 +18,13 @@ namespace Mobility.Views
         {
 
         }
-        void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        void CallOffice_Tapped(object sender, EventArgs e)
         {
             // Asks the platform's registered IContactService to dial the operator's office; a
             // platform without a registered implementation makes Get return null here.
             DependencyService.Get<IContactService>().dialCall("+44(0)1632960000");
         }
-        void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        void MailOffice_Tapped(object sender, EventArgs e)
         {
             DependencyService.Get<IContactService>().sendMail("test@tour-operator.example");
         }

@@ -20,19 +20,19 @@ namespace Mobility.Views
             InitializeComponent();
         }
 
-        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        private void CallExpert_Tapped(object sender, EventArgs e)
         {
-            var Settings = DependencyService.Get<IContactService>();
+            var contactService = DependencyService.Get<IContactService>();
             // The number keeps the "(0)" trunk prefix; whatever dialCall does with it is up to the
             // platform implementation, so any reformatting belongs there, not here.
-            Settings.dialCall("+44(0)1632960000");
+            contactService.dialCall("+44(0)1632960000");
         }
 
         /// <summary>
         /// async void is required by the event signature; an exception thrown by RequestAsync is
         /// not caught here.
         /// </summary>
-        private async void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        private async void MailExpert_Tapped(object sender, EventArgs e)
         {
             // The share sheet gets the mailto link as a URI, so the user picks the app; nothing
             // here opens a mail composer directly.
