@@ -188,15 +188,13 @@ namespace Mobility.ViewModels
                 {
                     
 
-                    ObservableCollection<GalleryDetail> item = new ObservableCollection<GalleryDetail>()
+                    AccomImages = new ObservableCollection<GalleryDetail>()
                     {
                             new GalleryDetail()
                             {
                                 imagePath = CurrentAccomadationItem.imagePath
                             }
                     };
-
-                    AccomImages = item;
 
                 }else
                 {
@@ -244,7 +242,7 @@ namespace Mobility.ViewModels
                     {
                         // Offline, the cached value is read but the subscriber does nothing with
                         // it, so nothing is shown and IsBusy stays set.
-                        var details = cache.GetObject<AccomadationModel>("Facility")
+                        cache.GetObject<AccomadationModel>("Facility")
                             .Subscribe(response => {   });
 
                     }
@@ -252,9 +250,8 @@ namespace Mobility.ViewModels
                     {
                         // The freshness callback always returns true, so whenever online the
                         // cached value is emitted first and a fresh fetch always follows.
-                        var details = cache.GetAndFetchLatest("Facility", async () => await GetStayFacilityAsync(), offset =>
+                        cache.GetAndFetchLatest("Facility", async () => await GetStayFacilityAsync(), offset =>
                         {
-                            var elapsed = DateTimeOffset.Now - offset;
                             return true;
                         })
                             .Subscribe(response =>
