@@ -65,13 +65,13 @@ namespace Mobility.ViewModels
         /// A new Command is created on each property read; tapping a stay opens its detail page
         /// with that stay as navigation data.
         /// </summary>
-        public ICommand GetMoreOrLessCommand => new Command<AccommodationDetail>(ExpandMoreText);
+        public ICommand GetMoreOrLessCommand => new Command<AccommodationDetail>(OpenStayDetail);
 
         public AccommodationViewModel()
         {
         }
 
-        private void ExpandMoreText(AccommodationDetail selecteditem)
+        private void OpenStayDetail(AccommodationDetail selecteditem)
         {
             NavigationService.NavigateToAsync<AccommodationDetailViewModel>(selecteditem);
         }
@@ -108,14 +108,14 @@ namespace Mobility.ViewModels
                 }
                 IsBusy = true;
 
-                bool gotData = !isRefresh;
-                if (!gotData)
+                bool useCache = !isRefresh;
+                if (!useCache)
                 {
-                    var iscconnected = await CheckNetwork.NetConnectedAsync();
-                    gotData = !iscconnected;
+                    var isConnected = await CheckNetwork.NetConnectedAsync();
+                    useCache = !isConnected;
                 }
                 //retrieve HotelData data from database
-                if (gotData)
+                if (useCache)
                 {
                     //get all keys
                     IEnumerable<string> keys = await App.cache.GetAllKeys();
@@ -139,7 +139,7 @@ namespace Mobility.ViewModels
                     }
                     else
                     {
-                        var details = App.cache.GetObject<List<AccommodationDetail>>("stay" + SettingsService.ItineraryNo)
+                        App.cache.GetObject<List<AccommodationDetail>>("stay" + SettingsService.ItineraryNo)
                     .Subscribe(response => Device.BeginInvokeOnMainThread(() =>
                     {
                         if (response == null || response.Count == 0)
