@@ -276,11 +276,11 @@ namespace Mobility.ViewModels
                         IsBusy = false;
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            // "3" is the QUOTE tab value. With no confirmed trips the view moves to
-                            // quotes, checked once the list of this load is filled.
+                            // With no confirmed trips the view moves to quotes, checked once the
+                            // list of this load is filled.
                             if (SelectedTab == (int)TripType.CONF && ConfrimtripsItems?.Count == 0)
                             {
-                                OnMenuSelect("3");
+                                OnMenuSelect(((int)TripType.QUOTE).ToString());
                             }
                             UIVisibility();
                             StartCounter();
@@ -330,7 +330,7 @@ namespace Mobility.ViewModels
                         SyncTime = DateTime.Now;
                         if (SelectedTab == (int)TripType.CONF && ConfrimtripsItems?.Count == 0)
                         {
-                            OnMenuSelect("3");
+                            OnMenuSelect(((int)TripType.QUOTE).ToString());
                         }
 
                         UIVisibility();
@@ -458,8 +458,8 @@ namespace Mobility.ViewModels
                 {
                     App.cache.InsertObject($"stay{itineraryNo}", response.listObject);
 
-                    var SyncTime = $@"{DateTime.Now.ToString("dd MMM yyyy HH:mm:ss")}";
-                    App.cache.InsertObject<string>($"stay{itineraryNo}_LastSynch", SyncTime);
+                    var syncTime = DateTime.Now.ToString("dd MMM yyyy HH:mm:ss");
+                    App.cache.InsertObject<string>($"stay{itineraryNo}_LastSynch", syncTime);
                 }
             }
             catch (Exception ex)
@@ -497,8 +497,8 @@ namespace Mobility.ViewModels
                     App.cache.InsertObject($"passenger{itineraryNo}", psngrList.listObject);
                 }
 
-                var SyncTime = $@"{DateTime.Now.ToString("ddd, dd MMM yyyy HH:mm:ss")}";
-                App.cache.InsertObject<string>($"flight{itineraryNo}_LastSynch", SyncTime);
+                var syncTime = DateTime.Now.ToString("ddd, dd MMM yyyy HH:mm:ss");
+                App.cache.InsertObject<string>($"flight{itineraryNo}_LastSynch", syncTime);
             }
             catch (Exception ex)
             {
@@ -586,10 +586,10 @@ namespace Mobility.ViewModels
             try
             {
 
-                EssentialInfoResponseModel EssentialInfo = await ApiService.GetEssentialInformation(itineraryNo);
-                if (EssentialInfo != null)
+                EssentialInfoResponseModel essentialInfo = await ApiService.GetEssentialInformation(itineraryNo);
+                if (essentialInfo != null)
                 {
-                    App.cache.InsertObject($"EssentialInformation{itineraryNo}", EssentialInfo.listObject);
+                    App.cache.InsertObject($"EssentialInformation{itineraryNo}", essentialInfo.listObject);
 
                 }
             }
@@ -867,8 +867,7 @@ namespace Mobility.ViewModels
 
         private async Task<Itinerary> GetTourItineraryAsync()
         {
-            var curritineraryno = SelectedTripItem.itineraryNo;
-            return await ApiService.GetCompleteItinerary(curritineraryno);
+            return await ApiService.GetCompleteItinerary(SelectedTripItem.itineraryNo);
         }
 
         #endregion
