@@ -114,9 +114,9 @@ namespace Mobility.ViewModels
         /// </summary>
         public ContactDetailsViewModel()
         {
-            OpenDialerCommand = new Command(OpenDailerAsync);
+            OpenDialerCommand = new Command(OpenDialer);
             SendSmsCommand= new Command(SendSmsAsync);
-            SendEmailCommand = new Command(SendEmailAsync);
+            SendEmailCommand = new Command(SendEmail);
             OpenWhatsappCommand = new Command(OpenWhatsapp);
         }
 
@@ -125,10 +125,10 @@ namespace Mobility.ViewModels
         /// The command parameter must be an EmergContactDetail; there is no try block here, so a
         /// bad cast or a missing contact service throws to the caller.
         /// </summary>
-        private void SendEmailAsync(object obj)
+        private void SendEmail(object obj)
         {
-            var contno = ((EmergContactDetail)obj).Contact_Email;
-            DependencyService.Get<IContactService>().sendMail(contno);
+            var email = ((EmergContactDetail)obj).Contact_Email;
+            DependencyService.Get<IContactService>().sendMail(email);
         }
 
         /// <summary>
@@ -182,8 +182,8 @@ namespace Mobility.ViewModels
         /// <summary>
         /// open the dialer app and dial the number(contact)
         /// </summary>
-        /// <param name="obj">Number to dial</param>
-        private void OpenDailerAsync(object obj)
+        /// <param name="obj">Contact whose number to dial</param>
+        private void OpenDialer(object obj)
         {
             try
             {
@@ -236,13 +236,12 @@ namespace Mobility.ViewModels
             
                 if (!isConnected)
                 {
-                    var res = await App.cache.GetAllKeys();
-                    IEnumerable<string> data = res;
+                    IEnumerable<string> keys = await App.cache.GetAllKeys();
                     // With no cached entry for this itinerary there is nothing to show offline, so
                     // the user is told to reconnect and loading stops.
-                    if (data.FirstOrDefault(x => x == "EmergContact" + SettingsService.ItineraryNo) == null)
+                    if (keys.FirstOrDefault(x => x == "EmergContact" + SettingsService.ItineraryNo) == null)
                     {
-                        var alertResult = Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
+                        Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
 
                         IsBusy = false;
                         UserDialogs.Instance.HideLoading();
@@ -250,7 +249,7 @@ namespace Mobility.ViewModels
                     }
                     // Offline path reads the copy stored under "EmergContact" plus the itinerary
                     // number; the subscription may fire after the loading dialog is hidden below.
-                    var r = cache.GetObject<EmergContact>("EmergContact" + SettingsService.ItineraryNo).Subscribe(response =>
+                    cache.GetObject<EmergContact>("EmergContact" + SettingsService.ItineraryNo).Subscribe(response =>
                     {
                         if (response == null)
                         {
@@ -264,8 +263,6 @@ namespace Mobility.ViewModels
                             ShowData(response);
                         }
                     });
-                    data = null;
-                    r = null;
                     IsBusy = false;
                     UserDialogs.Instance.HideLoading();
                     return;
