@@ -224,8 +224,6 @@ namespace Mobility.ViewModels
                 // void. It stores the list without localPaths, and the later insert in
                 // SaveDocuments replaces it.
                 await App.cache.InsertObject("Document" + SettingsService.ItineraryNo, documents);
-
-                documents = null;
             }
             catch (Exception e)
             {
@@ -533,7 +531,7 @@ namespace Mobility.ViewModels
                 var countries = new ObservableCollection<CountryDetail>();
                 foreach (var country in response.listObject)
                 {
-                    if (await CheckDocumnetExistAsync(country))
+                    if (await CheckDocumentExistAsync(country))
                         countries.Add(country);
                 }
                 CountriesList = countries;
@@ -550,17 +548,17 @@ namespace Mobility.ViewModels
             }
         }
 
-        private void ShowDocument(ObservableCollection<DocumentDetail> filelocalpath)
+        private void ShowDocument(ObservableCollection<DocumentDetail> documents)
         {
             // Computed here and then computed again below for "OD". For other types it ends up
             // false whenever a list is passed.
-            NoContentVisibility = currentDocType == "OD" && (filelocalpath == null || filelocalpath?.Count == 0);
+            NoContentVisibility = currentDocType == "OD" && (documents == null || documents?.Count == 0);
             
             // Keeps an item only if it has a path or URL and is a PDF, and its type is neither
             // .jpg nor .jpeg, or else if it is a .png regardless of path. A null docType throws on
             // ToLower. Because the && binds tighter than ||, a .png item with no path or URL still
             // passes.
-            GalleryDocuments = filelocalpath != null ? filelocalpath.Where(x => !(((string.IsNullOrEmpty(x.docPath) && string.IsNullOrEmpty(x.docUrl)) || x.docType.ToLower() != ".pdf") && (x.docType.ToLower() != ".jpg" && x.docType.ToLower() != ".jpeg")) || x.docType.ToLower() == ".png").ToObservableCollection() : null;
+            GalleryDocuments = documents != null ? documents.Where(x => !(((string.IsNullOrEmpty(x.docPath) && string.IsNullOrEmpty(x.docUrl)) || x.docType.ToLower() != ".pdf") && (x.docType.ToLower() != ".jpg" && x.docType.ToLower() != ".jpeg")) || x.docType.ToLower() == ".png").ToObservableCollection() : null;
 
             if (currentDocType == "OD")
             {
@@ -579,12 +577,12 @@ namespace Mobility.ViewModels
 
             UserDialogs.Instance.HideLoading();
         }
-        private void ShowPhotos(ObservableCollection<DocumentDetail> filelocalpath)
+        private void ShowPhotos(ObservableCollection<DocumentDetail> documents)
         {
             NoContentVisibility = false;
             // Keeps only items with a URL, a documentType of "Photos" or "TripPhotos", and an
             // image extension. A null docType on such an item throws.
-            GalleryDocuments = filelocalpath.Where(x => { if (x.docUrl != null) return ((x.documentType == "Photos" || x.documentType == "TripPhotos")) && (x.docType.ToLower() == ".jpg" || x.docType.ToLower() == ".jpeg" || x.docType.ToLower() == ".png"); return false; }).ToObservableCollection();
+            GalleryDocuments = documents.Where(x => { if (x.docUrl != null) return ((x.documentType == "Photos" || x.documentType == "TripPhotos")) && (x.docType.ToLower() == ".jpg" || x.docType.ToLower() == ".jpeg" || x.docType.ToLower() == ".png"); return false; }).ToObservableCollection();
 
             UploadButtonVisibility = GalleryDocuments?.Count == 0;
             var showgallery = GalleryDocuments?.Count > 0;
@@ -665,7 +663,7 @@ namespace Mobility.ViewModels
                     if (fileData.FileName.ToLower().Contains(".jpg") ||
                         fileData.FileName.ToLower().Contains(".jpeg") ||
                         fileData.FileName.ToLower().Contains(".png") ||
-                        fileData.FileName.ToLower().ToLower().Contains(".pdf"))
+                        fileData.FileName.ToLower().Contains(".pdf"))
                     {
                         var stream = await fileData.OpenReadAsync();
 
@@ -678,10 +676,10 @@ namespace Mobility.ViewModels
                         else
                         {
                             // Images are read fully into memory for cropping. The cropped bytes
-                            // come back through OnCallBackAsync and are uploaded under the
+                            // come back through OnCropCallBack and are uploaded under the
                             // original file name.
                             DocumentCropView DocEditPopup = new DocumentCropView(StreamToByteArray(stream));
-                            DocEditPopup.CallbackEvent += OnCallBackAsync;
+                            DocEditPopup.CallbackEvent += OnCropCallBack;
                             await Application.Current.MainPage.Navigation.PushPopupAsync(DocEditPopup);
                         }
                     }
@@ -718,9 +716,9 @@ namespace Mobility.ViewModels
                 string myip = null;
                 // Keeps only the last address that DNS returns for this host, in whatever order
                 // DNS gives them. The value is null if there are none.
-                foreach (IPAddress adress in Dns.GetHostAddresses(Dns.GetHostName()))
+                foreach (IPAddress address in Dns.GetHostAddresses(Dns.GetHostName()))
                 {
-                    myip = adress.ToString();
+                    myip = address.ToString();
                 }
                 document.UpdPlace = myip;
                 // The button is hidden before the request and shown again, as ShowDocument
@@ -899,7 +897,7 @@ namespace Mobility.ViewModels
             }
         }
 
-        private void OnCallBackAsync(object sender, object e)
+        private void OnCropCallBack(object sender, object e)
         {
             bitmap = (byte[])e;
             if (bitmap != null)
@@ -911,16 +909,14 @@ namespace Mobility.ViewModels
 
         #region ==== PUBLIC METHOD ====
 
-        async Task<bool> CheckDocumnetExistAsync(CountryDetail item)
+        async Task<bool> CheckDocumentExistAsync(CountryDetail item)
         {
             return await ApiService.GetDocExistorNot(item.countryCode);
         }
 
         async Task<CountryResponseModel> GetCountriesAsync()
         {
-
-            CountryResponseModel response = await ApiService.GetCountryList(SettingsService.ItineraryNo);
-            return response;
+            return await ApiService.GetCountryList(SettingsService.ItineraryNo);
         }
 
         async Task<ObservableCollection<DocumentDetail>> GetDocumentsAsync()
