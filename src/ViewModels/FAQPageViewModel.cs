@@ -57,15 +57,14 @@ namespace Mobility.ViewModels
         public async void LoadFAQ(bool isRefresh)
         {
             var cache = App.cache;
-            IBlobCache blobCache = cache;
             // IsBusy is bound to the UI, so it is changed on the main thread.
             Device.BeginInvokeOnMainThread(() =>
             {
                 IsBusy = true;
             });
             var keys = App.cache.GetAllKeys();
-            var keyenm = await keys.ToList();
-            IEnumerable<string> obeyKey = keyenm.FirstOrDefault();
+            var keyLists = await keys.ToList();
+            IEnumerable<string> allKeys = keyLists.FirstOrDefault();
             try
             {
                 // The cache is read when no refresh is asked for, or when the device is offline.
@@ -73,12 +72,10 @@ namespace Mobility.ViewModels
                 {
                     UserDialogs.Instance.ShowLoading("Loading Data");
 
-
-                    IBlobCache blob = cache;
                     // The completion callback clears IsBusy. A null cached value triggers the alert;
                     // any other is shown. With nothing cached yet, the error callback shows the
                     // same alert and clears IsBusy.
-                    blob.GetObject<ObservableCollection<FAQItem>>("FAQData").Subscribe((data) => {
+                    cache.GetObject<ObservableCollection<FAQItem>>("FAQData").Subscribe((data) => {
                         if (data == null)
                         {
                             App.Current.MainPage.DisplayAlert("Check your internet connection or Try again.", "No data found", "Ok");
@@ -98,15 +95,15 @@ namespace Mobility.ViewModels
                 else
                 {
                     UserDialogs.Instance.ShowLoading("Loading Data");
-                    FAQModel _FAQList = await ApiService.GetFAQs();
-                    if (_FAQList != null)
+                    FAQModel response = await ApiService.GetFAQs();
+                    if (response != null)
                     {
-                        if (_FAQList.FAQList != null)
+                        if (response.FAQList != null)
                         {
-                            FAQList = _FAQList.FAQList;
+                            FAQList = response.FAQList;
                             // Writes under the same "FAQData" key that the offline path reads. The
                             // write only happens when the service returned a list.
-                            blobCache.InsertObject("FAQData", FAQList);
+                            cache.InsertObject("FAQData", FAQList);
                         }
                     }
                     Device.BeginInvokeOnMainThread(() =>
@@ -114,11 +111,7 @@ namespace Mobility.ViewModels
                         IsBusy = false;
                     });
                     UserDialogs.Instance.HideLoading();
-                    _FAQList = null;
                 }
-                keys = null;
-                keyenm = null;
-                obeyKey = null;
             }
             catch (Exception ex)
             {
