@@ -114,8 +114,8 @@ namespace Mobility.ViewModels
             if (diff < 3 && diff > -1)
             {
                 IsBusy = true;
-                FlightInfo FlightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
-                if (FlightInfo == null)
+                FlightInfo flightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
+                if (flightInfo == null)
                 {
                     // With no live response, the page falls back to the stored schedule.
                     ShowOfflineFlightInfo();
@@ -123,7 +123,7 @@ namespace Mobility.ViewModels
                 }
                 // Takes the first flight whose filed departure date matches the booked date. If
                 // none matches, the page falls back to the stored schedule.
-                foreach (var item in FlightInfo.FlightInfoStatusResult.flights)
+                foreach (var item in flightInfo.FlightInfoStatusResult.flights)
                 {
                     // The date must be in dd/MM/yyyy format, or ParseExact throws a
                     // FormatException.
@@ -163,10 +163,9 @@ namespace Mobility.ViewModels
         /// </summary>
         public Command ShowStatusCommand => new Command(async () =>
         {
-            var provider = CultureInfo.InvariantCulture;
-            var FlightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
+            var flightInfo = await ApiService.GetFlightInfoAsynch(flightitem.Vehicle);
             // A failed reply or one without flights keeps the status shown.
-            ScheduleFlightInfo = FlightInfo?.FlightInfoStatusResult?.flights?.FirstOrDefault() ?? ScheduleFlightInfo;
+            ScheduleFlightInfo = flightInfo?.FlightInfoStatusResult?.flights?.FirstOrDefault() ?? ScheduleFlightInfo;
         });
     }
 }
