@@ -191,11 +191,11 @@ namespace Mobility.ViewModels
                 // server; the key exists only after one successful online load.
                 if (!isRefresh || !(await CheckNetwork.NetConnectedAsync()))
                 {
-                    var stepCount = (await App.cache.GetAllKeys()).FirstOrDefault(x => x == "flight" + SettingsService.ItineraryNo);
+                    var cachedKey = (await App.cache.GetAllKeys()).FirstOrDefault(x => x == "flight" + SettingsService.ItineraryNo);
 
                     // No cached flights for this itinerary: the user is told to connect, and the
                     // method returns before anything is read from the cache.
-                    if (stepCount == null)
+                    if (cachedKey == null)
                     {
                         UserDialogs.Instance.HideLoading();
                         Application.Current.MainPage.DisplayAlert("Check your internet connection and try again.", "", "Ok");
@@ -221,7 +221,7 @@ namespace Mobility.ViewModels
                         else
                             FlightItems = response.ToList().ToObservableCollection();
                     },
-                        () => { showcachedData(); });
+                        () => { ShowCachedSyncTime(); });
                 }
                 else
                 {
@@ -284,13 +284,12 @@ namespace Mobility.ViewModels
         {
             try
             {
-                var blob = App.cache;
                 UserDialogs.Instance.ShowLoading("Loading passenger data");
                 // Same rule as for flights: cached passengers are used when not refreshing or when
                 // offline.
                 if (!isRefresh || !(await CheckNetwork.NetConnectedAsync()))
                 {
-                    blob.GetObject<ObservableCollection<flightpassangerdetail>>("passenger" + SettingsService.ItineraryNo)
+                    App.cache.GetObject<ObservableCollection<flightpassangerdetail>>("passenger" + SettingsService.ItineraryNo)
                         .Subscribe(
                            response =>
                            {
@@ -302,7 +301,7 @@ namespace Mobility.ViewModels
                                    IsBusy = false;
                                }
                                else
-                                   showPassengers(response);
+                                   ShowPassengers(response);
                            },
                             (ex) => { IsBusy = false; },
                             () => { IsBusy = false; });
@@ -315,7 +314,7 @@ namespace Mobility.ViewModels
                     if (result != null && result.Result && result.listObject != null && result.listObject.Count != 0)
                     {
                         App.cache.InsertObject("passenger" + SettingsService.ItineraryNo, result.listObject);
-                        showPassengers(result.listObject);
+                        ShowPassengers(result.listObject);
                     }
 
                     else
@@ -343,7 +342,7 @@ namespace Mobility.ViewModels
         /// vehicleNo are dropped. Each group header takes the airline, airport, date and time of
         /// its first entry, e.g. three passengers on one vehicleNo become one group of three.
         /// </summary>
-        private void showPassengers(ObservableCollection<flightpassangerdetail> passengerList)
+        private void ShowPassengers(ObservableCollection<flightpassangerdetail> passengerList)
         {
 
             var result = passengerList.Where(x => !string.IsNullOrEmpty(x.vehicleNo)).GroupBy(u => u.vehicleNo).Select(v => new PnrInfoGroup(v.FirstOrDefault().airlineName, v.FirstOrDefault().vehicleNo, v.FirstOrDefault().frAirportName,
@@ -371,9 +370,9 @@ namespace Mobility.ViewModels
         {
             get
             {
-                return (new Command<FlightDetail>(obj =>
+                return (new Command<FlightDetail>(flight =>
                 {
-                    obj.IsExpanded = !obj.IsExpanded;
+                    flight.IsExpanded = !flight.IsExpanded;
                 }));
             }
         }
@@ -383,10 +382,9 @@ namespace Mobility.ViewModels
         /// async void, called from the cache subscription; it hides the loading dialog once the
         /// stored sync time is read.
         /// </summary>
-        private async void showcachedData()
+        private async void ShowCachedSyncTime()
         {
-            var lastSynched = await App.cache.GetObject<string>("flight" + SettingsService.ItineraryNo + "_LastSynch");
-            SyncTime = lastSynched;
+            SyncTime = await App.cache.GetObject<string>("flight" + SettingsService.ItineraryNo + "_LastSynch");
             UserDialogs.Instance.HideLoading();
         }
         #endregion
