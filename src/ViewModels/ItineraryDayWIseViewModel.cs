@@ -39,7 +39,7 @@ namespace Mobility.ViewModels
         {
             get
             {
-                return new Command(this.GetprivousDetail);
+                return new Command(this.GetPreviousDetail);
             }
         }
         public string ClientCode
@@ -211,11 +211,11 @@ namespace Mobility.ViewModels
         {
             get
             {
-                return _showNextiousNavigation;
+                return _showNextNavigation;
             }
             set
             {
-                _showNextiousNavigation = value;
+                _showNextNavigation = value;
                 OnPropertyChanged(nameof(ShowNextNavigation));
 
             }
@@ -301,7 +301,7 @@ namespace Mobility.ViewModels
         private string _currentDay;
         private DateTime _CurrentDate;
         private bool _showPreviousNavigation;
-        private bool _showNextiousNavigation;
+        private bool _showNextNavigation;
         private string _dayHeading;
         private string _dayImageURL;
         private int _selectedImgIndex;
@@ -333,8 +333,6 @@ namespace Mobility.ViewModels
                 // at-a-glance screen; a missing key only clears IsBusy.
                 App.cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo).Subscribe((List<ListObject> response) =>
                 {
-                    var itineraryList = response;
-
                     ItinInBreif = response.ToObservableCollection();
 
                     // Lookup is by day number. The result's position becomes cindex, which drives
@@ -343,7 +341,7 @@ namespace Mobility.ViewModels
                     cindex = ItinInBreif.IndexOf(SelectedDay);
                     // Leaves without filling the screen when the entry has no activities, clearing
                     // IsBusy.
-                    if (SelectedDay.dayWiseItinerary == null || SelectedDay.dayWiseItinerary.Count == 0 || cindex > itineraryList.Count)
+                    if (SelectedDay.dayWiseItinerary == null || SelectedDay.dayWiseItinerary.Count == 0 || cindex > response.Count)
                     {
                         Device.BeginInvokeOnMainThread(() => IsBusy = false);
                         return;
@@ -472,7 +470,7 @@ namespace Mobility.ViewModels
         /// Steps back one entry and rebuilds the date, title, activities, images and labels for it.
         /// At the first entry, it only hides the previous button.
         /// </summary>
-        public void GetprivousDetail()
+        public void GetPreviousDetail()
         {
             int intcurrentDay = 0, intnextday = 0, intprevday = 0;
             // Cleared first so the bound activity list is replaced rather than updated in place.
