@@ -60,7 +60,7 @@ namespace Mobility.ViewModels
         {
             get
             {
-                return new Command<ListObject>(NavigateToItineratDetail);
+                return new Command<ListObject>(NavigateToItineraryDetail);
             }
         }
 
@@ -71,14 +71,14 @@ namespace Mobility.ViewModels
         {
             get
             {
-                return new Command(footertab);
+                return new Command(OnFooterTab);
             }
         }
         public ICommand HeaderTabCommand
         {
             get
             {
-                return new Command(headertab);
+                return new Command(OnHeaderTab);
             }
         }
         public ItineraryViewModel()
@@ -89,7 +89,7 @@ namespace Mobility.ViewModels
         /// Opens the day screen with the day number of the first listed entry; does nothing while
         /// the list is empty.
         /// </summary>
-        private void headertab(object obj)
+        private void OnHeaderTab(object obj)
         {
             if (Itinerarybrief?.Count > 0)
                 NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(
@@ -98,7 +98,7 @@ namespace Mobility.ViewModels
         /// <summary>
         /// Opens the day screen with the day number of the last listed entry.
         /// </summary>
-        private void footertab(object obj)
+        private void OnFooterTab(object obj)
         {
             if (Itinerarybrief?.Count > 0)
                 NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(
@@ -196,7 +196,7 @@ namespace Mobility.ViewModels
         /// <summary>
         /// Passes the entry's day number. The day screen converts it back with Convert.ToInt32.
         /// </summary>
-        public async void NavigateToItineratDetail(ListObject data)
+        public async void NavigateToItineraryDetail(ListObject data)
         {
             await NavigationService.NavigateToAsync<ItineraryDayWIseViewModel>(data.dayNo);
         }
