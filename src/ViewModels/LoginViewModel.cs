@@ -17,7 +17,7 @@ namespace Mobility.ViewModels
 
         private ValidatableObject<string> _BookingNumber;
         private ValidatableObject<string> _Lastname;
-        private bool _passowrdVisibility;
+        private bool _passwordVisibility;
         private bool _isValid;
         /// <summary>
         /// Each read of this property builds a new Command instance.
@@ -81,12 +81,12 @@ namespace Mobility.ViewModels
 
         public bool PasswordVisibility
         {
-            get { return _passowrdVisibility; }
+            get { return _passwordVisibility; }
             set
             {
-                if (_passowrdVisibility == value)
+                if (_passwordVisibility == value)
                     return;
-                _passowrdVisibility = value;
+                _passwordVisibility = value;
                 OnPropertyChanged("PasswordVisibility");
             }
         }
@@ -141,10 +141,10 @@ namespace Mobility.ViewModels
             {
                 if (!await CheckNetwork.NetConnectedAsync())
                 {
-                    bool Result = await Application.Current.MainPage.DisplayAlert("Internet connectivity is not available",
+                    bool continueOffline = await Application.Current.MainPage.DisplayAlert("Internet connectivity is not available",
                                       "Would you like to continue with offline mode?",
                                       "Yes", "No");
-                    if (Result==true)
+                    if (continueOffline)
                     {
                         // Offline mode is set before the stored user is checked, so it stays set
                         // even when no offline data matches.
@@ -174,9 +174,9 @@ namespace Mobility.ViewModels
                 }
                 // The booking number and last name are sent in the EmailId field as
                 // "|booking|lastname"; the offline check above relies on this same format.
-                string EmailId = "|" + BookingNumber.Value + "|" + Lastname.Value;
-                var Request = new LoginInputModel() { EmailId = EmailId };
-                var response = await ApiService.AuthenticateUser(Request);
+                string emailId = "|" + BookingNumber.Value + "|" + Lastname.Value;
+                var request = new LoginInputModel() { EmailId = emailId };
+                var response = await ApiService.AuthenticateUser(request);
 
                 // A null response is reported with a generic message; a false Result shows the
                 // server's own message.
