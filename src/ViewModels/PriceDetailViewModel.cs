@@ -110,25 +110,25 @@ namespace Mobility.ViewModels
                 IsBusy = true;
                 UserDialogs.Instance.ShowLoading();
                 #region Offline
-                bool _offline = false;
+                bool offline = false;
                 // A non-refresh call always reads from the cache, even when the network is
                 // available.
                 if (isRefresh == true)
                 {
                     if (await CheckNetwork.NetConnectedAsync())
                     {
-                        _offline = false;
+                        offline = false;
                     }
                     else
-                        _offline = true;
+                        offline = true;
 
                 }
                 else
                 {
-                    _offline = true;
+                    offline = true;
                 }
 
-                if (_offline == true)
+                if (offline)
                 {
                     //Checking if cache exists.
                     var keys = await App.cache.GetAllKeys();
@@ -159,7 +159,6 @@ namespace Mobility.ViewModels
                         IncludeExclude = new HtmlWebViewSource { Html = include };
                         PriceDetails = response;
                     }
-                    keys = null;
                 }
                 #endregion
                 else
@@ -178,8 +177,6 @@ namespace Mobility.ViewModels
                     var include = responseContent.Includes.FirstOrDefault();
                     IncludeExclude = new HtmlWebViewSource { Html = include };
                     PriceDetails = responseContent;
-                    responseContent = null;
-                    include = null;
                 }
                 // The include/exclude panel shows only when the setting allows it and both lists
                 // are present; a null PriceDetails throws here and lands in the catch.
