@@ -140,12 +140,10 @@ namespace Mobility.ViewModels
 
                 var cache = App.cache;
                 var keys = await cache.GetAllKeys().ToList();
-                var result = keys.FirstOrDefault();
 
                 // When isRefresh is false the cache is used even if the network is up. A server
                 // fetch happens only when refreshing and online.
-                bool isFirstTime = !isRefresh;
-                bool loadFromCache = isFirstTime || !await CheckNetwork.NetConnectedAsync();
+                bool loadFromCache = !isRefresh || !await CheckNetwork.NetConnectedAsync();
                 if (loadFromCache)
                 {
                     //Load from local cache if network not present
@@ -159,7 +157,7 @@ namespace Mobility.ViewModels
                         IsBusy = false;
                         // Editing is locked as soon as any future booking exists. Zero future
                         // bookings means the profile stays editable.
-                        IsEditable = (UserData.FutureBkgCount == 0) ? true : false;
+                        IsEditable = UserData.FutureBkgCount == 0;
                         return;
                     }
                     // The cached object is shown as stored.
@@ -176,7 +174,7 @@ namespace Mobility.ViewModels
                         userData = response;
                         UserData = response;
                         SelectedGender = response.Gender == "M" ? 1 : response.Gender == "F" ? 2 : response.Gender == "O" ? 3 : 0;
-                        IsEditable = (UserData.FutureBkgCount == 0) ? true : false;
+                        IsEditable = UserData.FutureBkgCount == 0;
                         UserDialogs.Instance.HideLoading();
                     });
                 }
@@ -227,7 +225,7 @@ namespace Mobility.ViewModels
                     }
                     // This runs even when the response was empty, so the lock then follows
                     // whatever UserData already held.
-                    IsEditable = (UserData.FutureBkgCount == 0) ? true : false;
+                    IsEditable = UserData.FutureBkgCount == 0;
                     UserDialogs.Instance.HideLoading();
                 }
                 // On the cache path this clears before the subscription callback may have run.
