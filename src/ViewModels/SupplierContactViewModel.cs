@@ -36,7 +36,7 @@ namespace Mobility.ViewModels
         {
             // Each read of the property builds a new Command, so bindings that read it more than
             // once get separate instances.
-            get { return new Command<SupplierContactDetails>(OpenDailerAsync); }
+            get { return new Command<SupplierContactDetails>(OpenDialer); }
         }
 
         public Command SendSmsCommand
@@ -225,7 +225,7 @@ namespace Mobility.ViewModels
             }
         }
 
-        private void OpenDailerAsync(SupplierContactDetails obj)
+        private void OpenDialer(SupplierContactDetails obj)
         {
             try
             {
