@@ -81,15 +81,15 @@ namespace Mobility.ViewModels
                 }
                 else
                 {
-                    var TourGuide = await GetTourGuideAsync();
-                    if (TourGuide != null && TourGuide.Result)
+                    var tourGuide = await GetTourGuideAsync();
+                    if (tourGuide != null && tourGuide.Result)
                     {
                         // Only a non-empty list is cached and shown, so an empty reply keeps the
                         // older cached guides.
-                        if (TourGuide.listObject != null && TourGuide.listObject.Count > 0)
+                        if (tourGuide.listObject != null && tourGuide.listObject.Count > 0)
                         {
-                            var cache = App.cache.InsertObject("TourGuide" + SettingsService.ItineraryNo, TourGuide.listObject);
-                            TourLeaderItem = TourGuide.listObject;
+                            App.cache.InsertObject("TourGuide" + SettingsService.ItineraryNo, tourGuide.listObject);
+                            TourLeaderItem = tourGuide.listObject;
                         }
                     }
                 }
