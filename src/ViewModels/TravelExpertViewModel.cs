@@ -154,17 +154,16 @@ namespace Mobility.ViewModels
                 }
 
                 // Go to API
-                var TravelExpertObj = await GetTravelExpertAsync();
+                var travelExpert = await GetTravelExpertAsync();
                 // Only a successful, non-empty response is cached, so an empty or failed reply
                 // never overwrites the last good offline copy.
-                if (TravelExpertObj != null && TravelExpertObj.Result &&
-                   TravelExpertObj.listObject != null && TravelExpertObj.listObject.Count > 0)
+                if (travelExpert != null && travelExpert.Result &&
+                   travelExpert.listObject != null && travelExpert.listObject.Count > 0)
                 {
                     // InsertObject is not awaited; the list is shown without waiting for the write
                     // to finish.
-                    App.cache.InsertObject("TravelExpert" + SettingsService.ItineraryNo, TravelExpertObj.listObject);
-                    TravelExpertItems = TravelExpertObj.listObject;
-                    TravelExpertObj = null;
+                    App.cache.InsertObject("TravelExpert" + SettingsService.ItineraryNo, travelExpert.listObject);
+                    TravelExpertItems = travelExpert.listObject;
                     UserDialogs.Instance.HideLoading();
                 }
                 else
