@@ -72,7 +72,7 @@ namespace Mobility.ViewModels
                 OnPropertyChanged("LoadingText");
             }
         }
-        List<CityWeather> CityList = new List<CityWeather>();
+        List<CityWeather> weatherRows = new List<CityWeather>();
         private CityWeather _selectedCity;
         public CityWeather SelectedCity
         {
@@ -146,7 +146,7 @@ namespace Mobility.ViewModels
                 LoadingText = "Loading your tour citites";
                 // A load on the same view model starts from empty city and row lists.
                 cityList.Clear();
-                CityList.Clear();
+                weatherRows.Clear();
                 // The itinerary is read from the cache and never fetched here, so the city list
                 // comes from whatever the booking screens stored under this key.
                 cache.GetObject<List<ListObject>>("Itinerary" + SettingsService.ItineraryNo)
@@ -154,12 +154,10 @@ namespace Mobility.ViewModels
                      {
                          if (response == null || response.Count == 0)
                              return;
-                         var cities = response.Select(i => i.city).Distinct().ToList();
-
                          // Grouping by city lets one position serve every itinerary row of that
                          // city.
-                         var groupedUsers = response.GroupBy(i => i.city).ToList();
-                         foreach (var item in groupedUsers)
+                         var cityGroups = response.GroupBy(i => i.city).ToList();
+                         foreach (var item in cityGroups)
                          {
                              // A coordinate of 0.0 means unknown. The first non-zero value in the
                              // group is used, and 0.0 is kept when none exists, which later
@@ -235,8 +233,7 @@ namespace Mobility.ViewModels
                     }
                     // The forecast API works with a location id, so every city needs its position
                     // resolved into an id first.
-                    string cityLocKey = await ApiService.GetCityLocId(item.CityPosition);
-                    item.CityId = cityLocKey;
+                    item.CityId = await ApiService.GetCityLocId(item.CityPosition);
                 }
             }
             catch (Exception ex)
@@ -263,10 +260,10 @@ namespace Mobility.ViewModels
                     var startDate = DateTime.Now;
                     var endDate = startDate.AddDays(5);
                     // WeatherEndDate holds the end of the cached five-day window.
-                    var IncomingDate = Convert.ToDateTime(SettingsService.WeatherEndDate);
+                    var windowEndDate = Convert.ToDateTime(SettingsService.WeatherEndDate);
                     // A fresh window is fetched when the end date equals 2000-01-01 or has already
                     // passed. Otherwise the existing window is read from the cache.
-                    if (DateTime.Compare(IncomingDate, new DateTime(2000, 01, 01)) == 0 || DateTime.Compare(startDate, IncomingDate) > 0)
+                    if (DateTime.Compare(windowEndDate, new DateTime(2000, 01, 01)) == 0 || DateTime.Compare(startDate, windowEndDate) > 0)
                     {
                         // A new window runs from now to five days later. For example, a start on
                         // day 10 gives an end on day 15, and both are stored as yyyy-MM-dd.
@@ -278,11 +275,11 @@ namespace Mobility.ViewModels
                             {
                                 // Key format is CityName_start_end. It has to match the key
                                 // rebuilt from the settings in LoadDataFromCacheAsync.
-                                var cityName = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + endDate.ToString("yyyy-MM-dd");
+                                var cacheKey = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + endDate.ToString("yyyy-MM-dd");
                                 LoadingText = "Loading " + item.CityName + " weather";
                                 // Only cities that have no entry for the current window trigger an
                                 // API call.
-                                if (!keys.Contains(cityName))
+                                if (!keys.Contains(cacheKey))
                                 {
                                     var weatherData = await ApiService.GetAccuWeather5Days(item.CityId);
                                     if (weatherData == null)
@@ -294,7 +291,7 @@ namespace Mobility.ViewModels
                                     {
                                         App.cache.InvalidateObjects<string>(itemsToRemove);
                                     }
-                                    App.cache.InsertObject(cityName, weatherData);
+                                    App.cache.InsertObject(cacheKey, weatherData);
                                     SyncTime = DateTime.Now.ToString();
                                 }
                                 // Reading back through the cache keeps one path that turns
@@ -310,13 +307,13 @@ namespace Mobility.ViewModels
                             LoadingText = "Loading " + item.CityName + " weather";
                             // A city with no entry for this window (another trip's) is fetched
                             // first, as above.
-                            var cityName = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + SettingsService.WeatherEndDate;
-                            if (item.CityId != null && !keys.Contains(cityName))
+                            var cacheKey = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + SettingsService.WeatherEndDate;
+                            if (item.CityId != null && !keys.Contains(cacheKey))
                             {
                                 var weatherData = await ApiService.GetAccuWeather5Days(item.CityId);
                                 if (weatherData == null)
                                     continue;
-                                App.cache.InsertObject(cityName, weatherData);
+                                App.cache.InsertObject(cacheKey, weatherData);
                             }
                             LoadDataFromCacheAsync(item);
                         }
@@ -358,8 +355,8 @@ namespace Mobility.ViewModels
                 }
                 // Uses the stored window dates, so it must agree with the key written when the
                 // forecast was fetched.
-                var cityName = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + SettingsService.WeatherEndDate;
-                App.cache.GetObject<AccuWeatherBase>(cityName).Subscribe(response =>
+                var cacheKey = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + SettingsService.WeatherEndDate;
+                App.cache.GetObject<AccuWeatherBase>(cacheKey).Subscribe(response =>
                 {
                     var localDate = DateTime.Today.Date;
                     // Only the forecast dated exactly today's local date yields a row. A window
@@ -369,31 +366,31 @@ namespace Mobility.ViewModels
                         var date = response.DailyForecasts.ElementAt(i).Date.Date;
                         if (DateTime.Compare(localDate, date) == 0)
                         {
-                            var list = response.DailyForecasts.ElementAt(i);
+                            var forecast = response.DailyForecasts.ElementAt(i);
                             // Formatted as whole degrees with the unit. For example, a minimum of
                             // 12.6 and a maximum of 21.2 in C give "13 °C/21 °C". Both halves take
                             // the unit from Minimum.
-                            var minMaxTemperature = list.Temperature.Minimum.Value.ToString("0 °" + list.Temperature.Minimum.Unit) + "/" + list.Temperature.Maximum.Value.ToString("0 °" + list.Temperature.Minimum.Unit);
+                            var minMaxTemperature = forecast.Temperature.Minimum.Value.ToString("0 °" + forecast.Temperature.Minimum.Unit) + "/" + forecast.Temperature.Maximum.Value.ToString("0 °" + forecast.Temperature.Minimum.Unit);
                             // The icon number from the forecast selects an svg file under the
                             // configured base URL.
-                            var weatherIcon = TravellerAppConfig.Instance.WEATHER_IMG_URL + list.Day.Icon.ToString() + ".svg";
+                            var weatherIcon = TravellerAppConfig.Instance.WEATHER_IMG_URL + forecast.Day.Icon.ToString() + ".svg";
                             CityItem = new CityWeather
                             {
                                 cityName = item.CityName,
                                 weatherIcon = weatherIcon,
                                 tempText = minMaxTemperature,
                             };
-                            // CityList keeps rows across calls, one call per city, so each call
+                            // weatherRows keeps rows across calls, one call per city, so each call
                             // publishes and caches every row gathered so far.
-                            CityList.Add(CityItem);
+                            weatherRows.Add(CityItem);
                         }
                     }
-                    if (CityList.Count > 0)
+                    if (weatherRows.Count > 0)
                     {
-                        CitiesList = new ObservableCollection<CityWeather>(CityList);
+                        CitiesList = new ObservableCollection<CityWeather>(weatherRows);
                         // This key matches the one checked at the start of GetCitiesDataAsync, so
                         // a later open on the same day is served from here.
-                        App.cache.InsertObject("CityWeather" + SettingsService.ItineraryNo + "_" + localDate.ToString(), CityList);
+                        App.cache.InsertObject("CityWeather" + SettingsService.ItineraryNo + "_" + localDate.ToString(), weatherRows);
                         SyncTime = DateTime.Now.ToString("dd MMM yyyy hh:mm:ss");
                         // The sync time is cached next to the list so that a cache hit can show it
                         // without a refetch.
