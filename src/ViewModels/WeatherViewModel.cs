@@ -188,10 +188,9 @@ namespace Mobility.ViewModels
                 PlaceName = currentdaycity.cityName;
                 // Formats local time as short day name plus 12-hour clock, e.g. "Tue, 03:45 PM".
                 CurrentDayWithTime = DateTime.Now.ToString("ddd, hh:mm tt");
-                var cachekeys = App.cache.GetAllKeys();
                 // Keys arrive asynchronously, so weather loading runs in this callback, not after
                 // this method returns.
-                cachekeys.Subscribe((keys) =>
+                App.cache.GetAllKeys().Subscribe((keys) =>
                   {
                       // Picks the key built as CityName_start_end for the stored window; with no
                       // match the key is null.
@@ -213,8 +212,7 @@ namespace Mobility.ViewModels
                 // The cached object is assumed to hold a forecast in the AccuWeather shape; a
                 // missing key makes this observable fail, which only clears IsBusy. The bound
                 // properties are set on the main thread.
-                var respose = App.cache.GetObject<AccuWeatherBase>(cachekeyforweek);
-                respose.Subscribe((response) => Device.BeginInvokeOnMainThread(() =>
+                App.cache.GetObject<AccuWeatherBase>(cachekeyforweek).Subscribe((response) => Device.BeginInvokeOnMainThread(() =>
                {
 
                try
