@@ -130,10 +130,10 @@ namespace Mobility.ViewModels
                 Console.WriteLine("FCMToken " + SettingsService.FCMToken);
                 if (!await CheckNetwork.NetConnectedAsync())
                 {
-                    var Result = await Application.Current.MainPage.DisplayAlert("Internet connectivity is not available", "Would you like to continue with offline mode?", "Yes", "No");
+                    var continueOffline = await Application.Current.MainPage.DisplayAlert("Internet connectivity is not available", "Would you like to continue with offline mode?", "Yes", "No");
                     // Answering No keeps the traveller on this screen and leaves the offline flag
                     // as it was.
-                    if (Result)
+                    if (continueOffline)
                     {
                         // The flag is set before navigating so the main screen already starts in
                         // offline mode.
