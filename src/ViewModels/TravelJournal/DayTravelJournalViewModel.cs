@@ -56,8 +56,7 @@ namespace Mobility.ViewModels.TravelJournal
                 // alert instead.
                 if (await CheckPermission())
                 {
-                    FileResult photo = null;
-                    photo = await MediaPicker.PickPhotoAsync();
+                    FileResult photo = await MediaPicker.PickPhotoAsync();
                     // Null means the user cancelled the picker.
                     if (photo == null)
                         return;

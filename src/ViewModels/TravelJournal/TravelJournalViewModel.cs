@@ -53,12 +53,12 @@ namespace Mobility.ViewModels.TravelJournal
         {
             using (UserDialogs.Instance.Loading("Loading Travel Journal"))
             {
-                var TravelJournalList = await GetTravelJournal(SettingsService.ItineraryNo);
+                var savedDays = await GetTravelJournal(SettingsService.ItineraryNo);
                 // On failure GetTravelJournal returns an empty list, so the blank placeholder days
                 // remain.
-                if (TravelJournalList == null || TravelJournalList.Count == 0)
+                if (savedDays == null || savedDays.Count == 0)
                     return;
-                foreach (var item in TravelJournalList)
+                foreach (var item in savedDays)
                 {
                     // A server day number outside 1 to TotalDays finds no slot and is skipped.
                     var dayJournal = TravelJournal.FirstOrDefault(x => x.DayNo == item.DayNo);
