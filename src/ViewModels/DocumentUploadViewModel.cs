@@ -141,23 +141,23 @@ namespace Mobility.ViewModels
             // with their entry documents. Any other value loads nothing.
             // UploadDocType defaults to "Documents" and is later replaced by the name the user
             // enters.
-            if (currentDocType == ("UP"))
+            if (currentDocType == "UP")
                 UploadDocType = "Photos";
             // "OD" loads on the calling thread. "UD" and "UP" start on a long-running task, and
             // their UI updates are marshalled with BeginInvokeOnMainThread only in places.
-            if (string.Equals(currentDocType, ("OD")))
+            if (string.Equals(currentDocType, "OD"))
             {
                 GetDocuments();
             }
-            else if (string.Equals(currentDocType, ("UD")))
+            else if (string.Equals(currentDocType, "UD"))
             {
                 Task.Factory.StartNew(GetDocuments, TaskCreationOptions.LongRunning);
             }
-            else if (string.Equals(currentDocType, ("UP")))
+            else if (string.Equals(currentDocType, "UP"))
             {
                 Task.Factory.StartNew(GetPhotos, TaskCreationOptions.LongRunning);
             }
-            else if (string.Equals(currentDocType, ("VD")))
+            else if (string.Equals(currentDocType, "VD"))
             {
                 GetCountries();
             }
@@ -610,7 +610,7 @@ namespace Mobility.ViewModels
             {
                 // "UD" picks any file and asks for a name before uploading. "UP" picks a photo and
                 // goes straight to the crop step.
-                if (currentDocType == ("UD"))
+                if (currentDocType == "UD")
                 {
                     SelectedFile = await FilePicker.PickAsync(null);
                     if (SelectedFile == null)
@@ -621,7 +621,7 @@ namespace Mobility.ViewModels
                     DocNamePopup.CallbackEvent += OnNameCallBack;
                     await Application.Current.MainPage.Navigation.PushPopupAsync(DocNamePopup);
                 }
-                else if (currentDocType == ("UP"))
+                else if (currentDocType == "UP")
                     await UploadDocumentAsync(await MediaPicker.PickPhotoAsync());
             }
 
@@ -634,7 +634,7 @@ namespace Mobility.ViewModels
                 string action = e.ToString();
                 // The dialog passes "cancel" as a sentinel. Any other text becomes the document
                 // type sent with the upload.
-                if (action == ("cancel"))
+                if (action == "cancel")
                 {
                     return;
                 }
@@ -737,9 +737,9 @@ namespace Mobility.ViewModels
                 // list leaves the current gallery in place, closes the dialog and brings back the button.
                 if (resDoc.listObject.Count > 0)
                 {
-                    if (currentDocType == ("UD"))
+                    if (currentDocType == "UD")
                         ShowDocument(resDoc.listObject);
-                    else if (currentDocType == ("UP"))
+                    else if (currentDocType == "UP")
                         ShowPhotos(resDoc.listObject);
                 }
                 else
