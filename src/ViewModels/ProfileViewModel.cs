@@ -18,7 +18,7 @@ namespace Mobility.ViewModels
 {
     public class ProfileViewModel : ViewModelBase
     {
-        private UserData userData;
+        private UserData loadedUserData;
         private int _SelectedGender;
         public string ClientCode => TravellerAppConfig.Instance.ImageSufixName;
 
@@ -171,7 +171,7 @@ namespace Mobility.ViewModels
                         }
                         // Kept as the object that UpdateUserData posts, with the gender selector and
                         // the editing lock set from it, as on the server path.
-                        userData = response;
+                        loadedUserData = response;
                         UserData = response;
                         SelectedGender = response.Gender == "M" ? 1 : response.Gender == "F" ? 2 : response.Gender == "O" ? 3 : 0;
                         IsEditable = UserData.FutureBkgCount == 0;
@@ -186,13 +186,13 @@ namespace Mobility.ViewModels
                     {
                         // The raw server object is kept separately because UpdateUserData posts
                         // this object rather than the bound UserData.
-                        userData = response.UserData;
-                        cache.InsertObject<UserData>("UserData", userData);
-                        UserData = userData;
+                        loadedUserData = response.UserData;
+                        cache.InsertObject<UserData>("UserData", loadedUserData);
+                        UserData = loadedUserData;
                             
                         // Server titles arrive without the trailing dot. They are mapped so they
                         // match the TitleData entries the picker shows.
-                        switch (userData.Title)
+                        switch (loadedUserData.Title)
                         {
                             case "Mr":
                                 UserData.Title = "Mr.";
@@ -207,7 +207,7 @@ namespace Mobility.ViewModels
 
                         // SelectedGender uses 1, 2 and 3 for Male, Female and Other.
                         // UpdateUserData maps back with the same numbers.
-                        switch (userData.Gender)
+                        switch (loadedUserData.Gender)
                         {
                             case "M":
                                 UserData.Gender = "Male";
@@ -254,13 +254,13 @@ namespace Mobility.ViewModels
             {
                 if(await CheckNetwork.NetConnectedAsync())
                 {
-                    userData.AccountCode = SettingsService.Accountcode;
-                    userData.Title = UserData.Title;
+                    loadedUserData.AccountCode = SettingsService.Accountcode;
+                    loadedUserData.Title = UserData.Title;
                     // Any value other than 1 or 2, including the initial 0, is saved as "O". For
                     // example, SelectedGender 2 is sent as "F".
-                    userData.Gender = SelectedGender == 1 ? "M" : SelectedGender == 2 ? "F" : "O";
+                    loadedUserData.Gender = SelectedGender == 1 ? "M" : SelectedGender == 2 ? "F" : "O";
 
-                    var response = await ApiService.SaveUserDataAsync(SettingsService.Accountcode, userData);
+                    var response = await ApiService.SaveUserDataAsync(SettingsService.Accountcode, loadedUserData);
                     if(response == null)
                     {
                         Application.Current.MainPage.DisplayAlert("Error", "Data not Updated", "Ok");
