@@ -247,11 +247,11 @@ namespace Mobility.ViewModels
             }
             // This runs after the catch as well, so cities resolved before a failure still get
             // their weather.
-            CheckForKeyContainAsync(cityList);
+            LoadWeatherForCities(cityList);
 
         }
 
-        void CheckForKeyContainAsync(IEnumerable<AccuCity> items)
+        void LoadWeatherForCities(IEnumerable<AccuCity> items)
         {
             try
             {
@@ -274,7 +274,7 @@ namespace Mobility.ViewModels
                             if (item.CityId != null)
                             {
                                 // Key format is CityName_start_end. It has to match the key
-                                // rebuilt from the settings in LoadDataFromCacheAsync.
+                                // rebuilt from the settings in LoadDataFromCache.
                                 var cacheKey = item.CityName + "_" + SettingsService.WeatherStartDate + "_" + endDate.ToString("yyyy-MM-dd");
                                 LoadingText = "Loading " + item.CityName + " weather";
                                 // Only cities that have no entry for the current window trigger an
@@ -296,7 +296,7 @@ namespace Mobility.ViewModels
                                 }
                                 // Reading back through the cache keeps one path that turns
                                 // forecasts into today's rows.
-                                LoadDataFromCacheAsync(item);
+                                LoadDataFromCache(item);
                             }
                         }
                     }
@@ -315,7 +315,7 @@ namespace Mobility.ViewModels
                                     continue;
                                 App.cache.InsertObject(cacheKey, weatherData);
                             }
-                            LoadDataFromCacheAsync(item);
+                            LoadDataFromCache(item);
                         }
                     }
                     // When no city has a location id, nothing can be shown, so the loading
@@ -345,7 +345,7 @@ namespace Mobility.ViewModels
         /// Builds today's row for one city from its cached five-day forecast. Cities without a
         /// location id or a stored forecast are skipped.
         /// </summary>
-        public void LoadDataFromCacheAsync(AccuCity item)
+        public void LoadDataFromCache(AccuCity item)
         {
             try
             {
