@@ -368,7 +368,7 @@ namespace Mobility.ViewModels
             // parallel, and this thread blocks until every one has finished. Each getter catches
             // its own exceptions, so one failure does not stop the others.
             if (!string.IsNullOrEmpty(data?.itineraryNo))
-                Task.WaitAll(GetCompleteItinerayByItineraryNo(data.itineraryNo), GetStayDetailsByItineraryNo(data.itineraryNo),
+                Task.WaitAll(GetCompleteItineraryByItineraryNo(data.itineraryNo), GetStayDetailsByItineraryNo(data.itineraryNo),
                     GetFlightAndPassengerDetailsByItineraryNo(data.itineraryNo), GetTravelExpertByItineraryNo(data.itineraryNo),
                     GetPriceDetailsByItineraryNo(data.itineraryNo), GetImportantInfoByItineraryNo(data.itineraryNo),
                     GetEssentialInfoByItineraryNo(data.itineraryNo), GetDocumentsByItineraryNo(data.itineraryNo),
@@ -383,7 +383,7 @@ namespace Mobility.ViewModels
         {
             foreach (var item in trips)
             {
-                await GetCompleteItinerayByItineraryNo(item.itineraryNo);
+                await GetCompleteItineraryByItineraryNo(item.itineraryNo);
                 await GetStayDetailsByItineraryNo(item.itineraryNo);
                 await GetFlightAndPassengerDetailsByItineraryNo(item.itineraryNo);
                 await GetTravelExpertByItineraryNo(item.itineraryNo);
@@ -395,7 +395,7 @@ namespace Mobility.ViewModels
             }
         }
 
-        public async Task GetCompleteItinerayByItineraryNo(string itineraryNo)
+        public async Task GetCompleteItineraryByItineraryNo(string itineraryNo)
         {
             try
             {
