@@ -14,7 +14,7 @@ namespace Mobility.Views
         /// fresh, unshared tree of views. Per-item values bind to the item; values shared by
         /// all cards bind through the list view's BindingContext.
         /// </summary>
-        internal object LoadDataTemplate()
+        internal object LoadStayTemplate()
         {
             // The page-level bindings below use the list view as source.
             var accomodationListView = AccomodationListView;

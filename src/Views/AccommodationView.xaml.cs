@@ -199,7 +199,7 @@ namespace Mobility.Views
             listView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("AccomadationItem"));
             listView.SelectionMode = SelectionMode.None;
             listView.VerticalScrollBarVisibility = ScrollBarVisibility.Never;
-            listView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            listView.ItemTemplate = new DataTemplate(LoadStayTemplate);
 
             refreshView.Content = listView;
             Content = refreshView;

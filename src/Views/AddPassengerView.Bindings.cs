@@ -28,7 +28,7 @@ namespace Mobility.Views
             // view model exists, and all their paths must match its property names, including the
             // "Passanger" spelling.
             ApplyBindings();
-            BindableLayout.SetItemTemplate(fflist, new DataTemplate(LoadDataTemplate));
+            BindableLayout.SetItemTemplate(fflist, new DataTemplate(LoadFrequentFlyerTemplate));
             this.BindingContext = vm = new AddPassengerViewModel();
         }
 

@@ -12,7 +12,7 @@ public partial class AddPassengerView : ContentPage
         /// Builds one frequent flyer card per list item; the item itself is the BindingContext, so
         /// bindings resolve Accountcode and Airlinemembershipno on it.
         /// </summary>
-        internal object LoadDataTemplate()
+        internal object LoadFrequentFlyerTemplate()
         {
             var frame = new Frame
             {

@@ -15,7 +15,7 @@ namespace Mobility.Views
         public BookingFormView()
         {
             InitializeComponent();
-            BindableLayout.SetItemTemplate(DALVEVEX, new DataTemplate(LoadDataTemplate));
+            BindableLayout.SetItemTemplate(DALVEVEX, new DataTemplate(LoadPassengerTemplate));
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace Mobility.Views
             await ViewModelLocator.Resolve<INavigationService>().NavigateToAsync<BankDetailsViewModel>();
         }
 
-        internal object LoadDataTemplate()
+        internal object LoadPassengerTemplate()
         {
             var grid = new Grid
             {

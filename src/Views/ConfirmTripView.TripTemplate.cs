@@ -11,7 +11,7 @@ namespace Mobility.Views {
 		/// against the card's own trip item; bindings with itemsListView as source reach the
 		/// page's view model through the list's BindingContext.
 		/// </summary>
-		internal object LoadDataTemplate() {
+		internal object LoadTripTemplate() {
 			var itemsListView = ItemsListView;
 
 			var tripFrame = new Xamarin.Forms.PancakeView.PancakeView();

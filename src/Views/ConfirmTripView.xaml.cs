@@ -9,7 +9,7 @@ namespace Mobility.Views
     public partial class ConfirmTripView : ContentPage
     {
         /// <summary>
-        /// Built in code; each trip is shown through the card template of LoadDataTemplate.
+        /// Built in code; each trip is shown through the card template of LoadTripTemplate.
         /// </summary>
         private StackLayout ItemsListView;
 
@@ -75,7 +75,7 @@ namespace Mobility.Views
             }
 
             ItemsListView = new StackLayout();
-            BindableLayout.SetItemTemplate(ItemsListView, new DataTemplate(LoadDataTemplate));
+            BindableLayout.SetItemTemplate(ItemsListView, new DataTemplate(LoadTripTemplate));
             ItemsListView.SetBinding(BindableLayout.ItemsSourceProperty, nameof(ConfirmTripViewModel.ConfrimtripsItems));
 
             refreshView.Content = new ScrollView
