@@ -44,11 +44,11 @@ public class TourDetail
         {
             // Ordinal suffix rule: days ending in 1, 2 or 3 take st, nd, rd, except 11, 12 and 13,
             // which take th. For example, 1 gives st, 22 gives nd and 13 gives th.
-            var myFromDate = FromDate.Day % 10 == 1 && FromDate.Day != 11 ? "st" : FromDate.Day % 10 == 2 && FromDate.Day != 12 ? "nd" : FromDate.Day % 10 == 3 && FromDate.Day != 13 ? "rd" : "th";
-            var mytoDate = ToDate.Day % 10 == 1 && ToDate.Day != 11 ? "st" : ToDate.Day % 10 == 2 && ToDate.Day != 12 ? "nd" : ToDate.Day % 10 == 3 && ToDate.Day != 13 ? "rd" : "th";
+            var fromSuffix = FromDate.Day % 10 == 1 && FromDate.Day != 11 ? "st" : FromDate.Day % 10 == 2 && FromDate.Day != 12 ? "nd" : FromDate.Day % 10 == 3 && FromDate.Day != 13 ? "rd" : "th";
+            var toSuffix = ToDate.Day % 10 == 1 && ToDate.Day != 11 ? "st" : ToDate.Day % 10 == 2 && ToDate.Day != 12 ? "nd" : ToDate.Day % 10 == 3 && ToDate.Day != 13 ? "rd" : "th";
             // Only the end date carries the year. For example, 1 to 3 March 2024 gives "Friday 1st
             // March - Sunday 3rd March 2024".
-            return $"{FromDate:dddd d}{myFromDate} {FromDate:MMMM} - {ToDate:dddd d}{mytoDate} {ToDate:MMMM yyyy}";
+            return $"{FromDate:dddd d}{fromSuffix} {FromDate:MMMM} - {ToDate:dddd d}{toSuffix} {ToDate:MMMM yyyy}";
         }
     }
     public string PassengerAndDaysStr
