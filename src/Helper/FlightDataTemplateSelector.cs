@@ -18,9 +18,7 @@ namespace Mobility.Helper
                 // throws on the cast, is reported to App Center and yields null.
                 if (((FlightDetail)item).CpntType is null) return FlightTemplate;
 
-                DataTemplate pdt = ((FlightDetail)item).CpntType.Contains("DAIR") ? AirTravelTemplate : FlightTemplate;
-
-                return pdt;
+                return ((FlightDetail)item).CpntType.Contains("DAIR") ? AirTravelTemplate : FlightTemplate;
             }
             catch (Exception ex)
             {
