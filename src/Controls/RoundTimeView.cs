@@ -6,7 +6,6 @@ namespace Mobility.Controls
 {
     public class RoundTimeView: SKCanvasView
     {
-        private string thisTimeInText;
         public RoundTimeView()
         {
         }
@@ -26,7 +25,6 @@ namespace Mobility.Controls
             {
                
                 SetValue(TimeInTextProperty, value);
-                thisTimeInText = value;
                 
                 InvalidateSurface();
                
@@ -39,7 +37,7 @@ namespace Mobility.Controls
                                 declaringType: typeof(RoundTimeView),
                                 defaultValue: "09:00 AM",
                                 defaultBindingMode: BindingMode.OneWay,
-                              propertyChanged: (currentControl, oldValue, newValue) => { var ctrl = currentControl as RoundTimeView; ctrl.TimeInText = (string)newValue; });
+                              propertyChanged: (currentControl, oldValue, newValue) => ((RoundTimeView)currentControl).TimeInText = (string)newValue);
 
 
 
@@ -49,8 +47,7 @@ namespace Mobility.Controls
 
             var width = e.Info.Size.Width;
             var height = e.Info.Size.Height;
-            SKSurface surface = e.Surface;
-            SKCanvas canvas = surface.Canvas;
+            SKCanvas canvas = e.Surface.Canvas;
 
             // Init canvas
 
