@@ -61,18 +61,16 @@ namespace Mobility.Controls
           	if (ItemsSource == null)
                 return;
 
-            var dotscount = ItemsSource.Count();
+            var dotCount = ItemsSource.Count();
 
-            if (dotscount > 0)
+            if (dotCount > 0)
             {
-                for (int i = 0; i < dotscount; i++)
+                for (int i = 0; i < dotCount; i++)
                 {
-                    var isSelected = false;
-
                     // Every dot starts unselected at 14 by 14 units.
                     var dot = new DotCircleIndicator()
                     {
-                        IsSelected = isSelected,
+                        IsSelected = false,
                         HeightRequest = 14,
                         WidthRequest = 14,
                     };
@@ -96,11 +94,9 @@ namespace Mobility.Controls
         /// </summary>
         private void SelectedIndexChanged()
         {
-            var newDotSelectedIndex = SelectedIndex;
-
             for (var i = 0; i < Children.Count; i++)
             {
-                if (newDotSelectedIndex == i)
+                if (SelectedIndex == i)
                 {
                     ((DotCircleIndicator)Children.ElementAt(i)).IsSelected = true;
                 }
