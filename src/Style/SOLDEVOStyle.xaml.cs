@@ -1,5 +1,3 @@
-using System.CodeDom.Compiler;
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
